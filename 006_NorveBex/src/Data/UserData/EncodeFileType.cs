@@ -1,0 +1,12 @@
+namespace NorveBex.Data.UserData
+{
+	using System;
+
+	[Serializable]
+	public enum EncodeFileType : byte
+	{
+		none,
+		WMV,
+		FLV
+	}
+}
