@@ -1,4 +1,4 @@
-namespace NorveBex
+namespace NorveBex.Run
 {
 	using System;
 	using System.Windows.Forms;
