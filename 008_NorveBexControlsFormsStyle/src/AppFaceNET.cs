@@ -60,7 +60,18 @@ namespace NorveBex.Controls.Forms.Style
             BUTTON_VB6		= 222,
             SHAPEWIN		= 223,
             CHECKBUTTON		= 224,
-            RADIOBUTTON		= 225
+            RADIOBUTTON		= 225,
+            万能底膜		= PANEL,
+            普通按钮		= PUSHBUTTON,
+            超链接		= HYPERLINK,
+            状态条		= STATUSBAR,
+            LOGIN			= 230,
+            MainToolBox		= 231,
+            ResumeControl	= 232,
+            Gris			= 233,
+            Azul			= 234,
+            Verde			= 235,
+            ssms2005BlackGradient = 236
         };
 
         private enum URFType : byte 
@@ -188,6 +199,7 @@ namespace NorveBex.Controls.Forms.Style
             BCB			= 3,
             DELPHI		= 3,
             NET			= 4,
+            norveBexMainWindow = NET,
         }
 
         /// <summary>

@@ -17,7 +17,8 @@ namespace solmerel.NET.Common.Components
 		{
 			Copy = 1,
 			Move = 2,
-			Delete = 3
+			Delete = 3,
+			Rename = Move
 		}
 
 		#region Declarations

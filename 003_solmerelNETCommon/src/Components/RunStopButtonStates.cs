@@ -15,6 +15,7 @@ namespace solmerel.NET.Common.Components
 		/// <summary>
 		/// Stoppen Zustand.
 		/// </summary>
-		Stop
+		Stop,
+		Disabled
 	}
 }

@@ -16,6 +16,9 @@ namespace solmerel.NET.Components
         Value    = 1,
         /// <summary>The progress is incremented by Steps-Property in action mode.
         /// You can Assign functions to perform on the progressing. e.g Show the User A Text.</summary>
-        Action = 2
+        Action = 2,
+        Continuous = Action,
+        NormalSteps = Value,
+        ByOne = Value
     }
 }

@@ -16,6 +16,10 @@ namespace solmerel.NET.Common.Controls.Teleprompter
 		/// <summary>
 		/// Scrollrichtung standardmäßig.
 		/// </summary>
-		Sizable
+		Sizable,
+		Normal = EyeToEye,
+		Develop = Docked,
+		Size = Sizable,
+		Center
 	}
 }

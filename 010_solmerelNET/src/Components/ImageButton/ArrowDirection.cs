@@ -17,6 +17,7 @@ namespace solmerel.NET.Components.ImageButton
         LeftRight,
         UpBottom,
         RightLeft,
+        Down = UpBottom,
     }
 
     /// <summary>
@@ -26,5 +27,6 @@ namespace solmerel.NET.Components.ImageButton
     {
         Text,
         Arrow,
+        Image = Arrow,
     }
 }
