@@ -95,7 +95,8 @@ namespace solmerel.NET.Common.Components
 				TableLayoutPanel table = new TableLayoutPanel();
 				table.AutoSize = true;
 				table.ColumnCount = 2;
-				Icon systemIcon = getSystemIcon();
+				SystemSound sound;
+				Icon systemIcon = getSystemIcon(out sound);
 				if (systemIcon != null)
 				{
 					PictureBox picture = new PictureBox();
@@ -135,7 +136,7 @@ namespace solmerel.NET.Common.Components
 					form.ActiveControl = buttonPanel.Controls[index];
 				}
 				if (playAlertSound)
-					getSound().Play();
+					sound.Play();
 
 				form.ShowDialog(owner);
 			}
@@ -149,36 +150,28 @@ namespace solmerel.NET.Common.Components
 			button.FindForm().Close();
 		}
 
-		private Icon getSystemIcon()
+		/// <summary>
+		/// The system icon and sound of the box's icon; None has no icon and beeps.
+		/// </summary>
+		private Icon getSystemIcon(out SystemSound sound)
 		{
 			switch (icon)
 			{
 				case MessageBoxExIcon.Error:
+					sound = SystemSounds.Hand;
 					return SystemIcons.Error;
 				case MessageBoxExIcon.Exclamation:
+					sound = SystemSounds.Exclamation;
 					return SystemIcons.Exclamation;
 				case MessageBoxExIcon.Information:
+					sound = SystemSounds.Asterisk;
 					return SystemIcons.Information;
 				case MessageBoxExIcon.Question:
+					sound = SystemSounds.Question;
 					return SystemIcons.Question;
 			}
+			sound = SystemSounds.Beep;
 			return null;
-		}
-
-		private SystemSound getSound()
-		{
-			switch (icon)
-			{
-				case MessageBoxExIcon.Error:
-					return SystemSounds.Hand;
-				case MessageBoxExIcon.Exclamation:
-					return SystemSounds.Exclamation;
-				case MessageBoxExIcon.Information:
-					return SystemSounds.Asterisk;
-				case MessageBoxExIcon.Question:
-					return SystemSounds.Question;
-			}
-			return SystemSounds.Beep;
 		}
 
 		/// <summary>

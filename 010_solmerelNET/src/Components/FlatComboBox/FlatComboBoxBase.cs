@@ -79,17 +79,5 @@ namespace solmerel.NET.Components.FlatComboBox
 			Invalidate();
 			base.OnMouseLeave(e);
 		}
-
-		protected override void OnGotFocus(EventArgs e)
-		{
-			Invalidate();
-			base.OnGotFocus(e);
-		}
-
-		protected override void OnLostFocus(EventArgs e)
-		{
-			Invalidate();
-			base.OnLostFocus(e);
-		}
 	}
 }

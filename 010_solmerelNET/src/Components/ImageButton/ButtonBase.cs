@@ -37,6 +37,11 @@ namespace solmerel.NET.Components.ImageButton
 			SetStyle(ControlStyles.UserPaint | ControlStyles.AllPaintingInWmPaint | ControlStyles.DoubleBuffer
 				| ControlStyles.ResizeRedraw | ControlStyles.SupportsTransparentBackColor, true);
 			CreateRegion();
+
+			EventHandler update = delegate { updateToolTipLayer(); };
+			LocationChanged += update;
+			ParentChanged += update;
+			VisibleChanged += update;
 		}
 
 		#region Properties
@@ -226,29 +231,11 @@ namespace solmerel.NET.Components.ImageButton
 			base.OnSizeChanged(e);
 		}
 
-		protected override void OnLocationChanged(EventArgs e)
-		{
-			updateToolTipLayer();
-			base.OnLocationChanged(e);
-		}
-
-		protected override void OnParentChanged(EventArgs e)
-		{
-			updateToolTipLayer();
-			base.OnParentChanged(e);
-		}
-
 		protected override void OnEnabledChanged(EventArgs e)
 		{
 			m_state = States.Normal;
 			updateToolTipLayer();
 			base.OnEnabledChanged(e);
-		}
-
-		protected override void OnVisibleChanged(EventArgs e)
-		{
-			updateToolTipLayer();
-			base.OnVisibleChanged(e);
 		}
 
 		/// <summary>
