@@ -53,7 +53,6 @@ namespace NorveBex.Controls.Forms
 			// axWebBrowser1
 			// 
 			resources.ApplyResources (this.axWebBrowser1, "axWebBrowser1");
-			this.axWebBrowser1.OcxState = ((System.Windows.Forms.AxHost.State)(resources.GetObject ("axWebBrowser1.OcxState")));
 			//
 			// TemplatePreviewForm
 			//

@@ -574,7 +574,6 @@ namespace solmerel.NET.Common.Controls.Teleprompter
 			// teleprompterControl
 			// 
 			resources.ApplyResources(this.teleprompterControl, "teleprompterControl");
-			((System.Windows.Forms.AxHost)(this.teleprompterControl)).OcxState = ((System.Windows.Forms.AxHost.State)(resources.GetObject("teleprompterControl.OcxState")));
 			// 
 			// seeEyeToEyeButton
 			// 
