@@ -69,19 +69,19 @@ namespace NorveBex.Run
 		private static void setProgramLanguage()
 		{
 			// Falls back to the current UI culture name when no value is stored; anything not
-			// starting with English is treated as Deutsch and written back, so the stored value
+			// starting with "en" is treated as "de" and written back, so the stored value
 			// always ends up as one of the two.
 			string lang = AppConfigSection.GetValue("value", ResourcesManager.CurrentUICulture.Name);
 
-			if (lang.StartsWith(Language.English.ToString()))
+			if (lang.StartsWith(Language.en.ToString()))
 			{
-				ResourcesManager.SetCurrentCulture( Language.English.ToString() );
-				AppConfigSection.SetValue("value", Language.English.ToString());
+				ResourcesManager.SetCurrentCulture( Language.en.ToString() );
+				AppConfigSection.SetValue("value", Language.en.ToString());
 			}
 			else
 			{
-				ResourcesManager.SetCurrentCulture(Language.Deutsch.ToString());
-				AppConfigSection.SetValue("value", Language.Deutsch.ToString());
+				ResourcesManager.SetCurrentCulture(Language.de.ToString());
+				AppConfigSection.SetValue("value", Language.de.ToString());
 			}
 		}
 		#endregion

@@ -205,7 +205,7 @@ namespace NorveBex.Controls.Forms
                 case ActivationAnswers.OK:
                     // A second request with the same arguments, this time read as a string array
                     // holding the activation data.
-                    string[] actSN = (string[])SOAPProvider.GetInstance.GetService(SOAPProvider.SOAPServices.getActivation,
+                    string[] actSN = (string[])SOAPProvider.GetInstance.GetService(SOAPProvider.SOAPServices.Aquire,
                         this.registrationDataControl.Email, new string[] { this.registrationDataControl.SerialNumber, ProgramActivator.UniqueID }, true);
 
                     if (actSN != null)

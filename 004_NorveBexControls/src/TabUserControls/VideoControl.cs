@@ -838,7 +838,7 @@ namespace NorveBex.Controls.TabUserControls
           if (l_menuItem.Checked)
           {
             MainForm.StatusBarText = LanguageResources.GetString("StatusBar.12");
-            AppConfig.MediaDevices.VideoDevice = l_menuItem.Text;
+            Core.AppConfig.MediaDevices.VideoDevice = l_menuItem.Text;
             MainForm.StatusBarText = String.Empty;
             break;
           }
@@ -923,7 +923,7 @@ namespace NorveBex.Controls.TabUserControls
           if (l_menuItem.Checked)
           {
             MainForm.StatusBarText = LanguageResources.GetString("StatusBar.12");
-            AppConfig.MediaDevices.AudioDevice = l_menuItem.Text;
+            Core.AppConfig.MediaDevices.AudioDevice = l_menuItem.Text;
             MainForm.StatusBarText = String.Empty;
             break;
           }
@@ -969,7 +969,7 @@ namespace NorveBex.Controls.TabUserControls
           MenuItem l_menuItem = sender as MenuItem;
           DirectXCapture l_directXCapture = DirectXCapture.GetInstance;
           l_directXCapture.DXcapture.VideoCompressor = l_menuItem.Index > 0 ? l_directXCapture.DXfilters.VideoCompressors[l_menuItem.Index - 1] : null;
-          GetNewVideoDevice(AppConfig.MediaDevices.VideoDevice);
+          GetNewVideoDevice(Core.AppConfig.MediaDevices.VideoDevice);
           RaiseTabSelectedEvent();
         }
         catch (Exception)
@@ -991,7 +991,7 @@ namespace NorveBex.Controls.TabUserControls
           MenuItem l_menuItem = sender as MenuItem;
           DirectXCapture l_directXCapture = DirectXCapture.GetInstance;
           l_directXCapture.DXcapture.AudioCompressor = l_menuItem.Index > 0 ? l_directXCapture.DXfilters.AudioCompressors[l_menuItem.Index - 1] : null;
-          GetNewAudioDevice(AppConfig.MediaDevices.AudioDevice);
+          GetNewAudioDevice(Core.AppConfig.MediaDevices.AudioDevice);
           RaiseTabSelectedEvent();
         }
         catch (Exception)

@@ -82,7 +82,7 @@ namespace NorveBex.Data
 		public static void CallOnlineService(string onlineServiceCommand)
 		{			
 			string domainExtension;
-			string lang = AppConfig.UserLanguage.AppConfigSection.GetValue("value", "en");
+			string lang = Core.AppConfig.UserLanguage.AppConfigSection.GetValue("value", "en");
 
 			if (lang == DE_DOMAIN)
 			{

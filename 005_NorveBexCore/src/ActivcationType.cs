@@ -1,0 +1,22 @@
+namespace NorveBex.Core
+{
+	/// <summary>
+	/// Art der Freischaltung; der Server liefert sie als Zahl (Aquire), die Texte stehen unter "ActivationType.0n".
+	/// </summary>
+	public enum ActivcationType : byte
+	{
+		Undefined = 0
+	}
+
+	/// <summary>
+	/// Antwort des Servers auf eine Freischaltung (Activate).
+	/// </summary>
+	public enum ActivationAnswers : byte
+	{
+		OK = 0,
+		EmailNotFound,
+		SerialNotFound,
+		Expired,
+		AlreadyUsed
+	}
+}
