@@ -261,6 +261,15 @@ namespace NorveBex.Core
 			ValidateCoperate = 12,
 			accountCheck = 13,
 			UploadFinished = 14,
+			// Namen, unter denen die Aufrufer einige der Dienste kennen
+			GetCompIDAvailable = ValidateCompanyID,
+			IsPasswordRightAccordingToMail = accountCheck,
+			EMailSend = PasswordForgetSendMail,
+			GetLanguagesList = GetLanguages,
+			GetLanguagesToTranslate = GetLocatizedLanguages,
+			GetLocalizedAppExamples = GetAppExamples,
+			upload_succ = UploadFinished,
+			getActivation = Activate,
 			ValidateCompanyID = 15
 		}
 

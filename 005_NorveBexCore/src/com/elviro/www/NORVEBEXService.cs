@@ -53,6 +53,13 @@ namespace NorveBex.Core.com.elviro.www {
         /// <remarks/>
         public NORVEBEXService() {
             this.Url = "https://www.elviro.example/soap/norvebex/index.php";
+            // The config file's appSettings may point the proxy elsewhere. Read from the file itself: under Mono the base
+            // constructor has put System.Web's configuration, which reads the host exe's file, in place of the AppDomain's.
+            System.Configuration.KeyValueConfigurationElement urlSetting = System.Configuration.ConfigurationManager.OpenExeConfiguration(
+                        System.Configuration.ConfigurationUserLevel.None).AppSettings.Settings["NorveBex.Core.com.elviro.www.NORVEBEXService"];
+            if ((urlSetting != null)) {
+                this.Url = urlSetting.Value;
+            }
             if ((this.IsLocalFileSystemWebService(this.Url) == true)) {
                 this.UseDefaultCredentials = true;
                 this.useDefaultCredentialsSetExplicitly = false;
