@@ -164,9 +164,9 @@ namespace NorveBex.Templates {
 					// Unboxing to int works only because every entry added above is an int
 					// literal; adding another numeric type would throw InvalidCastException here.
 					encodings[i] = Encoding.GetEncoding((int)codepageList[i]);
-				} catch (ArgumentException) {
+				} catch (Exception e) when (e is ArgumentException || e is NotSupportedException) {
 					// not installed on this computer.
-					encodings[i] = Encoding.Default;
+					encodings[i] = null;
 				}
 			}
 		}
@@ -184,9 +184,9 @@ namespace NorveBex.Templates {
 			this.MenuItems.Add(menuItem);
 			// Add rest of encodings
 			foreach (Encoding encoding in encodings) {
-				// Skips empty slots and code pages that fell back to Encoding.Default, so neither
+				// Skips empty slots and code pages that are not installed, so neither
 				// gets a menu entry.
-				if (encoding != null && encoding != Encoding.Default) {
+				if (encoding != null) {
 					menuItem = new EncodingMenuItem(encoding);
 					menuItem.Click += new EventHandler(menuItem_Click);
 					this.MenuItems.Add(menuItem);
