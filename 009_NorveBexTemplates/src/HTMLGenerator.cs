@@ -458,7 +458,7 @@ namespace NorveBex.Templates
 		private string GetApplicationPartOnlinePath(ApplicationPart appPart)
 		{
 			// Create the online path
-			string onlinePath = "\\resume\\flv\\".Substring("\\resume\\flv\\".IndexOf(Path.DirectorySeparatorChar, 1) + 1);
+			string onlinePath = "\\resume\\flv\\".Substring("\\resume\\flv\\".IndexOf('\\', 1) + 1);
 			onlinePath = onlinePath.Replace('\\', '/');
 			return onlinePath + appPart.Name + @".flv";
 		}
