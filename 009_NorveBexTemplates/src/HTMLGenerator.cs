@@ -281,7 +281,7 @@ namespace NorveBex.Templates
 				m_fileAccessDialog.DestPath					= UserProfileColl.Current.ResumePath + "resume.html";
 				m_fileAccessDialog.OverwriteDestFile		= true;
 				m_fileAccessDialog.ForceOverwrite			= true;
-				m_fileAccessDialog.Perform(FileAccessDialog.FileAction.Rename, Form.ActiveForm);
+				m_fileAccessDialog.Perform(FileAccessDialog.FileAction.Move, Form.ActiveForm);
 
 				// Extrahiere die Datei index.html aus der Assembly
 				Assembly dll	= Assembly.GetExecutingAssembly();
