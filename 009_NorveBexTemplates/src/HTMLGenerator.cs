@@ -281,7 +281,7 @@ namespace NorveBex.Templates
 				m_fileAccessDialog.DestPath					= UserProfileColl.Current.ResumePath + "resume.html";
 				m_fileAccessDialog.OverwriteDestFile		= true;
 				m_fileAccessDialog.ForceOverwrite			= true;
-				m_fileAccessDialog.Perform(FileAccessDialog.FileAction.Rename, Form.ActiveForm);
+				m_fileAccessDialog.Perform(FileAccessDialog.FileAction.Move, Form.ActiveForm);
 
 				// Extrahiere die Datei index.html aus der Assembly
 				Assembly dll	= Assembly.GetExecutingAssembly();
@@ -458,7 +458,7 @@ namespace NorveBex.Templates
 		private string GetApplicationPartOnlinePath(ApplicationPart appPart)
 		{
 			// Create the online path
-			string onlinePath = "\\resume\\flv\\".Substring("\\resume\\flv\\".IndexOf(Path.DirectorySeparatorChar, 1) + 1);
+			string onlinePath = "\\resume\\flv\\".Substring("\\resume\\flv\\".IndexOf('\\', 1) + 1);
 			onlinePath = onlinePath.Replace('\\', '/');
 			return onlinePath + appPart.Name + @".flv";
 		}
