@@ -8,7 +8,6 @@ using System.Windows.Forms;
 
 using NorveBex.Data.UserData;
 
-using solmerel.NET.Serialization;
 using solmerel.NET.Compressing.Zip;
 using solmerel.NET.Resources;
 

@@ -1,5 +1,4 @@
 using System.Windows.Forms;
-using solmerel.NET.Style;
 
 namespace solmerel.NET.Common.Components
 {

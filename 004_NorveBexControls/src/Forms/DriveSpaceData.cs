@@ -1,7 +1,7 @@
 using System;
 using System.Collections;
 
-using solmerel.NET.Threading;
+using solmerel.NET.Processing;
 
 namespace NorveBex.Controls.Forms
 {

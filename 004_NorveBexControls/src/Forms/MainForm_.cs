@@ -6,11 +6,9 @@ using System.Windows.Forms;
 using solmerel.NET.Components.FlatTabControl;
 
 using NorveBex.Capture;
-using NorveBex.Common;
 using NorveBex.Controls.Forms.Style;
 using NorveBex.Core;
 using NorveBex.Controls.TabUserControls;
-using NorveBex.Utils;
 
 namespace NorveBex.Controls.Forms {
 	/// <summary>

@@ -5,7 +5,6 @@ using System.Drawing;
 using System.Security.Cryptography;
 
 using NorveBex.Core;
-using NorveBex.Utils;
 using NorveBex.Data;
 using NorveBex.Data.UserData;
 

@@ -41,7 +41,7 @@ namespace NorveBex.Controls.TabUserControls
 			_Encoder.AddTagetFiles(targetFiles);
 			_Encoder.InjectMetaData = injectMetaData;
 			_Encoder.Verbose = verbose;
-			_Encoder.EncoderStatusTick += new StatusTickHandler(Encoder_EncoderStatusTick);
+			_Encoder.EncoderStatusTick += new solmerel.NET.Compressing.StatusTickHandler(Encoder_EncoderStatusTick);
 			_Encoder.Exited += new ProcessControllerBase.ProcessExitHandler(Encoder_Encoded);
 			_Encoder.EncoderExit += new ExitHandler(Encoder_EncoderExit);
 		}

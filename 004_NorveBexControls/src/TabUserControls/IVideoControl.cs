@@ -2,7 +2,6 @@ using System;
 using System.Drawing.Design;
 
 using NorveBex.Capture;
-using NorveBex.Common;
 
 namespace NorveBex.Controls.TabUserControls
 {

@@ -10,7 +10,6 @@ using NorveBex.Core;
 using NorveBex.Core.Resources;
 using NorveBex.Data.UserData;
 using NorveBex.Controls.Forms;
-using NorveBex.Data.UserData.UserDataCollections;
 using System.IO;
 #endregion
 

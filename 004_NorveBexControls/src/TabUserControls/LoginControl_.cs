@@ -5,16 +5,11 @@ using System.Windows.Forms;
 using System.IO;
 
 using solmerel.NET.Components;
-using solmerel.NET.Utils;
 
 using NorveBex.Controls;
 using NorveBex.Controls.Forms;
-using NorveBex.Data.Profiles;
-using NorveBex.Utils;
 using NorveBex.Core;
-using NorveBex.Core.Services;
 using NorveBex.Controls.Forms.Style;
-using NorveBex.Run.Modules.Tabs;
 
 
 namespace NorveBex.Controls.TabUserControls	

@@ -7,13 +7,11 @@ namespace NorveBex.Controls.TabUserControls {
 	using System.Windows.Forms;
 
 	using NorveBex.Core;
-	using NorveBex.Style.THEME;
 	using NorveBex.Data.UserData;
 	using UserData = NorveBex.Data.UserData;
 
 	using solmerel.NET.Common.Components;
 	using solmerel.NET.Components;
-	using solmerel.NET.Components.Button95;
 	using solmerel.NET.Components.ImageButton;
 	using solmerel.NET.Resources.Localizing;
 	

@@ -18,7 +18,6 @@ using solmerel.NET.Components.WindowsUI;
 using solmerel.NET.Resources.Localizing;
 
 using NorveBex.Controls.Forms;
-using NorveBex.Controls.TabUserControls.Script;
 using NorveBex.Core;
 using NorveBex.Core.Resources;
 using NorveBex.SplashScreen;

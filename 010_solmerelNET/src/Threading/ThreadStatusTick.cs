@@ -2,8 +2,6 @@
 
 using System.Threading;
 
-using solmerel.IO;
-using solmerel.NET.Collections;
 using solmerel.NET.Components;
 
 #endregion

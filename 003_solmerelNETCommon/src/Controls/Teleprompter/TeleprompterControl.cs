@@ -11,7 +11,6 @@ using mshtml;
 
 using NorveBex.Controls.Forms.Style;
 using Microsoft.Win32;
-using NorveBex.Utils;
 
 namespace solmerel.NET.Common.Controls.Teleprompter
 {

@@ -341,7 +341,7 @@ namespace solmerel.NET.Common.Controls.Teleprompter
 			// This height matches the fixed height of 254 used when docked.
 			this.s_defaultSize			= new Size(680, 254);
 
-			OSDiagnosticUtility.OSInfo os	= new OSDiagnosticUtility.OSInfo();
+			solmerel.NET.Diagnostics.OSDiagnosticUtility.OSInfo os	= new solmerel.NET.Diagnostics.OSDiagnosticUtility.OSInfo();
 			// Windows 98 and ME hide the marker option. The DisplayHighlighter setter checks the
 			// flag set here.
 			if( os.IsWin98 || os.IsWinME )

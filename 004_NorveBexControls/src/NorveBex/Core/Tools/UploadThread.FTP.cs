@@ -9,11 +9,9 @@ using Microsoft.Win32;
 
 using System.Net.Sockets;
 using solmerel.NET.Threading;
-using solmerel.NET.Tools;
 using solmerel.NET.Web.FTP;
 using NorveBex.Core;
 using NorveBex.Core.Resources;
-using NorveBex.Data.ProgramActivator;
 using NorveBex.Data.UserData;
 using NorveBex.Templates;
 
