@@ -18,7 +18,7 @@ namespace solmerel.NET.FileEdit.AviHeaderEdit
 
         public HeaderEdit(string path)
         {
-            stream = new FileStream(path, FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
+            stream = new FileStream(path, FileMode.Open, FileAccess.Read, FileShare.ReadWrite | FileShare.Delete);
         }
 
         /// <summary>
