@@ -1,0 +1,26 @@
+#!/usr/bin/env bash
+# Starts NorveBex here: builds it, prepares the host (stand-in tools under ~/.config/rw, registry keys,
+# host names of the online service, the service stand-in itself), then runs it from its output folder.
+# Run as root (it writes /etc/hosts); uses $DISPLAY, or Xvfb when there is none.
+set -euo pipefail
+cd "$(dirname "$0")"
+root=$PWD
+rw="$HOME/.config/rw"
+
+dotnet build NorveBex.csproj -v q -nologo
+for p in stubs/*/*.csproj; do
+  dotnet build "$p" -v q -nologo -o "$rw/$(basename "$p" .csproj)"
+done
+mkdir -p "$rw/gs/gs8.63/bin"
+cp -r "$rw/gswin32c/." "$rw/gs/gs8.63/bin/"
+
+mono "$rw/host/host.exe" --register
+for h in www.update-server.example www.elviro.example; do
+  grep -qw "$h" /etc/hosts || echo "127.0.0.1 $h" >> /etc/hosts
+done
+pgrep -f OnlineService.exe >/dev/null || (cd "$rw/OnlineService" && nohup mono OnlineService.exe >/dev/null 2>&1 &)
+
+export FONTCONFIG_FILE="$root/stubs/fonts/fonts.conf"
+export MONO_IOMAP=all
+cd bin/Debug/net48
+if [ -n "${DISPLAY:-}" ]; then exec mono NorveBex.exe; else exec xvfb-run -a mono NorveBex.exe; fi
