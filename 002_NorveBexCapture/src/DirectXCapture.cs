@@ -29,6 +29,11 @@ namespace NorveBex.Capture
             UnexpectedError,
             InitialisationError,
             DirectXNotInstalled,
+            NONE = None,
+            SYSTEM_NOT_MEET_MINIMUM_REQUIREMENTS = UnexpectedError,
+            INITIALIZE_FILTERS_ERROR = InitialisationError,
+            DX_NOT_INSTALLED = DirectXNotInstalled,
+            SYSTEM_CODEC_ERROR = DifferentCodecDetected,
             DifferentCodecDetected
         }
 
@@ -39,6 +44,14 @@ namespace NorveBex.Capture
             Record = 2,
             Stopped = 3,
             Running = 4,
+            init = None,
+            READY = None,
+            previewing = Cued,
+            recording = Record,
+            RECORDING = Record,
+            PLAYING = Running,
+            STOPPED = FilePreview,
+            PAUSED = 6,
             FilePreview = 5
         }
 
@@ -649,7 +662,7 @@ namespace NorveBex.Capture
 
             try
             {
-                comType = Type.GetTypeFromCLSID(Clsid.FilterGraph);
+                comType = typeof(FilterGraph);
                 if (comType == null)
                     throw new NotSupportedException("DirectX (8.1 or higher) not installed?");
 
@@ -742,13 +755,13 @@ namespace NorveBex.Capture
                 // above throws. Exceptions are swallowed and the last HRESULT is returned.
                 if (m_objGraphBuilder != null)
                 {
-                    Marshal.ReleaseComObject(m_objGraphBuilder);
+                    if (Marshal.IsComObject(m_objGraphBuilder)) Marshal.ReleaseComObject(m_objGraphBuilder);
                     m_objGraphBuilder = null;
                 }
 
                 if (m_filterGraphObject != null)
                 {
-                    Marshal.ReleaseComObject(m_filterGraphObject);
+                    if (Marshal.IsComObject(m_filterGraphObject)) Marshal.ReleaseComObject(m_filterGraphObject);
                     m_filterGraphObject = null;
                 }
             }
