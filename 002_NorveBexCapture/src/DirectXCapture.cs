@@ -32,8 +32,8 @@ namespace NorveBex.Capture
             NONE = None,
             SYSTEM_NOT_MEET_MINIMUM_REQUIREMENTS = UnexpectedError,
             INITIALIZE_FILTERS_ERROR = InitialisationError,
-            DX_NOT_INSTALLED = DirectXNotInstalled,
             SYSTEM_CODEC_ERROR = DifferentCodecDetected,
+            DX_NOT_INSTALLED = DirectXNotInstalled,
             DifferentCodecDetected
         }
 
