@@ -36,7 +36,6 @@ namespace NorveBex.Capture.Core
 
         private Filter m_videoDevice;
         private Filter m_audioDevice;
-        private bool m_wantPreviewRendered;
         private Process m_encoder;
         private bool m_cued;
         private string m_filename;
@@ -57,7 +56,6 @@ namespace NorveBex.Capture.Core
 
             m_videoDevice = videoDevice;
             m_audioDevice = audioDevice;
-            m_wantPreviewRendered = wantPreviewRendered;
         }
 
         public Filter VideoDevice { get { return m_videoDevice; } }
