@@ -7,16 +7,4 @@ namespace NorveBex.Core
 	{
 		Undefined = 0
 	}
-
-	/// <summary>
-	/// Antwort des Servers auf eine Freischaltung (Activate).
-	/// </summary>
-	public enum ActivationAnswers : byte
-	{
-		OK = 0,
-		EmailNotFound,
-		SerialNotFound,
-		Expired,
-		AlreadyUsed
-	}
 }
