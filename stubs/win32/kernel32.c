@@ -1,5 +1,5 @@
 /* Stand-in for the kernel32.dll function GetDiskFreeSpaceEx (free space of the disk holding a
-   path), built as libkernel32.so and mapped by a dllmap in NorveBex.exe.config. */
+   path), built into libwin32.so and mapped by a dllmap in NorveBex.exe.config. */
 #include <sys/statvfs.h>
 
 int GetDiskFreeSpaceEx(const char *directory, long long *freeBytesAvailableToCaller,

@@ -12,6 +12,7 @@ using solmerel.NET.Threading;
 using solmerel.NET.Web.FTP;
 using NorveBex.Core;
 using NorveBex.Core.Resources;
+using NorveBex.Data;
 using NorveBex.Data.UserData;
 using NorveBex.Templates;
 
@@ -71,6 +72,7 @@ namespace NorveBex.Core.Tools
 				m_ftp.FileTransferProgress += new FtpFileEventHandler(Ftp_FileTransferProgress);
 
 				m_ftp.Server = m_ftpData.Host;
+				m_ftp.Port = m_ftpData.Port;
 				m_ftp.Connect(m_ftpData.User, m_ftpData.Password);
 
 				addDataMessage(LanguageResources.GetString("Upload.15") + Environment.NewLine);
@@ -180,7 +182,7 @@ namespace NorveBex.Core.Tools
 
 				
 				object result = SOAPProvider.GetInstance.GetService(
-                    SOAPProvider.SOAPServices.upload_succ, ActivationData.Ticket, AlleDaten, true);
+                    SOAPProvider.SOAPServices.upload_succ, ProgramActivator.ActivationData.Ticket, AlleDaten, true);
 				
 
 
@@ -394,7 +396,7 @@ namespace NorveBex.Core.Tools
 					return;
 			}
 
-			AlleDaten[9] = ActivationData.EMail;
+			AlleDaten[9] = ProgramActivator.ActivationData.EMail;
 			
 		}
 
