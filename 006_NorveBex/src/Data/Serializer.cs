@@ -7,7 +7,6 @@ namespace NorveBex.Data
 	using System.Runtime.Serialization;
 	using System.Reflection;
 
-	using solmerel.NET.Common.Diagnostics;
 	using solmerel.NET.Serialisation.AltSerialize;
 
 	using NorveBex.Core;

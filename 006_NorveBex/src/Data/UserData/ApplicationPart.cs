@@ -141,8 +141,8 @@ namespace NorveBex.Data.UserData{
 			// Key 10 is read before key 9 and defaults to 15.0 when absent, so data saved without
 			// a frame rate loads with 15 rather than 0.
 			this._frameRate = (double)Serializer.GetSerializedItem(info, 10.ToString(), 15.0);
-			// Written as a byte but read with an int default; the cast to the enum accepts either.
-			this._encFileType = (EncodeFileType)Serializer.GetSerializedItem(info, 9.ToString(), 0);
+			// Written as a byte, so the default is a byte too; the cast unboxes it into the byte enum.
+			this._encFileType = (EncodeFileType)Serializer.GetSerializedItem(info, 9.ToString(), (byte)0);
 			this._recordtype = (int)Serializer.GetSerializedItem(info, 11.ToString(), 0);
 		}
 		void ISerializable.GetObjectData(SerializationInfo info, StreamingContext context){

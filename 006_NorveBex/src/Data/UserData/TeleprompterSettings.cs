@@ -105,9 +105,8 @@ namespace NorveBex.Data.UserData
             this.m_fontSize = (byte)Serializer.GetSerializedItem(info, 2.ToString(), DEFAULT_FONT_SIZE);
             this.m_contentForeColor = (Color)Serializer.GetSerializedItem(info, 3.ToString(), Color.White);
             this.m_contentBackColor = (Color)Serializer.GetSerializedItem(info, 4.ToString(), Color.Black);
-            // The fallback is a boxed byte constant, not an sbyte. If key 5 is missing, this
-            // unboxing cast to sbyte fails.
-            this.m_scrollSpeed = (sbyte)Serializer.GetSerializedItem(info, 5.ToString(), DEFAULT_SCROLL_SPEED);
+            // The fallback is boxed as an sbyte to match the unboxing cast.
+            this.m_scrollSpeed = (sbyte)Serializer.GetSerializedItem(info, 5.ToString(), (sbyte)DEFAULT_SCROLL_SPEED);
             this.m_formSize = (Size)Serializer.GetSerializedItem(info, 6.ToString(), Size.Empty);
             this.m_formLocation = (Point)Serializer.GetSerializedItem(info, 7.ToString(), Point.Empty);
         }

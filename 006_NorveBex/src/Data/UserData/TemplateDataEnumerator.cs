@@ -54,7 +54,7 @@ namespace NorveBex.Data.UserData
 		{
 			get
 			{
-				return ((ApplicationPart)this.Current).ToDictionaryEntry();
+				return new DictionaryEntry(((TemplateData)this.Current).Number, this.Current);
 			}
 		}
 		public object Key

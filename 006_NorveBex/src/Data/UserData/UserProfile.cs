@@ -9,7 +9,6 @@ using solmerel.NET.Common.Components;
 
 using NorveBex.Core;
 using solmerel.NET.Serialisation.AltSerialize;
-using solmerel.NET.Common.Utils;
 
 using System.Runtime.Serialization;
 #endregion
@@ -281,7 +280,7 @@ namespace NorveBex.Data.UserData{
 		#region file-handling methods
 		public void SetWorkingDirs(){
 			try{
-				this.workingDirs = new solmerel.NET.Common.Utils.WorkingDirectories();
+				this.workingDirs = new WorkingDirectories();
 				workingDirs.RecordDirectory = this.ProfilePath + @"\tmp\";
 				workingDirs.OutputDirectory = this.ProfilePath + @"\resume\flv\";
 				if(!Directory.Exists(workingDirs.RecordDirectory))Directory.CreateDirectory(workingDirs.RecordDirectory);
@@ -381,7 +380,7 @@ namespace NorveBex.Data.UserData{
 			foreach(ApplicationPart appPart in appCollection.Files){
 				// Reset per part so one missing file does not mark later parts.
 				resaveNessecary = false;
-				if(appPart.Length > 0 && !this.FileAvailable(appPart.Name, workingDirs.RecordDirectory, ".avi")){
+				if(appPart.Length > 0 && !this.FileAvailable(appPart.Name, workingDirs.RecordDirectory, ".wmv")){
 					// A missing recording also clears the size, since there is nothing to
 					// compress.
 					appPart.Length = 0;
@@ -524,7 +523,7 @@ namespace NorveBex.Data.UserData{
 		/// Saves to UserData.cvo in the profile folder; the result reports success from the
 		/// serializer.
 		/// </summary>
-		public bool Save(){return solmerel.NET.Serialisation.AltSerialize.Serializer.Serialize(this.ProfilePath + @"\UserData.cvo", this, false);}
+		public bool Save(){return Serializer.Serialize(this.ProfilePath + @"\UserData.cvo", this, false);}
 		void ISerializable.GetObjectData(SerializationInfo info, StreamingContext context){
 			info.AddValue(0.ToString(), this.profileInfo);
 			info.AddValue(1.ToString(), this.appCollection);

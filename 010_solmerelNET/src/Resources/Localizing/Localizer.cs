@@ -84,10 +84,10 @@ namespace solmerel.NET.Resources.Localizing
 
 			foreach(ToolTip toolTip in m_toolTips) //ToolTips
 			{
-				// ToolTip keeps its control-to-text map in the non-public field "tools", read here
+				// ToolTip keeps its control-to-text map in the non-public field "tools" (Mono: "tooltip_strings"), read here
 				// by reflection to find which controls have tips. The keys are copied first
 				// because SetToolTip modifies that dictionary inside the loop.
-				IDictionary dictionary = (IDictionary)toolTip.GetType().GetField("tools", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(toolTip);
+				IDictionary dictionary = (IDictionary)(toolTip.GetType().GetField("tools", BindingFlags.Instance | BindingFlags.NonPublic) ?? toolTip.GetType().GetField("tooltip_strings", BindingFlags.Instance | BindingFlags.NonPublic)).GetValue(toolTip);
 				Control[] keys = new Control[dictionary.Count];
 				dictionary.Keys.CopyTo(keys, 0);
 				foreach(Control ownerControl in keys)
