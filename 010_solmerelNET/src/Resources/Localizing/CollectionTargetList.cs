@@ -17,12 +17,7 @@ namespace solmerel.NET.Resources.Localizing
 		/// True as soon as a stored target is the type (or, unless exact, one of its base types).
 		/// </summary>
 		public bool Contains(Type type) {
-			foreach (CollectionTarget target in InnerList) {
-				if (Localizer.IsTargetType(target.Type, type, target.ExactType))
-					return true;
-			}
-
-			return false;
+			return ((ArrayList)GetTargets(type)).Count > 0;
 		}
 
 		/// <summary>
