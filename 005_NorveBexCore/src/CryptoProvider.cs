@@ -185,7 +185,7 @@ namespace NorveBex.Core
 				File.SetAttributes(TartgetFile,FileAttributes.Normal);
 
 				//Öffnet einen Stream mit der Datei zu werschlüsseln 
-				using (FileStream FileIn = new FileStream(TartgetFile, FileMode.Open,FileAccess.Read))
+				using (FileStream FileIn = new FileStream(TartgetFile, FileMode.Open,FileAccess.ReadWrite))
 				{
 					FileIn.Lock(0, FileIn.Length);
 					// Überschreibt den Ausgabe-Stream mit leeren daten

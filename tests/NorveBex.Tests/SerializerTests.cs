@@ -90,7 +90,6 @@ namespace NorveBex.Tests
             Assert.Throws<AltSerializeException>(() => Serializer.Deserialize(data));
         }
 
-#if PROFILE_TYPES
         static void Delete(UserProfile profile)
         {
             // without MONO_IOMAP the backslash paths are siblings named "<id>\…"
@@ -196,6 +195,5 @@ namespace NorveBex.Tests
             Assert.True(en.MoveNext());
             Assert.Equal(4, en.Key);
         }
-#endif
     }
 }
