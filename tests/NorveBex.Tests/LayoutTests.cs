@@ -10,8 +10,27 @@ using Xunit;
 
 namespace NorveBex.Tests
 {
+    [Collection("Current profile")]
     public class LayoutTests
     {
+        // Answers the next modal dialog (message box, colour dialog) as the user would.
+        internal static void Answer(DialogResult result, Action whileOpen = null)
+        {
+            var timer = new Timer { Interval = 50 };
+            timer.Tick += (s, e) =>
+            {
+                foreach (Form f in Application.OpenForms)
+                    if (f.Modal)
+                    {
+                        timer.Dispose();
+                        if (whileOpen != null) whileOpen();
+                        f.DialogResult = result;
+                        return;
+                    }
+            };
+            timer.Start();
+        }
+
         // A profile as the login tab makes it (the new one becomes the current profile), with a
         // rendered part, a résumé document and an enclosure as the script and profile tabs add them.
         internal static UserProfile NewProfile()
@@ -62,7 +81,6 @@ namespace NorveBex.Tests
                 var pictures = Field<PictureSelector>(tab, "pictureSelector").PictureCollection;
                 Assert.Equal(6, pictures.Count);
                 TemplateData data = profile.Info.ResumeData.CurrentTemplateData;
-                Assert.True(data != null, "sel " + profile.Info.ResumeData.SelectedTemplate + " " + Field<PictureSelector>(tab, "pictureSelector").SelectedPicture);
                 Assert.Equal("Verdana", data.WebFont.Font.Name);
                 Assert.Equal(12, data.WebFontSize);
 
