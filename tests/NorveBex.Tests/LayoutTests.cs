@@ -1,7 +1,13 @@
 using System;
+using System.Drawing;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
+using System.Xml;
+using AxSHDocVw;
+using NorveBex.Controls.Forms;
+using NorveBex.Controls.Forms.Style;
 using NorveBex.Controls.TabUserControls;
 using NorveBex.Data.UserData;
 using NorveBex.Templates;
@@ -60,8 +66,22 @@ namespace NorveBex.Tests
             throw new MissingFieldException(name);
         }
 
+        static void SetField(Type type, object o, string name, object value)
+        {
+            type.GetField(name, BindingFlags.Instance | BindingFlags.Static | BindingFlags.NonPublic).SetValue(o, value);
+        }
+
+        // What the tab's own handlers read from its designer controls.
+        static T Get<T>(TemplateControl tab, string name) { return Field<T>(tab, name); }
+
+        static Picture[] Thumbnails(TemplateControl tab)
+        {
+            return Get<PictureSelector>(tab, "pictureSelector").PictureCollection.Cast<Picture>().Where(p => p.Selectable).ToArray();
+        }
+
         static TemplateControl ShowLayoutTab(Form form)
         {
+            Template.ExtractDefaultTemplates();
             var tab = new TemplateControl();
             form.Controls.Add(tab);
             form.Show();
@@ -73,7 +93,6 @@ namespace NorveBex.Tests
         public void LayoutTabShowsTheDefaultTemplatesAndGeneratesTheResume()
         {
             UserProfile profile = NewProfile();
-            Template.ExtractDefaultTemplates();
             using (var form = new Form())
             {
                 TemplateControl tab = ShowLayoutTab(form);
@@ -97,6 +116,138 @@ namespace NorveBex.Tests
                 Assert.Contains("Anna Muster", File.ReadAllText(profile.ResumePath + "resume.html"));
                 Assert.Contains("password", File.ReadAllText(profile.ResumePath + "index.html"));
                 Assert.NotEmpty(profile.Info.FTPData.KeyList);
+            }
+        }
+
+        [Fact]
+        public void ChoosingAThumbnailSelectsThatTemplateWithItsLanguages()
+        {
+            UserProfile profile = NewProfile();
+            using (var form = new Form())
+            {
+                TemplateControl tab = ShowLayoutTab(form);
+                Picture other = Thumbnails(tab).First(p => !p.IsSelected);
+
+                other.IsSelected = true;
+                Assert.Equal((int)other.Tag, profile.Info.ResumeData.SelectedTemplate);
+                Assert.Equal((int)other.Tag, profile.Info.ResumeData.CurrentTemplateData.Number);
+                Assert.Equal(2, Get<ComboBox>(tab, "templateLanguageComboBox").Items.Count);
+            }
+        }
+
+        [Fact]
+        public void ColourFontAndSizeGoIntoTheStylesheet()
+        {
+            UserProfile profile = NewProfile();
+            using (var form = new Form())
+            {
+                TemplateControl tab = ShowLayoutTab(form);
+                Answer(DialogResult.OK, () => Get<ColorDialog>(tab, "colorDialog").Color = Color.Red);
+                Get<NorveBexImageButton>(tab, "titleBackroundButton").PerformClick();
+                ComboBox font = Get<ComboBox>(tab, "fontComboBox");
+                font.SelectedItem = font.Items.Cast<WebFont>().First(f => f.Font.Name == "Georgia");
+                Get<ComboBox>(tab, "sizeComboBox").SelectedItem = (byte)14;
+
+                Assert.True(tab.GenerateResume(false, false));
+                string css = File.ReadAllText(profile.ResumePath + "stylesheet.css");
+                Assert.Contains("#title { background: #ff0000;", css);
+                Assert.Contains("font-family: Georgia,", css);
+                Assert.Contains("font-size: 14px;", css);
+            }
+        }
+
+        [Fact]
+        public void LanguageAndEncodingOfTheResumeAreChosen()
+        {
+            UserProfile profile = NewProfile();
+            using (var form = new Form())
+            {
+                TemplateControl tab = ShowLayoutTab(form);
+                ComboBox language = Get<ComboBox>(tab, "templateLanguageComboBox");
+                language.SelectedItem = language.Items.Cast<TemplateConfig.Resource>().First(r => r.Name == "en-US");
+                var latin1 = EncodingsMenuItem.GetInstance.MenuItems.Cast<EncodingsMenuItem.EncodingMenuItem>().First(m => m.Encoding != null && m.Encoding.WebName == "iso-8859-1");
+                latin1.PerformClick();
+
+                Assert.Equal("en-US", profile.Info.ResumeData.CurrentTemplateData.ResourceName);
+                Assert.Equal("iso-8859-1", profile.Info.ResumeData.Encoding.WebName);
+                Assert.True(tab.GenerateResume(false, false));
+                string index = File.ReadAllText(profile.ResumePath + "index.html");
+                Assert.Contains("charset=iso-8859-1", index);
+                Assert.Contains("Application documents", index);
+
+                EncodingsMenuItem.EncodingMenuItem.Automatic.PerformClick();
+                Assert.Null(profile.Info.ResumeData.Encoding);
+                Assert.Equal("utf-8", Template.Encoding.WebName);
+            }
+        }
+
+        [Fact]
+        public void ThumbnailMenuResetsAndDeletesATemplate()
+        {
+            UserProfile profile = NewProfile();
+            using (var form = new Form())
+            {
+                TemplateControl tab = ShowLayoutTab(form);
+                Picture picture = Thumbnails(tab).First(p => p.IsSelected);
+                int number = (int)picture.Tag;
+                Get<ComboBox>(tab, "sizeComboBox").SelectedItem = (byte)8;
+                // the menu as a right click on the thumbnail opens it (Mono keeps its source control here)
+                SetField(typeof(ContextMenu), Get<ContextMenu>(tab, "templateContextMenu"), "src_control", picture);
+
+                Answer(DialogResult.Yes);
+                Get<MenuItem>(tab, "resetMenuItem").PerformClick();
+                Assert.Equal(12, profile.Info.ResumeData.CurrentTemplateData.WebFontSize);
+
+                Answer(DialogResult.Yes);
+                Get<MenuItem>(tab, "deleteMenuItem").PerformClick();
+                Assert.False(File.Exists(UserProfileColl.ProfilesPath + "template" + number + ".zip"));
+                Assert.Equal(4, Thumbnails(tab).Length);
+                Assert.Equal(0, profile.Info.ResumeData.SelectedTemplate);
+            }
+        }
+
+        [Fact]
+        public void PasswordProtectionNeedsThreeCharacters()
+        {
+            UserProfile profile = NewProfile();
+            using (var form = new Form())
+            {
+                TemplateControl tab = ShowLayoutTab(form);
+                TextBox password = Get<TextBox>(tab, "passwordTextBox");
+                Get<CheckBox>(tab, "securedCheckBox").Checked = true;
+                Assert.True(profile.Info.FTPData.SecureAccess);
+
+                password.Text = "ab";
+                Assert.False(tab.ValidateChildren());
+                Assert.NotEqual("", Get<ErrorProvider>(tab, "errorProvider").GetError(password));
+                password.Text = "abc";
+                Assert.True(tab.ValidateChildren());
+                Assert.Equal("abc", profile.Info.FTPData.SecureAccessPassword);
+            }
+        }
+
+        [Fact]
+        public void PreviewShowsTheGeneratedPage()
+        {
+            // AppConfigAccess looks for its file beside the test host; the preview window reads its size
+            // from the program's own NorveBex.exe.config beside the tests.
+            var config = new XmlDocument();
+            config.Load("NorveBex.exe.config");
+            SetField(typeof(solmerel.NET.Configuration.AppConfigAccess), null, "appconfigDocument", config);
+            SetField(typeof(solmerel.NET.Configuration.AppConfigAccess), null, "configurationElement", config.DocumentElement);
+            UserProfile profile = NewProfile();
+            using (var form = new Form())
+            {
+                TemplateControl tab = ShowLayoutTab(form);
+                tab.previewButton.PerformClick();
+
+                TemplatePreviewForm preview = TemplatePreviewForm.GetInstance;
+                Assert.True(preview.Visible);
+                Assert.Equal(profile.ResumePath + "index.html", preview.TemplatePath);
+                object page = Field<AxWebBrowser>(preview, "axWebBrowser1").Document;
+                Assert.Contains("Anna Muster", Field<string>(page, "text"));
+                TemplateControl.ClosePreviewWindow();
+                Assert.False(preview.Visible);
             }
         }
     }

@@ -1,4 +1,5 @@
 using System;
+using System.Diagnostics;
 using System.Drawing;
 using System.Reflection;
 using System.Windows.Forms;
@@ -15,6 +16,13 @@ namespace NorveBex.Tests
     [Collection("Current profile")]
     public class TeleprompterTests
     {
+        // The registry keys the teleprompter reads (HKLM\Software\Wow6432Node), written by the host
+        // stand-in as start.sh does.
+        static TeleprompterTests()
+        {
+            Process.Start("host/host.exe", "--register").WaitForExit();
+        }
+
         // The main window started as NorveBex.Run does, the first camera and microphone chosen (the
         // first entries of the Video menu), then the Video tab selected (PrepareToRecord), which
         // opens the teleprompter for the profile's first part.
