@@ -88,5 +88,26 @@ namespace NorveBex.Tests
             form.Close();
             Assert.Equal(TeleprompterMode.EyeToEye, profile.Info.TeleprompterSettings.Mode);
         }
+
+        // The recording runs the teleprompter when it starts (VideoControl.Record) and stops it with
+        // the stop button (btnStop_Click).
+        [Fact]
+        public void ScrollsWhileRunAndHoldsWhenStopped()
+        {
+            TeleprompterForm form = OpenFromVideoTab(LayoutTests.NewProfile());
+            VScrollBar bar = LayoutTests.Field<VScrollBar>(LayoutTests.Field<TeleprompterControl>(form, "teleprompterControl"), "vScrollBar");
+
+            form.Run();
+            Stopwatch wait = Stopwatch.StartNew();
+            while (bar.Value < 5 && wait.ElapsedMilliseconds < 5000)
+                Application.DoEvents();
+            form.Stop();
+            int stopped = bar.Value;
+            for (wait.Restart(); wait.ElapsedMilliseconds < 300; )
+                Application.DoEvents();
+            Assert.InRange(stopped, 5, bar.Maximum);
+            Assert.Equal(stopped, bar.Value);
+            form.Close();
+        }
     }
 }
