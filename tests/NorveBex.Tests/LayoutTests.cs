@@ -71,14 +71,13 @@ namespace NorveBex.Tests
             type.GetField(name, BindingFlags.Instance | BindingFlags.Static | BindingFlags.NonPublic).SetValue(o, value);
         }
 
-        // What the tab's own handlers read from its designer controls.
-        static T Get<T>(TemplateControl tab, string name) { return Field<T>(tab, name); }
-
         static Picture[] Thumbnails(TemplateControl tab)
         {
-            return Get<PictureSelector>(tab, "pictureSelector").PictureCollection.Cast<Picture>().Where(p => p.Selectable).ToArray();
+            return Field<PictureSelector>(tab, "pictureSelector").PictureCollection.Cast<Picture>().Where(p => p.Selectable).ToArray();
         }
 
+        // As the main window does it: RestoreUserData extracts the default templates, selecting the
+        // Layout tab calls DisplayPersonalData.
         static TemplateControl ShowLayoutTab(Form form)
         {
             Template.ExtractDefaultTemplates();
@@ -97,8 +96,7 @@ namespace NorveBex.Tests
             {
                 TemplateControl tab = ShowLayoutTab(form);
 
-                var pictures = Field<PictureSelector>(tab, "pictureSelector").PictureCollection;
-                Assert.Equal(6, pictures.Count);
+                Assert.Equal(6, Field<PictureSelector>(tab, "pictureSelector").PictureCollection.Count);
                 TemplateData data = profile.Info.ResumeData.CurrentTemplateData;
                 Assert.Equal("Verdana", data.WebFont.Font.Name);
                 Assert.Equal(12, data.WebFontSize);
@@ -131,7 +129,7 @@ namespace NorveBex.Tests
                 other.IsSelected = true;
                 Assert.Equal((int)other.Tag, profile.Info.ResumeData.SelectedTemplate);
                 Assert.Equal((int)other.Tag, profile.Info.ResumeData.CurrentTemplateData.Number);
-                Assert.Equal(2, Get<ComboBox>(tab, "templateLanguageComboBox").Items.Count);
+                Assert.Equal(2, Field<ComboBox>(tab, "templateLanguageComboBox").Items.Count);
             }
         }
 
@@ -142,11 +140,11 @@ namespace NorveBex.Tests
             using (var form = new Form())
             {
                 TemplateControl tab = ShowLayoutTab(form);
-                Answer(DialogResult.OK, () => Get<ColorDialog>(tab, "colorDialog").Color = Color.Red);
-                Get<NorveBexImageButton>(tab, "titleBackroundButton").PerformClick();
-                ComboBox font = Get<ComboBox>(tab, "fontComboBox");
+                Answer(DialogResult.OK, () => Field<ColorDialog>(tab, "colorDialog").Color = Color.Red);
+                Field<NorveBexImageButton>(tab, "titleBackroundButton").PerformClick();
+                ComboBox font = Field<ComboBox>(tab, "fontComboBox");
                 font.SelectedItem = font.Items.Cast<WebFont>().First(f => f.Font.Name == "Georgia");
-                Get<ComboBox>(tab, "sizeComboBox").SelectedItem = (byte)14;
+                Field<ComboBox>(tab, "sizeComboBox").SelectedItem = (byte)14;
 
                 Assert.True(tab.GenerateResume(false, false));
                 string css = File.ReadAllText(profile.ResumePath + "stylesheet.css");
@@ -163,7 +161,7 @@ namespace NorveBex.Tests
             using (var form = new Form())
             {
                 TemplateControl tab = ShowLayoutTab(form);
-                ComboBox language = Get<ComboBox>(tab, "templateLanguageComboBox");
+                ComboBox language = Field<ComboBox>(tab, "templateLanguageComboBox");
                 language.SelectedItem = language.Items.Cast<TemplateConfig.Resource>().First(r => r.Name == "en-US");
                 var latin1 = EncodingsMenuItem.GetInstance.MenuItems.Cast<EncodingsMenuItem.EncodingMenuItem>().First(m => m.Encoding != null && m.Encoding.WebName == "iso-8859-1");
                 latin1.PerformClick();
@@ -190,16 +188,16 @@ namespace NorveBex.Tests
                 TemplateControl tab = ShowLayoutTab(form);
                 Picture picture = Thumbnails(tab).First(p => p.IsSelected);
                 int number = (int)picture.Tag;
-                Get<ComboBox>(tab, "sizeComboBox").SelectedItem = (byte)8;
+                Field<ComboBox>(tab, "sizeComboBox").SelectedItem = (byte)8;
                 // the menu as a right click on the thumbnail opens it (Mono keeps its source control here)
-                SetField(typeof(ContextMenu), Get<ContextMenu>(tab, "templateContextMenu"), "src_control", picture);
+                SetField(typeof(ContextMenu), Field<ContextMenu>(tab, "templateContextMenu"), "src_control", picture);
 
                 Answer(DialogResult.Yes);
-                Get<MenuItem>(tab, "resetMenuItem").PerformClick();
+                Field<MenuItem>(tab, "resetMenuItem").PerformClick();
                 Assert.Equal(12, profile.Info.ResumeData.CurrentTemplateData.WebFontSize);
 
                 Answer(DialogResult.Yes);
-                Get<MenuItem>(tab, "deleteMenuItem").PerformClick();
+                Field<MenuItem>(tab, "deleteMenuItem").PerformClick();
                 Assert.False(File.Exists(UserProfileColl.ProfilesPath + "template" + number + ".zip"));
                 Assert.Equal(4, Thumbnails(tab).Length);
                 Assert.Equal(0, profile.Info.ResumeData.SelectedTemplate);
@@ -213,13 +211,13 @@ namespace NorveBex.Tests
             using (var form = new Form())
             {
                 TemplateControl tab = ShowLayoutTab(form);
-                TextBox password = Get<TextBox>(tab, "passwordTextBox");
-                Get<CheckBox>(tab, "securedCheckBox").Checked = true;
+                TextBox password = Field<TextBox>(tab, "passwordTextBox");
+                Field<CheckBox>(tab, "securedCheckBox").Checked = true;
                 Assert.True(profile.Info.FTPData.SecureAccess);
 
                 password.Text = "ab";
                 Assert.False(tab.ValidateChildren());
-                Assert.NotEqual("", Get<ErrorProvider>(tab, "errorProvider").GetError(password));
+                Assert.NotEqual("", Field<ErrorProvider>(tab, "errorProvider").GetError(password));
                 password.Text = "abc";
                 Assert.True(tab.ValidateChildren());
                 Assert.Equal("abc", profile.Info.FTPData.SecureAccessPassword);
