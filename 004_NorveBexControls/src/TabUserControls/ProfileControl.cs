@@ -413,9 +413,9 @@ namespace NorveBex.Controls.TabUserControls
 		{
 
 			lstFileName.Items.Clear();
-			char[] chars = {'\\'};
-			// Splitting on backslashes makes the last list item the bare file name. A path without
-			// a backslash yields the whole string.
+			char[] chars = {'\\', Path.DirectorySeparatorChar};
+			// Splitting on backslashes and the system's separator makes the last list item the bare
+			// file name. A path without either yields the whole string.
 			foreach (string str in filePath.Split(chars))
 			{
 				lstFileName.Items.Add(str);
