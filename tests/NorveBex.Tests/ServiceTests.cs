@@ -32,7 +32,8 @@ namespace NorveBex.Tests
 
     // Through the program's proxy, which finds the stand-in by the program's config file. The same jobs through
     // SOAPProvider (and ProgramActivator.IsActivated) wait for SOAPProvider and ProgramActivator to compile.
-    public class ServiceTests : IClassFixture<OnlineServiceFixture>
+    [Collection("OnlineService")]
+    public class ServiceTests
     {
         readonly NORVEBEXService service = new NORVEBEXService();
 

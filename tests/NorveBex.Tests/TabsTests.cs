@@ -15,11 +15,15 @@ using Xunit;
 
 namespace NorveBex.Tests
 {
+    // One online service stand-in for every test class that calls it; the classes of the collection run one after another.
+    [CollectionDefinition("OnlineService")]
+    public class OnlineServiceCollection : ICollectionFixture<OnlineServiceFixture> { }
+
     // The login, profile and script tabs as MainForm joins them (InitControls), each job through the tab's own
     // buttons and handlers. A timer answers the dialogs the jobs open: Pick/answer handle a dialog; any other is
     // noted in shown (a message box by its text) and closed with Yes/OK.
-    [Collection("MainForm")]
-    public class TabsTests : IClassFixture<OnlineServiceFixture>, IDisposable
+    [Collection("OnlineService")]
+    public class TabsTests : IDisposable
     {
         const BindingFlags All = BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance;
         readonly CultureInfo culture = Thread.CurrentThread.CurrentUICulture;
