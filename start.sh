@@ -19,8 +19,10 @@ for h in www.update-server.example www.elviro.example; do
   grep -qw "$h" /etc/hosts || echo "127.0.0.1 $h" >> /etc/hosts
 done
 pgrep -f OnlineService.exe >/dev/null || (cd "$rw/OnlineService" && nohup mono OnlineService.exe >/dev/null 2>&1 &)
+pgrep -f printer.exe >/dev/null || (cd "$rw/printer" && nohup mono printer.exe >/dev/null 2>&1 &)
 
 export FONTCONFIG_FILE="$root/stubs/fonts/fonts.conf"
 export MONO_IOMAP=all
+export CUPS_SERVER=127.0.0.1:8631
 cd bin/Debug/net48
 if [ -n "${DISPLAY:-}" ]; then exec mono NorveBex.exe; else exec xvfb-run -a mono NorveBex.exe; fi

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
+using System.Diagnostics;
 using System.Globalization;
 using System.IO;
 using System.Linq;
@@ -206,20 +207,37 @@ namespace NorveBex.Tests
             Assert.Equal(new[] { "Dr.", "Anna", "Muster" }, new[] { info.Title, info.Name, info.LastName });
         }
 
-        // A type nothing converts to PDF (here .rtf) is refused.
+        // A .txt is printed on the printer stand-in into PostScript, which Ghostscript turns into PDF; a type nothing
+        // converts (here .rtf) is refused.
         [Fact]
-        public void ResumeDocumentIsTakenAsPdfButNotAsRtf()
+        public void ResumeDocumentIsAPdfOrATextPrintedToPdfButNoRtf()
         {
+            string gs = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "rw", "gs", "gs8.63", "bin");
+            Directory.CreateDirectory(gs);
+            File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "gswin32c", "gswin32c.exe"), Path.Combine(gs, "gswin32c.exe"), true);
             CreateProfile();
             var profile = Tab<ProfileControl>(1, "profileControl");
             var dialog = Get<FileDialog>(profile, "openFileDialog");
             Pick(dialog, Temp("Lebenslauf.pdf", "%PDF-1.4\n%%EOF\n"));
             Click(profile, "selectResumeButton");
+            Assert.Equal("Lebenslauf.pdf", UserProfileColl.Current.Info.DocumentName);
             Pick(dialog, Temp("Anschreiben.rtf", "{\\rtf1 Anschreiben}"));
             Click(profile, "selectResumeButton");
-            Assert.Equal("Lebenslauf.pdf", profile.resumeDocumentLabel.Text);
-            Assert.True(File.Exists(UserProfileColl.Current.Info.DocumentPath));
             Assert.Equal(new[] { "Dieser Dokumenttyp wird nicht unterstützt.\nBitte wählen Sie ein PDF-, Word- oder HTML-Dokument." }, shown);
+
+            var printer = Process.Start(new ProcessStartInfo("mono", "\"" + Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "printer", "printer.exe") + "\"")
+                { UseShellExecute = false, RedirectStandardOutput = true });
+            try
+            {
+                printer.StandardOutput.ReadLine(); // listening
+                Pick(dialog, Temp("Anschreiben.txt", "Sehr geehrte Damen und Herren,\nhiermit bewerbe ich mich."));
+                Click(profile, "selectResumeButton");
+            }
+            finally { printer.Kill(); }
+            Assert.Equal("Anschreiben.pdf", profile.resumeDocumentLabel.Text);
+            var text = Process.Start(new ProcessStartInfo("gs", "-q -sDEVICE=txtwrite -o - \"" + UserProfileColl.Current.Info.DocumentPath.Replace('\\', '/') + "\"")
+                { UseShellExecute = false, RedirectStandardOutput = true }).StandardOutput.ReadToEnd();
+            Assert.Contains("hiermit bewerbe ich mich.", text);
         }
 
         [Fact]

@@ -236,8 +236,8 @@ namespace NorveBex.Controls.TabUserControls
                     }
                     catch { }
                     // The extension is lowercased before the lookup, so ".PDF" and ".pdf" are
-                    // treated alike.
-                    if (Constants.APP_DOCUMENT_EXTENTIONS.Contains(fileInfo.Extension.ToLower()))
+                    // treated alike; a file converted to PDF counts as a document too.
+                    if (Constants.APP_DOCUMENT_EXTENTIONS.Contains(fileInfo.Extension.ToLower()) || System.IO.File.Exists(ResumePathPDF))
 					{
                         // The same rule applies here: the converted PDF replaces the picked file
                         // only if it exists on disk.
