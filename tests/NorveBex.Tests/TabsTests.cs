@@ -27,7 +27,7 @@ namespace NorveBex.Tests
     public class TabsTests : IDisposable
     {
         const BindingFlags All = BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance;
-        readonly CultureInfo culture = Thread.CurrentThread.CurrentUICulture;
+        readonly CultureInfo culture = Thread.CurrentThread.CurrentCulture, uiCulture = Thread.CurrentThread.CurrentUICulture;
         readonly MainForm main = MainForm.GetInstance;
         readonly List<string> shown = new List<string>();
         readonly System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 50 };
@@ -62,7 +62,8 @@ namespace NorveBex.Tests
         {
             timer.Dispose();
             main.Dispose();
-            Thread.CurrentThread.CurrentUICulture = culture;
+            Thread.CurrentThread.CurrentCulture = culture;
+            Thread.CurrentThread.CurrentUICulture = uiCulture;
         }
 
         static T Get<T>(object o, string name)
