@@ -132,7 +132,7 @@ namespace solmerel.NET.Resources.Localizing
 				//collect
 				foreach(CollectionTarget collectionTarget in Config.CollectionTargetList)
 				{
-					if(fieldInfo.FieldType == collectionTarget.Type && ! m_fieldInfos.Contains(fieldInfo.FieldType))
+					if(IsTargetType(collectionTarget.Type, fieldInfo.FieldType, collectionTarget.ExactType) && ! m_fieldInfos.Contains(fieldInfo.FieldType))
 					{
 						collectFieldInfos(fieldInfos, collectionTarget.CollectionObjectType);
 					}
