@@ -11,6 +11,7 @@ using System.Windows.Forms;
 using ICSharpCode.SharpZipLib.Zip;
 using NorveBex.Controls.Forms;
 using NorveBex.Controls.TabUserControls;
+using NorveBex.Core;
 using NorveBex.Core.Resources;
 using NorveBex.Data;
 using NorveBex.Data.UserData;
@@ -104,8 +105,6 @@ namespace NorveBex.Tests
                     if (f.Modal && f.Visible && f.DialogResult == DialogResult.None)
                     {
                         captions.Add(f.Text);
-                        var mt = f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
-                        File.AppendAllText("/tmp/w11dialogs.log", f.GetType().Name + " | " + f.Text + " | " + mt?.GetValue(f) + "\n");
                         f.DialogResult = answer(f);
                     }
             };
@@ -188,6 +187,7 @@ namespace NorveBex.Tests
             MainForm form = Start();
             string log = Path.Combine(rw, "host", "browser.log");
             File.Delete(log);
+            Process.Start(new ProcessStartInfo("mono", "\"" + Path.Combine(rw, "host", "host.exe") + "\" --register") { UseShellExecute = false }).WaitForExit();
             string[] items = { "menuOnlineGuide", "menuOnlineHelp", "productActivationMenuItem", "menuBuyCam", "redeemVoucherMenuItem", "menuReportError", "menuFeedBack" };
 
             foreach (string item in items) Menu(form, item).PerformClick();
@@ -225,16 +225,18 @@ namespace NorveBex.Tests
             MainForm form = Start();
             OpenNewProfile(form, "Export");
             byte id = UserProfileColl.Current.Info.ID;
+            string cwd = Environment.CurrentDirectory; // the export moves it into the profile
             string zip = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".zip");
 
             Answer(() => form.menuProfile.MenuItems[0].PerformClick(), f => Choose(form.SFD_Profile_Export, f, zip));
             using (var z = new ZipFile(zip)) Assert.NotNull(z.GetEntry("UserData.cvo"));
 
-            var shown = Answer(() =>
+            Answer(() =>
             {
                 form.menuProfile.MenuItems[1].PerformClick();
                 WaitFor(() => UserProfileColl.Current.Info.ID != id);
             }, f => Choose(form.OFD_Profile_Import, f, zip));
+            Environment.CurrentDirectory = cwd;
             byte newId = UserProfileColl.Current.Info.ID;
             Assert.True(File.Exists(Path.Combine(UserProfileColl.ProfilesPath, newId.ToString(), "UserData.cvo")));
         }
@@ -260,11 +262,17 @@ namespace NorveBex.Tests
         }
 
         [Fact]
-        public void ClosingAsksToConfirm()
+        public void ClosingOffersTheUploadFirstThenAsksToConfirm()
         {
             MainForm form = Start();
-            var shown = Answer(() => form.Close(), f => DialogResult.No);
-            Assert.Equal(new[] { Caption("ErrorMessage.11", 1) }, shown);
+            OpenNewProfile(form, "Ende");
+            UserProfileColl.Current.AppCollection.Files.Add(new ApplicationPart("Begrüßung", "") { Compressed = true });
+            Assert.True(SOAPProvider.GetInstance.CheckConnection("www.update-server.example", false));
+
+            Assert.Equal(new[] { Caption("ErrorMessage.12", 1) }, Answer(() => form.Close(), f => DialogResult.Yes));
+            Assert.Equal(6, F<TabControl>(form, "mainTabControl").SelectedIndex);
+
+            Assert.Equal(new[] { Caption("ErrorMessage.11", 1) }, Answer(() => form.Close(), f => DialogResult.No));
             Assert.True(form.Visible);
 
             Answer(() => { form.Close(); Application.DoEvents(); }, f => DialogResult.Yes);

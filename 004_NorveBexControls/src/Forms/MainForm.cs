@@ -550,6 +550,8 @@ namespace NorveBex.Controls.Forms
 				e.Cancel = true;
 				return;
 			}
+			// Mono validates every child before closing (Windows only the focused one), so an empty part title would keep the window open.
+			e.Cancel = false;
 			this.m_exitCalled = true;
 
 			if ( dxcapture.CurrentStatus == DirectXCapture.MediaStatus.recording ||
