@@ -23,4 +23,6 @@ pgrep -f OnlineService.exe >/dev/null || (cd "$rw/OnlineService" && nohup mono O
 export FONTCONFIG_FILE="$root/stubs/fonts/fonts.conf"
 export MONO_IOMAP=all
 cd bin/Debug/net48
-if [ -n "${DISPLAY:-}" ]; then exec mono NorveBex.exe; else exec xvfb-run -a mono NorveBex.exe; fi
+# Mono under the program's own name, so a second start finds the first by its process name as on Windows.
+ln -fL "$(command -v mono)" NorveBex 2>/dev/null || cp -L "$(command -v mono)" NorveBex
+if [ -n "${DISPLAY:-}" ]; then exec ./NorveBex NorveBex.exe; else exec xvfb-run -a ./NorveBex NorveBex.exe; fi

@@ -60,6 +60,8 @@ namespace NorveBex.Run
 			{
 				ErrorMessages.Show_OnlyOneProgInstance();
 				InstanceHandler.HandleRunningInstance(runningInstance);
+				// Mono keeps a named mutex inside its process: the found process alone must stop this copy.
+				mutexCreated = false;
 			}
 
 			AppDomain.CurrentDomain.UnhandledException += 

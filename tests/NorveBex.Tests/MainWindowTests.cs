@@ -278,5 +278,54 @@ namespace NorveBex.Tests
             Answer(() => { form.Close(); Application.DoEvents(); }, f => DialogResult.Yes);
             Assert.True(form.IsDisposed);
         }
+
+        static string Windows() => Process.Start(new ProcessStartInfo("xwininfo", "-root -tree") { UseShellExecute = false, RedirectStandardOutput = true }).StandardOutput.ReadToEnd();
+
+        [Fact]
+        public void SecondStartShowsTheOneInstanceMessage()
+        {
+            // as start.sh runs it: Mono under the program's name
+            string launcher = Path.Combine(Directory.CreateDirectory(rw).FullName, "NorveBex");
+            Process.Start("sh", $"-c 'ln -fL \"$(command -v mono)\" {launcher} || cp -L \"$(command -v mono)\" {launcher}'").WaitForExit();
+            var start = new ProcessStartInfo(launcher, "NorveBex.exe") { WorkingDirectory = bin, UseShellExecute = false };
+            Process first = Process.Start(start), second = null;
+            try
+            {
+                WaitFor(() => Windows().Contains("\"NorveBex 1.0\": ()") && !Windows().Contains("\"NorveBex\": ()"));
+                second = Process.Start(start);
+                WaitFor(() => Windows().Contains("\"NorveBex\": ()"));
+                Assert.False(second.HasExited);
+            }
+            finally
+            {
+                first.Kill();
+                second?.Kill();
+            }
+        }
+
+        static void Click(string button)
+        {
+            WaitFor(() => Windows().Contains("\"" + button + "\": ()"));
+            string id = Windows().Split('\n').First(l => l.Contains("\"" + button + "\": ()")).Trim().Split(' ')[0];
+            Process.Start("xdotool", $"mousemove --window {id} 5 5 click 1").WaitForExit();
+        }
+
+        [Fact]
+        public void FatalErrorAtStartOffersRetryWhichStartsAgain()
+        {
+            // a folder where the start writes a default template: the start fails
+            string home = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+            Directory.CreateDirectory(Path.Combine(home, "NorveBex", "template1.zip"));
+            var start = new ProcessStartInfo("mono", "NorveBex.exe") { WorkingDirectory = bin, UseShellExecute = false };
+            start.EnvironmentVariables["XDG_CONFIG_HOME"] = home;
+            using (Process program = Process.Start(start))
+                try
+                {
+                    Click("OK");
+                    Click(LanguageResources.GetString("FatalError.01").Split('|')[2]);
+                    Click("OK");
+                }
+                finally { program.Kill(); }
+        }
     }
 }
