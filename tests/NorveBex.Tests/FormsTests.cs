@@ -10,12 +10,16 @@ using Xunit;
 namespace NorveBex.Tests
 {
     // Each form and control with designer resources, built through the constructor the program calls.
-    [Collection("MainWindow")]
+    [Collection("OnlineService")]
     public class FormsTests : IDisposable
     {
         readonly CultureInfo before = Thread.CurrentThread.CurrentUICulture, beforeFormat = Thread.CurrentThread.CurrentCulture;
 
-        public FormsTests() => Thread.CurrentThread.CurrentUICulture = new CultureInfo("de");
+        public FormsTests()
+        {
+            ProgramHost.Install();
+            Thread.CurrentThread.CurrentUICulture = new CultureInfo("de");
+        }
 
         public void Dispose()
         {

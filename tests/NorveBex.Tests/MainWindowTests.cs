@@ -19,20 +19,35 @@ using Xunit;
 
 namespace NorveBex.Tests
 {
-    static class ProgramPath
+    static class ProgramHost
     {
         [DllImport("__Internal")]
         static extern int mono_runtime_set_main_args(int argc, string[] argv);
 
-        // The program finds NorveBex.exe.config beside its start file (Application.StartupPath, i.e. the first
-        // command-line word): under the test host that word names NorveBex.exe beside the tests.
+        // As start.sh prepares the host: the program finds NorveBex.exe.config beside its start file
+        // (Application.StartupPath, i.e. the first command-line word: here NorveBex.exe beside the tests); the
+        // browser and unzip stand-ins lie under %APPDATA%\rw, the browser registered.
         [ModuleInitializer]
         internal static void Init() =>
             mono_runtime_set_main_args(1, new[] { Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "NorveBex.exe") });
+
+        static bool installed;
+
+        internal static void Install()
+        {
+            if (installed) return;
+            string bin = AppDomain.CurrentDomain.BaseDirectory;
+            string rw = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "rw");
+            foreach (string tool in new[] { "host", "unzip" })
+                foreach (string f in Directory.GetFiles(Path.Combine(bin, tool)))
+                    File.Copy(f, Path.Combine(Directory.CreateDirectory(Path.Combine(rw, tool)).FullName, Path.GetFileName(f)), true);
+            Process.Start(new ProcessStartInfo("mono", "\"" + Path.Combine(rw, "host", "host.exe") + "\" --register") { UseShellExecute = false }).WaitForExit();
+            installed = true;
+        }
     }
 
     // The main window's jobs as the start (NorveBex.Run) joins them, driven through its menu items.
-    [Collection("MainWindow")]
+    [Collection("OnlineService")]
     public class MainWindowTests : IClassFixture<OnlineServiceFixture>, IDisposable
     {
         // Disposed, not closed: closing asks to confirm.
@@ -67,13 +82,7 @@ namespace NorveBex.Tests
         // The start as NorveBex.Run does it, on a fresh main window with no profile open.
         internal static MainForm Start()
         {
-            if (!Directory.Exists(Path.Combine(rw, "host")))
-            {
-                foreach (string tool in new[] { "host", "unzip" })
-                    foreach (string f in Directory.GetFiles(Path.Combine(bin, tool)))
-                        File.Copy(f, Path.Combine(Directory.CreateDirectory(Path.Combine(rw, tool)).FullName, Path.GetFileName(f)), true);
-                Process.Start(new ProcessStartInfo("mono", "\"" + Path.Combine(rw, "host", "host.exe") + "\" --register") { UseShellExecute = false }).WaitForExit();
-            }
+            ProgramHost.Install();
             if (MainForm.InstanceExists) MainForm.GetInstance.Dispose();
             UserProfileColl.Current = null;
             MainForm form = MainForm.GetInstance;
@@ -185,9 +194,10 @@ namespace NorveBex.Tests
         public void OnlinePagesOpenInTheBrowser()
         {
             MainForm form = Start();
-            string log = Path.Combine(rw, "host", "browser.log");
+            // Mono's registry is machine-wide: the browser is the one registered when this run first read it
+            string browser = ((string)Microsoft.Win32.Registry.ClassesRoot.OpenSubKey(@"htmlfile\shell\open\command").GetValue(null)).Split('"')[1];
+            string log = Path.Combine(Path.GetDirectoryName(browser), "browser.log");
             File.Delete(log);
-            Process.Start(new ProcessStartInfo("mono", "\"" + Path.Combine(rw, "host", "host.exe") + "\" --register") { UseShellExecute = false }).WaitForExit();
             string[] items = { "menuOnlineGuide", "menuOnlineHelp", "productActivationMenuItem", "menuBuyCam", "redeemVoucherMenuItem", "menuReportError", "menuFeedBack" };
 
             foreach (string item in items) Menu(form, item).PerformClick();

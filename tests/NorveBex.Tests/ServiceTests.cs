@@ -32,6 +32,7 @@ namespace NorveBex.Tests
 
     // Through the program's proxy, which finds the stand-in by the program's config file. The same jobs through
     // SOAPProvider (and ProgramActivator.IsActivated) wait for SOAPProvider and ProgramActivator to compile.
+    [Collection("OnlineService")] // one service stand-in at a time on its port
     public class ServiceTests : IClassFixture<OnlineServiceFixture>
     {
         readonly NORVEBEXService service = new NORVEBEXService();
