@@ -48,7 +48,7 @@ namespace NorveBex.Tests
 
     // The main window's jobs as the start (NorveBex.Run) joins them, driven through its menu items.
     [Collection("OnlineService")]
-    public class MainWindowTests : IClassFixture<OnlineServiceFixture>, IDisposable
+    public class MainWindowTests : IDisposable
     {
         // Disposed, not closed: closing asks to confirm.
         public void Dispose()
