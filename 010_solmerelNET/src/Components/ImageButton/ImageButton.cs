@@ -351,7 +351,9 @@ namespace solmerel.NET.Components.ImageButton
 		
 			GraphicsPath myPath = new GraphicsPath();
 			myPath.AddLines(region);
-			this.Region = new Region(myPath); 
+			// Mono hides a control whose region is made from a path; the path's bounds are the same
+			// rectangle.
+			this.Region = new Region(myPath.GetBounds()); 
 
 			// Size may have changed, so the image rectangles and the centred arrow are recomputed
 			// before the base call.
