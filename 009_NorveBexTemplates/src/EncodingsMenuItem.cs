@@ -87,6 +87,14 @@ namespace NorveBex.Templates {
 			get { return encodingsMenuItem != null; }
 		}
 
+		/// <summary>
+		/// Disposed with the main window (or by the start's finally): the next GetInstance makes a new one.
+		/// </summary>
+		protected override void Dispose(bool disposing) {
+			encodingsMenuItem = null;
+			base.Dispose(disposing);
+		}
+
 		private static volatile EncodingsMenuItem encodingsMenuItem;
 		private static object syncRoot = new object();
 		private Encoding[] encodings;

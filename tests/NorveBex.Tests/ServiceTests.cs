@@ -25,7 +25,9 @@ namespace NorveBex.Tests
 
         public void Dispose()
         {
-            process.Kill();
+            // another run's stand-in may hold the port: then this one has ended already
+            if (!process.HasExited)
+                process.Kill();
             process.WaitForExit();
         }
     }

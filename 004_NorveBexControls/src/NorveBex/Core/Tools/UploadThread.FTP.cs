@@ -337,6 +337,7 @@ namespace NorveBex.Core.Tools
 							break;
 					}
 				}
+			sr.Close();
 			//anzalnformate
 
 			string[] newerpathden = new string[50];

@@ -1,0 +1,243 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Runtime.CompilerServices;
+using System.Runtime.InteropServices;
+using System.Threading;
+using System.Windows.Forms;
+using NorveBex.Controls.Forms;
+using NorveBex.Controls.TabUserControls;
+using NorveBex.Core;
+using NorveBex.Core.Resources;
+using NorveBex.Data.UserData;
+using NorveBex.Templates;
+using solmerel.NET.Common.Components;
+using Xunit;
+
+namespace NorveBex.Tests
+{
+    // The same as w11's in MainWindowTests.cs: keep one of the two.
+    static class ProgramPath
+    {
+        [DllImport("__Internal")]
+        static extern int mono_runtime_set_main_args(int argc, string[] argv);
+
+        // The program finds NorveBex.exe.config beside its start file (Application.StartupPath, i.e. the first
+        // command-line word): under the test host that word names NorveBex.exe beside the tests.
+        [ModuleInitializer]
+        internal static void Init() =>
+            mono_runtime_set_main_args(1, new[] { Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "NorveBex.exe") });
+    }
+
+    // The user's own FTP host: Debian's pyftpdlib on 127.0.0.1 at a free port, one account, serving a fresh folder.
+    public sealed class FtpServerFixture : IDisposable
+    {
+        public readonly string Root = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "ftp-" + Guid.NewGuid().ToString("N"))).FullName;
+        public readonly int Port;
+        readonly Process process;
+
+        public FtpServerFixture()
+        {
+            var free = new TcpListener(IPAddress.Loopback, 0);
+            free.Start();
+            Port = ((IPEndPoint)free.LocalEndpoint).Port;
+            free.Stop();
+            process = Process.Start(new ProcessStartInfo("/usr/bin/python3",
+                $"-m pyftpdlib -i 127.0.0.1 -p {Port} -w -d \"{Root}\" -u anna -P geheim") { UseShellExecute = false, RedirectStandardError = true });
+            process.ErrorDataReceived += (s, e) => { };
+            process.BeginErrorReadLine();
+            for (int i = 0; i < 50; i++)
+            {
+                try { new TcpClient("127.0.0.1", Port).Close(); return; }
+                catch (SocketException) { Thread.Sleep(100); }
+            }
+        }
+
+        public void Dispose()
+        {
+            process.Kill();
+            process.WaitForExit();
+            Directory.Delete(Root, true);
+        }
+    }
+
+    // "Upload my résumé" through the upload tab as the main window joins it, on a profile whose résumé the layout tab generated.
+    [Collection("MainWindow")]
+    public class UploadTests : IClassFixture<OnlineServiceFixture>, IClassFixture<FtpServerFixture>, IDisposable
+    {
+        readonly FtpServerFixture ftp;
+        readonly MainForm form;
+        readonly UploadControl upload;
+        readonly RunStopButton run;
+        readonly UserProfile profile;
+        readonly string remote;
+        // captions and texts of the message boxes shown meanwhile, each closed by the test
+        readonly List<string> shown = new List<string>();
+        readonly System.Windows.Forms.Timer closer = new System.Windows.Forms.Timer { Interval = 100 };
+
+        public UploadTests(FtpServerFixture ftp)
+        {
+            this.ftp = ftp;
+            closer.Tick += (s, e) =>
+            {
+                foreach (Form f in Application.OpenForms.Cast<Form>().ToArray())
+                    if (f.Modal && f.Visible && f.DialogResult == DialogResult.None)
+                    {
+                        shown.Add(f.Text + ": " + f.GetType().GetField("msgbox_text", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)?.GetValue(f));
+                        File.AppendAllText("/tmp/w13.log", "DIALOG " + shown.Last() + "\n");
+                        f.DialogResult = DialogResult.OK;
+                    }
+            };
+            closer.Start();
+            if (MainForm.InstanceExists) MainForm.GetInstance.Dispose();
+            form = MainForm.GetInstance;
+            form.InitSoap();
+            form.InitDX();
+            form.InitControls();
+            Template.ExtractDefaultTemplates();
+            ErrorMessages.MainForm = form;
+            form.Show();
+            Application.DoEvents();
+
+            profile = new UserProfile(new ProfileInfo("Anna", "Bewerbung" + Guid.NewGuid().ToString("N").Substring(0, 6), string.Empty, UserProfileColl.GetInstance.CreateProfileID()));
+            UserProfileColl.GetInstance.Add(profile);
+            foreach (string name in new[] { "Begruessung", "Werdegang" })
+            {
+                var part = new ApplicationPart(name, "") { Compressed = true, Length = 100 };
+                File.WriteAllBytes(profile.WorkingDir.OutputDirectory + name + ".flv", new byte[300000]);
+                part.Bytes = 300000;
+                profile.AppCollection.Files.Add(part);
+            }
+            string pdf = Path.Combine(Path.GetTempPath(), "Zeugnis.pdf");
+            File.WriteAllText(pdf, "%PDF-1.4");
+            profile.AddAppEnclosure(new FileInfo(pdf));
+            remote = "/cv" + profile.Info.ID;
+            FTPData data = profile.Info.FTPData;
+            data.Host = "127.0.0.1"; data.Port = ftp.Port; data.User = "anna"; data.Password = "geheim"; data.Directory = remote;
+            form.ActivateTabPages(true);
+
+            IMainForm main = form;
+            upload = main.UploadControl;
+            run = (RunStopButton)upload.Controls.Find("uploadRunStopButton", true)[0];
+            Tab(5);
+        }
+
+        public void Dispose() => closer.Dispose();
+
+        void Tab(int index)
+        {
+            File.AppendAllText("/tmp/w13.log", "tab " + index + "\n");
+            ((TabControl)form.Controls.Find("mainTabControl", true)[0]).SelectedIndex = index;
+            Application.DoEvents();
+        }
+
+        string Text(string name) => upload.Controls.Find(name, true)[0].Text;
+
+        // Presses run and pumps the window's messages until the tab is unlocked again, closing each message box.
+        void Upload(Action meanwhile = null)
+        {
+            Tab(6);
+            run.PerformClick();
+            meanwhile?.Invoke();
+            for (int i = 0; i < 300 && run.State != RunStopButtonStates.Run; i++) { Application.DoEvents(); Thread.Sleep(50); }
+            Assert.Equal(RunStopButtonStates.Run, run.State);
+        }
+
+        // the files of the résumé folder (without log.xml) under the names they have online, or those of the server's folder
+        string[] Local() => Directory.GetFiles(Resume(""), "*", SearchOption.AllDirectories).Where(f => Path.GetFileName(f) != "log.xml")
+            .Select(f => Relative(Path.Combine(Path.GetDirectoryName(f), Key(f) ?? Path.GetFileName(f)), Resume("")))
+            .OrderBy(f => f).ToArray();
+        // a file of the résumé folder as the program names it (FileInfo.FullName) and its name online
+        string Resume(string file) => Path.GetFullPath((profile.ResumePath + file).Replace('\\', '/'));
+        string Key(string path) => (string)profile.Info.FTPData.KeyList[path];
+        string[] Remote() => Directory.GetFiles(ftp.Root + remote, "*", SearchOption.AllDirectories).Select(f => Relative(f, ftp.Root + remote)).OrderBy(f => f).ToArray();
+        static string Relative(string path, string folder) => path.Substring(folder.Length).TrimStart('/');
+        string State => upload.Controls.Find("stateRichTextBox", true)[0].Text;
+        bool Unlocked => ((TabControl)form.Controls.Find("mainTabControl", true)[0]).TabPages[1].Enabled;
+
+        [Fact]
+        public void UploadSendsTheResumeFolderLogsItAndReportsIt()
+        {
+            Assert.True(((IMainForm)form).TemplateControl.GenerateResume(true, false));
+            Upload();
+
+            Assert.Empty(shown);
+            Assert.Equal(Local(), Remote());
+            Assert.Equal(Key(Resume("enclosures/Zeugnis.pdf")), Path.GetFileName(Remote().Single(f => f.StartsWith("enclosures/"))));
+            Assert.Equal(2, Remote().Count(f => f.StartsWith("flv/")));
+            Assert.Contains("index.html", Remote());
+            Assert.All(profile.AppCollection.Files.Values.Cast<ApplicationPart>(), p => Assert.True(p.Uploaded && p.Online));
+            var log = new Log(profile.ResumePath);
+            Assert.True(log.IsUpToDate(log.GetLogItem(new FileInfo(Resume("index.html")))));
+            Assert.Equal(new[] { "00" }, SOAPProvider.GetInstance.BufferArray);
+            Assert.True(Unlocked);
+        }
+
+        [Fact]
+        public void SecondUploadSendsOnlyWhatChanged()
+        {
+            Assert.True(((IMainForm)form).TemplateControl.GenerateResume(true, false));
+            Upload();
+            string kept = ftp.Root + remote + "/flv/" + Key(Resume("flv/Werdegang.flv"));
+            DateTime keptTime = File.GetLastWriteTimeUtc(kept);
+            File.AppendAllText(profile.WorkingDir.OutputDirectory + "Begruessung.flv", "neu");
+            Thread.Sleep(1100);
+
+            Upload();
+            Assert.Empty(shown);
+            Assert.Equal(Local(), Remote());
+            Assert.Equal(keptTime, File.GetLastWriteTimeUtc(kept));
+            Assert.Contains(Remote(), f => new FileInfo(ftp.Root + remote + "/" + f).Length == 300003);
+        }
+
+        [Fact]
+        public void SecureAccessUploadsThePasswordPageAndTheResumeUnderItsKey()
+        {
+            profile.Info.FTPData.SecureAccess = true;
+            profile.Info.FTPData.SecureAccessPassword = "Sommer26";
+            Assert.True(((IMainForm)form).TemplateControl.GenerateResume(true, true));
+            Upload();
+
+            Assert.Empty(shown);
+            Assert.Equal(Local(), Remote());
+            Assert.Contains(Key(Resume("resume.html")), Remote());
+            Assert.DoesNotContain("resume.html", Remote());
+        }
+
+        [Fact]
+        public void WrongPasswordShowsTheFtpErrorAndUnlocksTheTab()
+        {
+            Assert.True(((IMainForm)form).TemplateControl.GenerateResume(true, false));
+            profile.Info.FTPData.Password = "falsch";
+            Upload();
+
+            string[] s = LanguageResources.GetString("Upload.21").Split('|');
+            Assert.StartsWith(s[2] + ": " + s[0], Assert.Single(shown));
+            Assert.Contains(s[1] + "530", shown[0]);
+            Assert.Contains(LanguageResources.GetString("Upload.07"), State);
+            Assert.False(Directory.Exists(ftp.Root + remote));
+            Assert.True(Unlocked);
+        }
+
+        [Fact]
+        public void StopAbortsARunningUpload()
+        {
+            Assert.True(((IMainForm)form).TemplateControl.GenerateResume(true, false));
+            using (var big = File.OpenWrite(profile.WorkingDir.OutputDirectory + "Werdegang.flv")) big.SetLength(400000000);
+            Upload(() =>
+            {
+                for (int i = 0; i < 200 && !Directory.Exists(ftp.Root + remote + "/flv"); i++) { Application.DoEvents(); Thread.Sleep(20); }
+                run.PerformClick();
+            });
+
+            Assert.StartsWith(LanguageResources.GetString("Upload.20").Split('|')[2], Assert.Single(shown));
+            Assert.Contains(LanguageResources.GetString("Upload.07"), State);
+            Assert.DoesNotContain(Remote(), f => new FileInfo(ftp.Root + remote + "/" + f).Length == 400000000);
+            Assert.True(Unlocked);
+        }
+    }
+}
