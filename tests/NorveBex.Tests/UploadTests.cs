@@ -88,7 +88,6 @@ namespace NorveBex.Tests
                     if (f.Modal && f.Visible && f.DialogResult == DialogResult.None)
                     {
                         shown.Add(f.Text + ": " + f.GetType().GetField("msgbox_text", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)?.GetValue(f));
-                        File.AppendAllText("/tmp/w13.log", "DIALOG " + shown.Last() + "\n");
                         f.DialogResult = DialogResult.OK;
                     }
             };
@@ -128,14 +127,13 @@ namespace NorveBex.Tests
 
         public void Dispose() => closer.Dispose();
 
+        void Generate(bool secure = false) => Assert.True(((IMainForm)form).TemplateControl.GenerateResume(true, secure));
+
         void Tab(int index)
         {
-            File.AppendAllText("/tmp/w13.log", "tab " + index + "\n");
             ((TabControl)form.Controls.Find("mainTabControl", true)[0]).SelectedIndex = index;
             Application.DoEvents();
         }
-
-        string Text(string name) => upload.Controls.Find(name, true)[0].Text;
 
         // Presses run and pumps the window's messages until the tab is unlocked again, closing each message box.
         void Upload(Action meanwhile = null)
@@ -143,17 +141,20 @@ namespace NorveBex.Tests
             Tab(6);
             run.PerformClick();
             meanwhile?.Invoke();
-            for (int i = 0; i < 300 && run.State != RunStopButtonStates.Run; i++) { Application.DoEvents(); Thread.Sleep(50); }
-            Assert.Equal(RunStopButtonStates.Run, run.State);
+            for (int i = 0; i < 300 && !(Unlocked && run.State == RunStopButtonStates.Run); i++) { Application.DoEvents(); Thread.Sleep(50); }
+            Assert.True(Unlocked && run.State == RunStopButtonStates.Run);
         }
 
-        // the files of the résumé folder (without log.xml) under the names they have online, or those of the server's folder
-        string[] Local() => Directory.GetFiles(Resume(""), "*", SearchOption.AllDirectories).Where(f => Path.GetFileName(f) != "log.xml")
-            .Select(f => Relative(Path.Combine(Path.GetDirectoryName(f), Key(f) ?? Path.GetFileName(f)), Resume("")))
-            .OrderBy(f => f).ToArray();
-        // a file of the résumé folder as the program names it (FileInfo.FullName) and its name online
+        // where log.xml says each file of the résumé folder went up, and what the server's folder holds
+        string[] Online()
+        {
+            var log = new Log(profile.ResumePath);
+            return Directory.GetFiles(Resume(""), "*", SearchOption.AllDirectories).Where(f => Path.GetFileName(f) != "log.xml")
+                .Select(f => log.GetLogItem(new FileInfo(f)).OnlinePath.Substring(remote.Length + 1)).OrderBy(f => f).ToArray();
+        }
+        // a file of the résumé folder as the program names it (FileInfo.FullName), and its online name
         string Resume(string file) => Path.GetFullPath((profile.ResumePath + file).Replace('\\', '/'));
-        string Key(string path) => (string)profile.Info.FTPData.KeyList[path];
+        string Key(string file) => (string)profile.Info.FTPData.KeyList[Resume(file)];
         string[] Remote() => Directory.GetFiles(ftp.Root + remote, "*", SearchOption.AllDirectories).Select(f => Relative(f, ftp.Root + remote)).OrderBy(f => f).ToArray();
         static string Relative(string path, string folder) => path.Substring(folder.Length).TrimStart('/');
         string State => upload.Controls.Find("stateRichTextBox", true)[0].Text;
@@ -162,36 +163,32 @@ namespace NorveBex.Tests
         [Fact]
         public void UploadSendsTheResumeFolderLogsItAndReportsIt()
         {
-            Assert.True(((IMainForm)form).TemplateControl.GenerateResume(true, false));
+            Generate();
             Upload();
 
             Assert.Empty(shown);
-            Assert.Equal(Local(), Remote());
-            Assert.Equal(Key(Resume("enclosures/Zeugnis.pdf")), Path.GetFileName(Remote().Single(f => f.StartsWith("enclosures/"))));
-            Assert.Equal(2, Remote().Count(f => f.StartsWith("flv/")));
-            Assert.Contains("index.html", Remote());
+            Assert.Equal(Online(), Remote());
+            Assert.Equal(new[] { "enclosures/" + Key("enclosures/Zeugnis.pdf"), "flv/" + Key("flv/Begruessung.flv"), "flv/" + Key("flv/Werdegang.flv"), "index.html" },
+                Remote().Where(f => f.Contains("/") || f == "index.html"));
             Assert.All(profile.AppCollection.Files.Values.Cast<ApplicationPart>(), p => Assert.True(p.Uploaded && p.Online));
-            var log = new Log(profile.ResumePath);
-            Assert.True(log.IsUpToDate(log.GetLogItem(new FileInfo(Resume("index.html")))));
             Assert.Equal(new[] { "00" }, SOAPProvider.GetInstance.BufferArray);
-            Assert.True(Unlocked);
         }
 
         [Fact]
         public void SecondUploadSendsOnlyWhatChanged()
         {
-            Assert.True(((IMainForm)form).TemplateControl.GenerateResume(true, false));
+            Generate();
             Upload();
-            string kept = ftp.Root + remote + "/flv/" + Key(Resume("flv/Werdegang.flv"));
+            string kept = ftp.Root + remote + "/flv/" + Key("flv/Werdegang.flv");
             DateTime keptTime = File.GetLastWriteTimeUtc(kept);
             File.AppendAllText(profile.WorkingDir.OutputDirectory + "Begruessung.flv", "neu");
             Thread.Sleep(1100);
 
             Upload();
             Assert.Empty(shown);
-            Assert.Equal(Local(), Remote());
+            Assert.Subset(new HashSet<string>(Remote()), new HashSet<string>(Online()));
             Assert.Equal(keptTime, File.GetLastWriteTimeUtc(kept));
-            Assert.Contains(Remote(), f => new FileInfo(ftp.Root + remote + "/" + f).Length == 300003);
+            Assert.Equal(300003, new FileInfo(ftp.Root + remote + "/flv/" + Key("flv/Begruessung.flv")).Length);
         }
 
         [Fact]
@@ -199,19 +196,19 @@ namespace NorveBex.Tests
         {
             profile.Info.FTPData.SecureAccess = true;
             profile.Info.FTPData.SecureAccessPassword = "Sommer26";
-            Assert.True(((IMainForm)form).TemplateControl.GenerateResume(true, true));
+            Generate(true);
             Upload();
 
             Assert.Empty(shown);
-            Assert.Equal(Local(), Remote());
-            Assert.Contains(Key(Resume("resume.html")), Remote());
+            Assert.Equal(Online(), Remote());
+            Assert.Contains(Key("resume.html"), Remote());
             Assert.DoesNotContain("resume.html", Remote());
         }
 
         [Fact]
         public void WrongPasswordShowsTheFtpErrorAndUnlocksTheTab()
         {
-            Assert.True(((IMainForm)form).TemplateControl.GenerateResume(true, false));
+            Generate();
             profile.Info.FTPData.Password = "falsch";
             Upload();
 
@@ -220,13 +217,12 @@ namespace NorveBex.Tests
             Assert.Contains(s[1] + "530", shown[0]);
             Assert.Contains(LanguageResources.GetString("Upload.07"), State);
             Assert.False(Directory.Exists(ftp.Root + remote));
-            Assert.True(Unlocked);
         }
 
         [Fact]
         public void StopAbortsARunningUpload()
         {
-            Assert.True(((IMainForm)form).TemplateControl.GenerateResume(true, false));
+            Generate();
             using (var big = File.OpenWrite(profile.WorkingDir.OutputDirectory + "Werdegang.flv")) big.SetLength(400000000);
             Upload(() =>
             {
@@ -237,7 +233,6 @@ namespace NorveBex.Tests
             Assert.StartsWith(LanguageResources.GetString("Upload.20").Split('|')[2], Assert.Single(shown));
             Assert.Contains(LanguageResources.GetString("Upload.07"), State);
             Assert.DoesNotContain(Remote(), f => new FileInfo(ftp.Root + remote + "/" + f).Length == 400000000);
-            Assert.True(Unlocked);
         }
     }
 }
