@@ -3,7 +3,9 @@ using System.Diagnostics;
 using System.IO;
 using System.Net;
 using System.Threading;
+using NorveBex.Core;
 using NorveBex.Core.com.elviro.www;
+using NorveBex.Data;
 using Xunit;
 
 namespace NorveBex.Tests
@@ -32,52 +34,66 @@ namespace NorveBex.Tests
         }
     }
 
-    // Through the program's proxy, which finds the stand-in by the program's config file. The same jobs through
-    // SOAPProvider (and ProgramActivator.IsActivated) wait for SOAPProvider and ProgramActivator to compile.
+    // Through the program's SOAPProvider, which reaches the stand-in by the program's config file.
     public class ServiceTests : IClassFixture<OnlineServiceFixture>
     {
-        readonly NORVEBEXService service = new NORVEBEXService();
+        readonly SOAPProvider soap = SOAPProvider.GetInstance;
+
+        object Get(SOAPProvider.SOAPServices service, string param1, params string[] param2) => soap.GetService(service, param1, param2, false);
 
         [Fact]
         public void ProgUpdateOffersTheDownloadToAnOlderVersionOnly()
         {
-            Assert.NotEmpty(service.GetTime());
+            Assert.True(soap.CheckConnection("www.update-server.example", false));
             Assert.Equal(new[] { "updateCheck", "http://www.update-server.example/download/NorveBex-1.0.0.0-en.exe" },
-                service.GetProgUpdate("0.9.5.0-4F2A", "en"));
-            Assert.Equal(new[] { "none" }, service.GetProgUpdate("1.0.0.0-4F2A", "de"));
+                Get(SOAPProvider.SOAPServices.GetProgUpdate, null, "0.9.5.0-4F2A", "en"));
+            Assert.Equal(new[] { "none" }, Get(SOAPProvider.SOAPServices.GetProgUpdate, null, "1.0.0.0-4F2A", "de"));
+        }
+
+        [Fact]
+        public void GetProgUpdateTurnsTheAnswerIntoAnUpdateAnswer()
+        {
+            // the program is the newest version (1.0.0.0, as update.txt)
+            UpdateAnswer answer = soap.GetProgUpdate();
+
+            Assert.NotSame(UpdateAnswer.Empty, answer);
+            Assert.Equal(UpdateAnswers.None, answer.UpdateAnswers);
+            Assert.Null(answer.Url);
         }
 
         [Fact]
         public void CompanyIdIsValidOnlyWhenKnown()
         {
-            Assert.Equal("00", service.ValidateCompanyID("4711"));
-            Assert.Equal("01", service.ValidateCompanyID("4712"));
+            Assert.Equal("00", Get(SOAPProvider.SOAPServices.GetCompIDAvailable, "4711"));
+            Assert.Equal("01", Get(SOAPProvider.SOAPServices.GetCompIDAvailable, "4712"));
         }
 
         [Fact]
         public void AccountCheckRefusesAWrongPassword()
         {
-            Assert.Equal("false", service.accountCheck("anna.muster@example.com", "Winter2026"));
-            Assert.Equal("true", service.accountCheck("anna.muster@example.com", "Sommer2026"));
+            Assert.Equal("false", Get(SOAPProvider.SOAPServices.IsPasswordRightAccordingToMail, "anna.muster@example.com", "Winter2026"));
+            Assert.Equal("true", Get(SOAPProvider.SOAPServices.IsPasswordRightAccordingToMail, "anna.muster@example.com", "Sommer2026"));
         }
 
         [Fact]
         public void LanguagesAndExamplesOfOneLanguageArriveAsArrays()
         {
-            Assert.Equal(new[] { "de", "en" }, service.GetLanguages());
-            Assert.Equal(new[] { "de", "German", "en", "English" }, service.GetLocatizedLanguages("en"));
-            string[] examples = service.GetAppExamples("de", "0");
+            Assert.Equal(new[] { "de", "en" }, Get(SOAPProvider.SOAPServices.GetLanguagesList, string.Empty));
+            Assert.Equal(new[] { "de", "German", "en", "English" }, Get(SOAPProvider.SOAPServices.GetLanguagesToTranslate, "en"));
+            var examples = (string[])Get(SOAPProvider.SOAPServices.GetLocalizedAppExamples, "de", "0");
             Assert.Equal(5, examples.Length);
             Assert.Equal("Begrüßung|Guten Tag, mein Name ist ...\nIn diesem Video stelle ich mich Ihnen vor.", examples[0]);
-            Assert.Equal(6, service.GetAppExamples("en", "4711").Length);
+            Assert.Equal(6, ((string[])Get(SOAPProvider.SOAPServices.GetLocalizedAppExamples, "en", "4711")).Length);
         }
 
         [Fact]
         public void ActivationIsRefused()
         {
-            Assert.Equal("2", service.Activate("anna.muster@example.com", "ABCD-EFGH-IJKL", "4F2A"));
-            Assert.Null(service.Aquire("anna.muster@example.com", "ABCD-EFGH-IJKL", "4F2A"));
-            Assert.Equal(new[] { "2" }, service.Validate("1", "ticket", "4F2A"));
+            Assert.Equal(((byte)ActivationAnswers.SerialNotFound).ToString(),
+                Get(SOAPProvider.SOAPServices.getActivation, "anna.muster@example.com", "ABCD-EFGH-IJKL", ProgramActivator.UniqueID));
+            Assert.Null(Get(SOAPProvider.SOAPServices.Aquire, "anna.muster@example.com", "ABCD-EFGH-IJKL", ProgramActivator.UniqueID));
+            Assert.Equal(new[] { "2" }, Get(SOAPProvider.SOAPServices.Validate, "1", "ticket", ProgramActivator.UniqueID));
+            Assert.False(ProgramActivator.IsActivated);
         }
     }
 }
