@@ -10,14 +10,21 @@ using Xunit;
 
 namespace NorveBex.Tests
 {
-    // Starts the online service stand-in (stubs/service; the test project builds it into OnlineService/) and stops it.
+    // Starts the online service stand-in (stubs/service; the test project builds it into OnlineService/) for the test
+    // classes that use it and stops it after the last. While another run's stand-in holds the port, this one ends at
+    // once: it is started again until it holds the port.
     public sealed class OnlineServiceFixture : IDisposable
     {
-        readonly Process process = Process.Start(new ProcessStartInfo("mono",
-            "\"" + Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "OnlineService", "OnlineService.exe") + "\"") { UseShellExecute = false });
+        static readonly object sync = new object();
+        static Process process;
+        static Thread runner;
+        static int users;
 
         public OnlineServiceFixture()
         {
+            lock (sync)
+                if (users++ == 0 && (runner == null || !runner.IsAlive))
+                    (runner = new Thread(Run) { IsBackground = true }).Start();
             for (int i = 0; i < 50; i++)
             {
                 try { new NORVEBEXService().GetTime(); return; }
@@ -25,12 +32,28 @@ namespace NorveBex.Tests
             }
         }
 
+        static void Run()
+        {
+            while (true)
+            {
+                Process p;
+                lock (sync)
+                {
+                    if (users == 0) return;
+                    p = process = Process.Start(new ProcessStartInfo("mono",
+                        "\"" + Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "OnlineService", "OnlineService.exe") + "\"") { UseShellExecute = false, RedirectStandardError = true });
+                }
+                p.StandardError.ReadToEnd();
+                p.WaitForExit();
+                Thread.Sleep(100);
+            }
+        }
+
         public void Dispose()
         {
-            // another run's stand-in may hold the port: then this one has ended already
-            if (!process.HasExited)
-                process.Kill();
-            process.WaitForExit();
+            lock (sync)
+                if (--users == 0 && process != null && !process.HasExited)
+                    process.Kill();
         }
     }
 

@@ -168,7 +168,7 @@ namespace NorveBex.Tests
 
             Assert.Empty(shown);
             Assert.Equal(Online(), Remote());
-            Assert.Equal(new[] { "enclosures/" + Key("enclosures/Zeugnis.pdf"), "flv/" + Key("flv/Begruessung.flv"), "flv/" + Key("flv/Werdegang.flv"), "index.html" },
+            Assert.Equal(new[] { "enclosures/" + Key("enclosures/Zeugnis.pdf"), "flv/" + Key("flv/Begruessung.flv"), "flv/" + Key("flv/Werdegang.flv"), "index.html" }.OrderBy(f => f),
                 Remote().Where(f => f.Contains("/") || f == "index.html"));
             Assert.All(profile.AppCollection.Files.Values.Cast<ApplicationPart>(), p => Assert.True(p.Uploaded && p.Online));
             Assert.Equal(new[] { "00" }, SOAPProvider.GetInstance.BufferArray);
