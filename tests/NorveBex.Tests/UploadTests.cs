@@ -223,7 +223,8 @@ namespace NorveBex.Tests
         public void StopAbortsARunningUpload()
         {
             Generate();
-            using (var big = File.OpenWrite(profile.WorkingDir.OutputDirectory + "Werdegang.flv")) big.SetLength(400000000);
+            foreach (string name in new[] { "Begruessung", "Werdegang" })
+                using (var big = File.OpenWrite(profile.WorkingDir.OutputDirectory + name + ".flv")) big.SetLength(400000000);
             Upload(() =>
             {
                 for (int i = 0; i < 200 && !Directory.Exists(ftp.Root + remote + "/flv"); i++) { Application.DoEvents(); Thread.Sleep(20); }
