@@ -20,7 +20,6 @@ using Xunit;
 
 namespace NorveBex.Tests
 {
-    // The same as w11's in MainWindowTests.cs: keep one of the two.
     static class ProgramPath
     {
         [DllImport("__Internal")]
@@ -75,7 +74,7 @@ namespace NorveBex.Tests
         readonly RunStopButton run;
         readonly UserProfile profile;
         readonly string remote;
-        // captions and texts of the message boxes shown meanwhile, each closed by the test
+        // captions and texts (Mono's MessageBoxForm keeps it in msgbox_text) of the message boxes shown meanwhile, each closed by the test
         readonly List<string> shown = new List<string>();
         readonly System.Windows.Forms.Timer closer = new System.Windows.Forms.Timer { Interval = 100 };
 
@@ -192,7 +191,7 @@ namespace NorveBex.Tests
         }
 
         [Fact]
-        public void SecureAccessUploadsThePasswordPageAndTheResumeUnderItsKey()
+        public void SecureAccessUploadsTheFilesUnderTheirKeyListNames()
         {
             profile.Info.FTPData.SecureAccess = true;
             profile.Info.FTPData.SecureAccessPassword = "Sommer26";
@@ -201,7 +200,8 @@ namespace NorveBex.Tests
 
             Assert.Empty(shown);
             Assert.Equal(Online(), Remote());
-            Assert.Contains(Key("resume.html"), Remote());
+            Assert.NotNull(Key("resume.html"));
+            Assert.All(profile.Info.FTPData.KeyList.Values.Cast<string>(), key => Assert.Contains(Remote(), f => Path.GetFileName(f) == key));
             Assert.DoesNotContain("resume.html", Remote());
         }
 
@@ -227,7 +227,9 @@ namespace NorveBex.Tests
                 using (var big = File.OpenWrite(profile.WorkingDir.OutputDirectory + name + ".flv")) big.SetLength(400000000);
             Upload(() =>
             {
-                for (int i = 0; i < 200 && !Directory.Exists(ftp.Root + remote + "/flv"); i++) { Application.DoEvents(); Thread.Sleep(20); }
+                // while the first part goes up
+                string flv = ftp.Root + remote + "/flv";
+                for (int i = 0; i < 5000 && !(Directory.Exists(flv) && Directory.GetFiles(flv).Any(f => new FileInfo(f).Length > 0)); i++) Thread.Sleep(1);
                 run.PerformClick();
             });
 
