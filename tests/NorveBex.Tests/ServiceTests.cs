@@ -57,7 +57,9 @@ namespace NorveBex.Tests
         }
     }
 
-    // Through the program's SOAPProvider, which reaches the stand-in by the program's config file.
+    // Through the program's SOAPProvider, which reaches the stand-in by the program's config file. Its last answer
+    // (BufferArray) is read by the main window's jobs too: not beside their tests.
+    [Collection("MainWindow")]
     public class ServiceTests : IClassFixture<OnlineServiceFixture>
     {
         readonly SOAPProvider soap = SOAPProvider.GetInstance;
