@@ -53,7 +53,10 @@ namespace NorveBex.Tests
         {
             lock (sync)
                 if (--users == 0 && process != null && !process.HasExited)
+                {
                     process.Kill();
+                    process.WaitForExit();
+                }
         }
     }
 
