@@ -200,7 +200,7 @@ namespace NorveBex.Tests
 
             Assert.Empty(shown);
             Assert.Equal(Online(), Remote());
-            Assert.NotNull(Key("resume.html"));
+            Assert.Contains("Sommer26.html", Remote());
             Assert.All(profile.Info.FTPData.KeyList.Values.Cast<string>(), key => Assert.Contains(Remote(), f => Path.GetFileName(f) == key));
             Assert.DoesNotContain("resume.html", Remote());
         }

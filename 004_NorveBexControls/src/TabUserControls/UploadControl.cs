@@ -172,7 +172,7 @@ namespace NorveBex.Controls.TabUserControls {
 				if (args.State == StatusTickArgs.States.exiting) {
 					if (args.ExitCode == StatusTickArgs.NormalExit) {
 						currentStateProgressBar.Value = completeStateProgressBar.Value = 100;
-						stateRichTextBox.AppendText(LanguageResources.GetString("Upload.13") + Environment.NewLine);
+						stateRichTextBox.AppendText(Environment.NewLine + LanguageResources.GetString("Upload.13") + Environment.NewLine);
 					}
 					m_uploadThreadController = null;
 					m_uploadThread = null;
