@@ -227,12 +227,6 @@ namespace NorveBex.Tests
         [Fact]
         public void PreviewShowsTheGeneratedPage()
         {
-            // AppConfigAccess looks for its file beside the test host; the preview window reads its size
-            // from the program's own NorveBex.exe.config beside the tests.
-            var config = new XmlDocument();
-            config.Load("NorveBex.exe.config");
-            SetField(typeof(solmerel.NET.Configuration.AppConfigAccess), null, "appconfigDocument", config);
-            SetField(typeof(solmerel.NET.Configuration.AppConfigAccess), null, "configurationElement", config.DocumentElement);
             UserProfile profile = NewProfile();
             using (var form = new Form())
             {

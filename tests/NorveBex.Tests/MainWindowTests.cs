@@ -21,16 +21,7 @@ namespace NorveBex.Tests
 {
     static class ProgramHost
     {
-        [DllImport("__Internal")]
-        static extern int mono_runtime_set_main_args(int argc, string[] argv);
-
-        // As start.sh prepares the host: the program finds NorveBex.exe.config beside its start file
-        // (Application.StartupPath, i.e. the first command-line word: here NorveBex.exe beside the tests); the
-        // browser and unzip stand-ins lie under %APPDATA%\rw, the browser registered.
-        [ModuleInitializer]
-        internal static void Init() =>
-            mono_runtime_set_main_args(1, new[] { Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "NorveBex.exe") });
-
+        // As start.sh prepares the host: the browser and unzip stand-ins lie under %APPDATA%\rw, the browser registered.
         static bool installed;
 
         internal static void Install()

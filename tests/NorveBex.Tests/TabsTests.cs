@@ -33,12 +33,6 @@ namespace NorveBex.Tests
         readonly System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 50 };
         Func<Form, bool> answer = f => false;
 
-        // AppConfigAccess reads and writes <StartupPath>/NorveBex.exe.config; under the test host StartupPath is the host's folder.
-        static TabsTests()
-        {
-            File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "NorveBex.exe.config"), Path.Combine(Application.StartupPath, "NorveBex.exe.config"), true);
-        }
-
         public TabsTests()
         {
             ResourcesManager.SetCurrentCulture("de");

@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Runtime.CompilerServices;
+using System.Runtime.InteropServices;
 
 namespace System.Runtime.CompilerServices
 {
@@ -12,14 +13,19 @@ namespace NorveBex.Tests
 {
     static class TestHome
     {
+        [DllImport("__Internal")]
+        static extern int mono_runtime_set_main_args(int argc, string[] argv);
+
         // Each test run gets its own %APPDATA% (Mono: $XDG_CONFIG_HOME), so profiles, logs and the
-        // tools under rw\ of one run never meet another's.
+        // tools under rw\ of one run never meet another's. The program finds NorveBex.exe.config beside its
+        // start file (Application.StartupPath, the first command-line word): here NorveBex.exe beside the tests.
         [ModuleInitializer]
         internal static void Init()
         {
             string home = Path.Combine(Path.GetTempPath(), "norvebex-tests-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(home);
             Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", home);
+            mono_runtime_set_main_args(1, new[] { Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "NorveBex.exe") });
         }
     }
 }
