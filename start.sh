@@ -13,6 +13,7 @@ for p in stubs/*/*.csproj; do
 done
 mkdir -p "$rw/gs/gs8.63/bin"
 cp -r "$rw/gswin32c/." "$rw/gs/gs8.63/bin/"
+cp "$rw/encoder/encoder.exe" "$rw/encoder2.bin"
 
 mono "$rw/host/host.exe" --register
 for h in www.update-server.example www.elviro.example; do

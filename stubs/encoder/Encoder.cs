@@ -23,7 +23,7 @@ static class Encoder
             {
                 output.AddRange(options);
                 output.Add("-i");
-                output.Add(args[++i]);
+                output.Add(FileName(args[++i]));
                 options.Clear();
             }
             else if (a == "-vframes")
@@ -45,7 +45,7 @@ static class Encoder
         }
         output.AddRange(moved);
         output.AddRange(options);
-        output.Add(args[args.Length - 1]);
+        output.Add(FileName(args[args.Length - 1]));
 
         ProcessStartInfo info = new ProcessStartInfo("ffmpeg", "-hide_banner -nostdin -loglevel error -nostats -progress pipe:1 "
             + String.Join(" ", output.Select(Quote)));
@@ -82,6 +82,12 @@ static class Encoder
     {
         double value;
         return state.ContainsKey(key) && double.TryParse(state[key].Replace("kbits/s", ""), NumberStyles.Float, CultureInfo.InvariantCulture, out value) ? Math.Max(0, value) : 0;
+    }
+
+    /// <summary>The program passes Windows paths: their separators become this system's.</summary>
+    static string FileName(string path)
+    {
+        return path.Replace('\\', System.IO.Path.DirectorySeparatorChar);
     }
 
     static string Quote(string arg)

@@ -1324,7 +1324,7 @@ namespace NorveBex.Controls.TabUserControls
             l_directXCapture.CurrentStatus = DirectXCapture.MediaStatus.READY;
             m_currentMediaStatus = MediaStatus.Preview;
           }
-          btnAufnahme.State = RunStopButtonStates.Stop;
+          btnAufnahme.State = RunStopButtonStates.Run;
         }//if (l_fileExists == false || forcePreview == true)
         else
         {

@@ -30,7 +30,7 @@ namespace DESCombineLib
         /// <summary>Adds a clip from start to end (in 100 ns units; -1 = to its end).</summary>
         public void AddAVFile(string sFileName, long lStart, long lEnd)
         {
-            m_inputs.Add(" -ss " + Ffmpeg.Num(lStart / 1e7) + (lEnd < 0 ? "" : " -to " + Ffmpeg.Num(lEnd / 1e7)) + " -i \"" + sFileName + "\"");
+            m_inputs.Add(" -ss " + Ffmpeg.Num(lStart / 1e7) + (lEnd < 0 ? "" : " -to " + Ffmpeg.Num(lEnd / 1e7)) + " -i " + Ffmpeg.Quote(sFileName));
         }
 
         /// <summary>An AVI file; without a compressor the video is written uncompressed.</summary>
@@ -38,7 +38,7 @@ namespace DESCombineLib
         {
             CompressorFilter video = ipVideoCompressor as CompressorFilter;
             CompressorFilter audio = ipAudioCompressor as CompressorFilter;
-            m_output = " -f avi -c:v " + (video == null ? "rawvideo" : video.Encoder) + " -c:a " + (audio == null ? "pcm_s16le" : audio.Encoder) + " \"" + sOutputFile + "\"";
+            m_output = " -f avi -c:v " + (video == null ? "rawvideo" : video.Encoder) + " -c:a " + (audio == null ? "pcm_s16le" : audio.Encoder) + " " + Ffmpeg.Quote(sOutputFile);
         }
 
         public void StartRendering()

@@ -118,7 +118,7 @@ namespace NorveBex.Capture.Core
             if (AudioCompressor != null)
                 args += " -c:a " + AudioCompressor.Source;
 
-            m_encoder = Ffmpeg.Start("ffmpeg", args + " \"" + m_filename + "\"");
+            m_encoder = Ffmpeg.Start("ffmpeg", args + " " + Ffmpeg.Quote(m_filename));
             s_capturing = this;
         }
 

@@ -22,13 +22,19 @@ namespace NorveBex.Capture.Core
         /// <summary>Length of a media file in seconds, 0 when ffprobe can't read it.</summary>
         public static double Duration(string file)
         {
-            using (Process p = Start("ffprobe", "-v error -show_entries format=duration -of default=nw=1:nk=1 \"" + file + "\""))
+            using (Process p = Start("ffprobe", "-v error -show_entries format=duration -of default=nw=1:nk=1 " + Quote(file)))
             {
                 string output = p.StandardOutput.ReadToEnd().Trim();
                 p.WaitForExit();
                 double seconds;
                 return double.TryParse(output, NumberStyles.Float, CultureInfo.InvariantCulture, out seconds) ? seconds : 0;
             }
+        }
+
+        /// <summary>A file name quoted for ffmpeg; the program's Windows separators become this system's.</summary>
+        public static string Quote(string file)
+        {
+            return "\"" + file.Replace('\\', System.IO.Path.DirectorySeparatorChar) + "\"";
         }
 
         /// <summary>Number in the invariant form ffmpeg reads.</summary>
