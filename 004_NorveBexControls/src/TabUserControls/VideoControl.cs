@@ -1402,7 +1402,7 @@ namespace NorveBex.Controls.TabUserControls
 
         l_dxCapture.MediaPosition.get_CurrentPosition(out m_currentPosition);
 
-        if (cmdBildLaden.Visible == true || MainForm.MenuVideoQuelle.Enabled == false)
+        if (cmdBildLaden.Visible == true || MainForm.MenuVideoQuelle.MenuItems[0].Checked)
         { bild_variante = true; }
         if (bild_variante == true)
         {

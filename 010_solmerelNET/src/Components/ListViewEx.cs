@@ -120,7 +120,10 @@ namespace solmerel.NET.Components
 						bounds = new Rectangle(cell.Right - bounds.Width, cell.Top, bounds.Width, cell.Height);
 						break;
 				}
-				// A cell scrolled under the header is hidden.
+				// A cell scrolled under the header is hidden. A control that has not moved is left alone: the
+				// repaint that placing it causes would lay out and repaint again without end.
+				if (ec.Control.Location == bounds.Location && ec.Control.Visible == (cell.Top >= 0 && cell.Bottom <= ClientSize.Height))
+					continue;
 				ec.Control.Bounds = bounds;
 				ec.Control.Visible = cell.Top >= 0 && cell.Bottom <= ClientSize.Height;
 				ec.Control.BringToFront();

@@ -1,0 +1,230 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Runtime.InteropServices;
+using System.Threading;
+using System.Windows.Forms;
+using NorveBex.Capture;
+using NorveBex.Controls.Forms;
+using NorveBex.Controls.TabUserControls;
+using NorveBex.Core.AppConfig;
+using NorveBex.Data.UserData;
+using Xunit;
+
+namespace NorveBex.Tests
+{
+    /// <summary>The main window as NorveBex.Run builds it, running its own message loop on its own thread.</summary>
+    public sealed class MainWindow
+    {
+        [DllImport("__Internal")]
+        static extern int mono_runtime_set_main_args(int argc, string[] argv);
+
+        public MainForm Form;
+
+        public MainWindow()
+        {
+            // The program reads its config and skin beside NorveBex.exe (Application.StartupPath): start it from there.
+            string bin = AppDomain.CurrentDomain.BaseDirectory;
+            mono_runtime_set_main_args(1, new[] { Path.Combine(bin, "NorveBex.exe") });
+            if (!File.Exists(Path.Combine(bin, "libappface.so")))
+                File.Copy(Path.Combine(bin, "../../../../../bin/Debug/net48/libappface.so"), Path.Combine(bin, "libappface.so"));
+            // the bundled encoder where the installation puts it
+            string rw = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "rw");
+            Directory.CreateDirectory(rw);
+            File.Copy(Path.Combine(bin, "encoder2.bin"), Path.Combine(rw, "encoder2.bin"), true);
+
+            ManualResetEvent shown = new ManualResetEvent(false);
+            Thread ui = new Thread(() =>
+            {
+                Form = MainForm.GetInstance;
+                Form.InitDX();
+                Form.InitControls();
+                Form.RestoreUserData();
+                Form.Shown += delegate { shown.Set(); };
+                Application.Run(Form);
+            });
+            ui.IsBackground = true;
+            ui.SetApartmentState(ApartmentState.STA);
+            ui.Start();
+            Assert.True(shown.WaitOne(60000));
+        }
+    }
+
+    [CollectionDefinition("MainWindow", DisableParallelization = true)]
+    public class MainWindowCollection : ICollectionFixture<MainWindow> { }
+
+    [Collection("MainWindow")]
+    public class VideoTests
+    {
+        readonly MainForm main;
+        readonly IMainForm window;
+
+        public VideoTests(MainWindow fixture)
+        {
+            main = fixture.Form;
+            window = main;
+        }
+
+        VideoControl Video { get { return window.VideoControl; } }
+
+        /// <summary>Runs on the window's thread; a modal box left open there fails the test instead of hanging it.</summary>
+        T Ui<T>(Func<T> f)
+        {
+            IAsyncResult r = main.BeginInvoke(f);
+            if (!r.AsyncWaitHandle.WaitOne(30000))
+            {
+                Form dialog = OpenDialog();
+                if (dialog != null)
+                    dialog.BeginInvoke((Action)dialog.Close);
+                Assert.Fail("window blocked by " + dialog + " " + (dialog == null ? "" : Get<string>(dialog, "msgbox_text")));
+            }
+            return (T)main.EndInvoke(r);
+        }
+
+        void Ui(Action a)
+        {
+            Ui(() => { a(); return 0; });
+        }
+
+        bool Until(Func<bool> done, int ms)
+        {
+            Stopwatch w = Stopwatch.StartNew();
+            while (!Ui(done))
+            {
+                if (w.ElapsedMilliseconds > ms)
+                    return false;
+                Thread.Sleep(100);
+            }
+            return true;
+        }
+
+        static T Get<T>(object o, string field)
+        {
+            for (Type t = o.GetType(); t != null; t = t.BaseType)
+            {
+                FieldInfo f = t.GetField(field, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
+                if (f != null)
+                    return (T)f.GetValue(o);
+            }
+            throw new MissingFieldException(field);
+        }
+
+        static Form OpenDialog()
+        {
+            return Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal);
+        }
+
+        /// <summary>Answers the next modal dialog on the window's thread (a file dialog's form or a message box).</summary>
+        Form Answer(Action<Form> answer)
+        {
+            Form dialog = null;
+            Stopwatch w = Stopwatch.StartNew();
+            while ((dialog = OpenDialog()) == null && w.ElapsedMilliseconds < 30000)
+                Thread.Sleep(100);
+            Assert.NotNull(dialog);
+            dialog.Invoke(answer, dialog);
+            return dialog;
+        }
+
+        void Click(object control, string button)
+        {
+            Ui(() => Get<Control>(control, button).GetType().GetMethod("PerformClick").Invoke(Get<Control>(control, button), null));
+        }
+
+        /// <summary>A profile as the login tab creates it, with its parts as the script tab adds them.</summary>
+        UserProfile Profile(params string[] parts)
+        {
+            return Ui(() =>
+            {
+                UserProfile profile = new UserProfile(new ProfileInfo("Anna", "Bewerbung", String.Empty, UserProfileColl.GetInstance.CreateProfileID()));
+                UserProfileColl.GetInstance.Add(profile);
+                for (int i = 0; i < parts.Length; i++)
+                    profile.AppCollection.Files.Add(new ApplicationPart(parts[i], String.Empty) { Order = (byte)i });
+                profile.Save();
+                main.ActivateTabPages(true);
+                return profile;
+            });
+        }
+
+        void Tab(int index)
+        {
+            Ui(() => window.MainTabControl.SelectedIndex = index);
+        }
+
+        /// <summary>Record button, countdown, a few seconds of recording, stop button.</summary>
+        void Record(int seconds)
+        {
+            Click(Video, "btnAufnahme");
+            Assert.True(Ui(() => Video.panelCountDown.Visible));
+            Assert.True(Until(() => Video.CurrentMediaStatus == VideoControl.MediaStatus.Record, 8000));
+            Thread.Sleep(seconds * 1000);
+            Ui(() => Video.StopRecording());
+        }
+
+        [Fact]
+        public void DevicesPickedFromTheMenusAreSaved()
+        {
+            Ui(() => MediaDevices.VideoDevice = MediaDevices.AudioDevice = String.Empty);
+            Ui(() => window.MenuVideoQuelle.MenuItems[1].PerformClick());
+            Ui(() => window.MenuAudioQuelle.MenuItems[1].PerformClick());
+
+            Assert.True(Ui(() => window.MenuVideoQuelle.MenuItems[1].Checked && window.MenuAudioQuelle.MenuItems[1].Checked));
+            string config = File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "NorveBex.exe.config"));
+            Assert.Contains("VideoDevice=\"Test Picture Camera (ffmpeg)\" AudioDevice=\"Test Tone Microphone (ffmpeg)\"", config);
+        }
+
+        [Fact]
+        public void CameraRecordingMakesThePartWithLengthAndThumbnail()
+        {
+            UserProfile profile = Profile("Vorstellung");
+            Tab(3);
+            Record(4);
+
+            ApplicationPart part = profile.AppCollection.Files["Vorstellung"];
+            Assert.True(File.Exists(profile.ProfilePath + "/tmp/Vorstellung.wmv"));
+            Assert.InRange(part.Length, 3, 6);
+            Assert.True(Until(() => File.Exists(profile.ProfilePath + "/resume/Vorstellung.jpg"), 10000));
+        }
+
+        [Fact]
+        public void PlayedPartSeeksAndReachesItsEnd()
+        {
+            Profile("Vorstellung");
+            Tab(3);
+            Record(4);
+
+            Click(Video, "btnWiedergabe");
+            Assert.Equal(DirectXCapture.MediaStatus.PLAYING, Ui(() => DirectXCapture.GetInstance.CurrentStatus));
+            TrackBar seek = Get<TrackBar>(Video, "seekTrackBar");
+            Ui(() =>
+            {
+                seek.Value = seek.Maximum - 25;
+                typeof(TrackBar).GetMethod("OnScroll", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(seek, new object[] { EventArgs.Empty });
+            });
+            Assert.True(Until(() => Video.CurrentMediaStatus == VideoControl.MediaStatus.FilePreview, 3000));
+        }
+
+        [Fact]
+        public void RenderingMakesAnFlvOfEveryPartAndMarksThemCompressed()
+        {
+            UserProfile profile = Profile("Vorstellung", "Erfahrung");
+            Tab(3);
+            Record(3);
+            Ui(() => Get<solmerel.NET.Components.NumberSelector.NumberSelector>(Video, "numberSelector1").SelectedNumber = 2);
+            Record(3);
+
+            Tab(4);
+            Click(window.RenderControl, "renderButton");
+            Answer(box => box.Close());
+
+            foreach (ApplicationPart part in profile.AppCollection.Files)
+            {
+                Assert.True(File.Exists(profile.ProfilePath + "/resume/flv/" + part.Name + ".flv"));
+                Assert.True(part.Compressed);
+            }
+            Assert.Equal(100L, Ui(() => Get<solmerel.NET.Components.ProgressBarCustom>(window.RenderControl, "pbFileStatus").Value));
+        }
+    }
+}
