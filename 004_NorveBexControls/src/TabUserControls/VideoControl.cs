@@ -744,7 +744,7 @@ namespace NorveBex.Controls.TabUserControls
         }
       }
       
-      btnAufnahme.State = RunStopButtonStates.Stop;
+      btnAufnahme.State = RunStopButtonStates.Run;
 
       lblTimerState.Text = l_anzeigezeit;
       m_currentMediaStatus = MediaStatus.FilePreview;
