@@ -133,6 +133,17 @@ namespace NorveBex.Tests
             Ui(() => Get<Control>(control, button).GetType().GetMethod("PerformClick").Invoke(Get<Control>(control, button), null));
         }
 
+        /// <summary>Clicks a button whose click opens a modal dialog, and picks the file in that dialog.</summary>
+        void ClickAndOpen(Control button, OpenFileDialog dialog, string file)
+        {
+            main.BeginInvoke((Action)(() => button.GetType().GetMethod("PerformClick").Invoke(button, null)));
+            Answer(form =>
+            {
+                Get<ComboBox>(dialog, "fileNameComboBox").Text = file;
+                Get<Button>(dialog, "openSaveButton").PerformClick();
+            });
+        }
+
         /// <summary>A profile as the login tab creates it, with its parts as the script tab adds them.</summary>
         UserProfile Profile(params string[] parts)
         {
@@ -225,6 +236,58 @@ namespace NorveBex.Tests
                 Assert.True(part.Compressed);
             }
             Assert.Equal(100L, Ui(() => Get<solmerel.NET.Components.ProgressBarCustom>(window.RenderControl, "pbFileStatus").Value));
+        }
+            [Fact]
+        public void ImportedVideoBecomesAPart()
+        {
+            string clip = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".avi");
+            Process.Start(new ProcessStartInfo("ffmpeg", "-loglevel error -f lavfi -i testsrc=d=4:s=320x240 -f lavfi -i sine=d=4 \"" + clip + "\"") { UseShellExecute = false }).WaitForExit();
+            UserProfile profile = Profile();
+            ScriptControl script = Get<ScriptControl>(main, "scriptControl");
+            Ui(() => { script.ActivateAppPartPanel(true); script.ResetAppPartPanel(); });
+            Tab(2);
+            Click(script, "btnNeu");
+            Ui(() => script.rBexternVideoImport.Checked = true);
+            ClickAndOpen(script.cmdVideoImportieren, script.OFDVideoImport, clip);
+
+            ApplicationPart part = null;
+            foreach (ApplicationPart added in profile.AppCollection.Files)
+                part = added;
+            Assert.True(Until(() => part.RecordType == 2, 30000));
+            Assert.True(File.Exists(profile.ProfilePath + "/tmp/" + part.Name + ".wmv"));
+            Assert.True(File.Exists(profile.ProfilePath + "/resume/flv/" + part.Name + ".flv"));
+            Assert.True(part.Compressed);
+            File.Delete(clip);
+        }
+
+        [Fact]
+        public void PictureModeMakesAVideoOfPhotoAndVoice()
+        {
+            string photo = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".png");
+            new System.Drawing.Bitmap(64, 48).Save(photo);
+            UserProfile profile = Profile("Vorstellung");
+            try
+            {
+                // a machine without camera: the video menu offers "(None)" only
+                main.BeginInvoke((Action)(() =>
+                {
+                    DirectXCapture.GetInstance.DXfilters.VideoInputDevices.Clear();
+                    Video.UpdateMenu();
+                    Video.GetNewVideoDevice(null);
+                    Video.GetNewAudioDevice(null);
+                }));
+                Answer(box => box.Close());
+                Tab(3);
+                ClickAndOpen(Video.cmdBildLaden, Video.OpenFielBildLaden, photo);
+                Assert.True(File.Exists(profile.ProfilePath + "/resume/Vorstellung.jpg"));
+                Record(4);
+
+                Assert.True(Until(() => File.Exists(profile.ProfilePath + "/tmp/Vorstellung.wmv"), 20000));
+            }
+            finally
+            {
+                Ui(() => window.MenuRefreshDevices.PerformClick());
+            }
         }
     }
 }
