@@ -268,9 +268,10 @@ namespace NorveBex.Tests
             UserProfile profile = Profile("Vorstellung");
             try
             {
-                // a machine without camera: the video menu offers "(None)" only
+                // a machine without camera: the video menu offers "(None)" only; the teleprompter is switched off
                 main.BeginInvoke((Action)(() =>
                 {
+                    Video.teleprompterButton.State = solmerel.NET.Common.Components.RunStopButtonStates.Stop;
                     DirectXCapture.GetInstance.DXfilters.VideoInputDevices.Clear();
                     Video.UpdateMenu();
                     Video.GetNewVideoDevice(null);
@@ -279,7 +280,7 @@ namespace NorveBex.Tests
                 Answer(box => box.Close());
                 Tab(3);
                 ClickAndOpen(Video.cmdBildLaden, Video.OpenFielBildLaden, photo);
-                Assert.True(File.Exists(profile.ProfilePath + "/resume/Vorstellung.jpg"));
+                Assert.True(Until(() => File.Exists(profile.ProfilePath + "/resume/Vorstellung.jpg"), 5000));
                 Record(4);
 
                 Assert.True(Until(() => File.Exists(profile.ProfilePath + "/tmp/Vorstellung.wmv"), 20000));

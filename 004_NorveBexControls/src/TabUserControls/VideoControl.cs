@@ -2191,7 +2191,7 @@ namespace NorveBex.Controls.TabUserControls
           
             m_currentMediaStatus = MediaStatus.FilePreview;
             Application.DoEvents();
-            l_dxCapture.MediaPosition.get_StopTime(out v_dblStopLength);
+            l_dxCapture.MediaPosition?.get_StopTime(out v_dblStopLength);
          
            SeekTrackBar_SetValue();
           if (m_performCue)
