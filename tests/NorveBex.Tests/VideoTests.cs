@@ -287,7 +287,11 @@ namespace NorveBex.Tests
             }
             finally
             {
+                // the camera plugged in again; picture mode, once entered, lasts until the program restarts
                 Ui(() => window.MenuRefreshDevices.PerformClick());
+                Ui(() => window.MenuVideoQuelle.Enabled = window.MenuVideoCodec.Enabled = true);
+                Ui(() => window.MenuVideoQuelle.MenuItems[1].PerformClick());
+                typeof(VideoControl).GetField("bild_variante", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(Video, false);
             }
         }
     }
