@@ -277,12 +277,13 @@ namespace NorveBex.Tests
                     Video.GetNewVideoDevice(null);
                     Video.GetNewAudioDevice(null);
                 }));
-                Answer(box => box.Close());
+                Answer(box => box.Close());     // the note that there is no camera
                 Tab(3);
                 ClickAndOpen(Video.cmdBildLaden, Video.OpenFielBildLaden, photo);
                 Assert.True(Until(() => File.Exists(profile.ProfilePath + "/resume/Vorstellung.jpg"), 5000));
                 Record(4);
 
+                Assert.True(new FileInfo(profile.ProfilePath + "/tmp/Vorstellung.wav").Length > 44);
                 Assert.True(Until(() => File.Exists(profile.ProfilePath + "/tmp/Vorstellung.wmv"), 20000));
             }
             finally
