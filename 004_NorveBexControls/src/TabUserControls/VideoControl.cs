@@ -744,7 +744,7 @@ namespace NorveBex.Controls.TabUserControls
         }
       }
       
-      btnAufnahme.State = RunStopButtonStates.Stop;
+      btnAufnahme.State = RunStopButtonStates.Run;
 
       lblTimerState.Text = l_anzeigezeit;
       m_currentMediaStatus = MediaStatus.FilePreview;
@@ -1324,7 +1324,7 @@ namespace NorveBex.Controls.TabUserControls
             l_directXCapture.CurrentStatus = DirectXCapture.MediaStatus.READY;
             m_currentMediaStatus = MediaStatus.Preview;
           }
-          btnAufnahme.State = RunStopButtonStates.Stop;
+          btnAufnahme.State = RunStopButtonStates.Run;
         }//if (l_fileExists == false || forcePreview == true)
         else
         {
@@ -1402,7 +1402,7 @@ namespace NorveBex.Controls.TabUserControls
 
         l_dxCapture.MediaPosition.get_CurrentPosition(out m_currentPosition);
 
-        if (cmdBildLaden.Visible == true || MainForm.MenuVideoQuelle.Enabled == false)
+        if (cmdBildLaden.Visible == true || MainForm.MenuVideoQuelle.MenuItems[0].Checked)
         { bild_variante = true; }
         if (bild_variante == true)
         {
@@ -2191,7 +2191,7 @@ namespace NorveBex.Controls.TabUserControls
           
             m_currentMediaStatus = MediaStatus.FilePreview;
             Application.DoEvents();
-            l_dxCapture.MediaPosition.get_StopTime(out v_dblStopLength);
+            l_dxCapture.MediaPosition?.get_StopTime(out v_dblStopLength);
          
            SeekTrackBar_SetValue();
           if (m_performCue)
