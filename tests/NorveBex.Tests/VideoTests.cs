@@ -16,20 +16,14 @@ using Xunit;
 namespace NorveBex.Tests
 {
     /// <summary>The main window as NorveBex.Run builds it, running its own message loop on its own thread.</summary>
-    public sealed class MainWindow
+    public sealed class MainWindow : IDisposable
     {
-        [DllImport("__Internal")]
-        static extern int mono_runtime_set_main_args(int argc, string[] argv);
-
         public MainForm Form;
 
         public MainWindow()
         {
-            // The program reads its config and skin beside NorveBex.exe (Application.StartupPath): start it from there.
             string bin = AppDomain.CurrentDomain.BaseDirectory;
-            mono_runtime_set_main_args(1, new[] { Path.Combine(bin, "NorveBex.exe") });
-            if (!File.Exists(Path.Combine(bin, "libappface.so")))
-                File.Copy(Path.Combine(bin, "../../../../../bin/Debug/net48/libappface.so"), Path.Combine(bin, "libappface.so"));
+            if (MainForm.InstanceExists) MainForm.GetInstance.Dispose();
             // the bundled encoder where the installation puts it
             string rw = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "rw");
             Directory.CreateDirectory(rw);
@@ -50,6 +44,9 @@ namespace NorveBex.Tests
             ui.Start();
             Assert.True(shown.WaitOne(60000));
         }
+
+        // Disposed on its own thread, which ends its message loop; the next test class makes a new main window.
+        public void Dispose() => Form.Invoke((MethodInvoker)Form.Dispose);
     }
 
     [CollectionDefinition("MainWindow", DisableParallelization = true)]
