@@ -21,6 +21,8 @@ for h in www.update-server.example www.elviro.example; do
 done
 pgrep -f OnlineService.exe >/dev/null || (cd "$rw/OnlineService" && nohup mono OnlineService.exe >/dev/null 2>&1 &)
 pgrep -f printer.exe >/dev/null || (cd "$rw/printer" && nohup mono printer.exe >/dev/null 2>&1 &)
+# a demo FTP host for the upload tab: 127.0.0.1 port 2121, user demo, password demo
+pgrep -f "pyftpdlib -i 127.0.0.1 -p 2121" >/dev/null || (mkdir -p "$HOME/ftp" && nohup /usr/bin/python3 -m pyftpdlib -i 127.0.0.1 -p 2121 -w -d "$HOME/ftp" -u demo -P demo >/dev/null 2>&1 &)
 
 export FONTCONFIG_FILE="$root/stubs/fonts/fonts.conf"
 export MONO_IOMAP=all
