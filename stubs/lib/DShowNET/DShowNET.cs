@@ -154,6 +154,10 @@ namespace DShowNET
             IntPtr hwnd;
             lock (m_lock)
             {
+                // the timer may run a little early: the clip is at its end now
+                m_startPosition = m_stopTime;
+                if (m_clock.IsRunning)
+                    m_clock.Restart();
                 m_events.Enqueue(DsEvCode.Complete);
                 hwnd = m_notifyWindow;
             }
