@@ -228,7 +228,7 @@ namespace NorveBex.Tests
                 Pick(dialog, Temp("Anschreiben.txt", "Sehr geehrte Damen und Herren,\nhiermit bewerbe ich mich."));
                 Click(profile, "selectResumeButton");
             }
-            finally { printer.Kill(); }
+            finally { if (!printer.HasExited) printer.Kill(); }
             Assert.Equal("Anschreiben.pdf", profile.resumeDocumentLabel.Text);
             var text = Process.Start(new ProcessStartInfo("gs", "-q -sDEVICE=txtwrite -o - \"" + UserProfileColl.Current.Info.DocumentPath.Replace('\\', '/') + "\"")
                 { UseShellExecute = false, RedirectStandardOutput = true }).StandardOutput.ReadToEnd();
