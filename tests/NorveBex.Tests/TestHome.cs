@@ -25,6 +25,8 @@ namespace NorveBex.Tests
             string home = Path.Combine(Path.GetTempPath(), "norvebex-tests-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(home);
             Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", home);
+            // a Windows host has a desktop, where the program's file dialogs start
+            Directory.CreateDirectory(Environment.GetFolderPath(Environment.SpecialFolder.Desktop));
             mono_runtime_set_main_args(1, new[] { Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "NorveBex.exe") });
         }
     }
