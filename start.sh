@@ -16,6 +16,7 @@ cp -r "$rw/gswin32c/." "$rw/gs/gs8.63/bin/"
 cp "$rw/encoder/encoder.exe" "$rw/encoder2.bin"
 
 mono "$rw/host/host.exe" --register
+mkdir -p "$(xdg-user-dir DESKTOP 2>/dev/null || echo "$HOME/Desktop")"  # the file dialogs start on the desktop
 for h in www.update-server.example www.elviro.example; do
   grep -qw "$h" /etc/hosts || echo "127.0.0.1 $h" >> /etc/hosts
 done
