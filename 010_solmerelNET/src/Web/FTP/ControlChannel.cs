@@ -16,7 +16,6 @@ namespace solmerel.NET.Web.FTP
 	{
 		internal ControlChannel(Session h)
 		{
-			m_host = h;
 		}
 
 		public string Server
@@ -111,7 +110,6 @@ namespace solmerel.NET.Web.FTP
 			}
 		}
 
-		private Session m_host;
 		private string m_server;
 		private int m_port;
 		private TcpClient m_client;
