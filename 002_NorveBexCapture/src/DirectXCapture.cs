@@ -937,8 +937,9 @@ namespace NorveBex.Capture
         private bool CheckDXVersion()
         {
             // Only the existence of this file in the system directory is checked. No version is
-            // read.
-            String path = Path.Combine(Environment.SystemDirectory, "dpnhpast.dll");
+            // read. A system directory that is not absolute (Mono's is empty) counts from the
+            // program's folder, not from the working folder that a profile export moves.
+            String path = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, Environment.SystemDirectory, "dpnhpast.dll");
             if (!File.Exists(path))
             {
                 m_lastErrorType = ErrorType.DirectXNotInstalled;

@@ -221,7 +221,7 @@ namespace NorveBex.Tests
         }
 
         [Fact]
-        public void ProfileExportAndImportGiveANewNumberedProfile()
+        public void ProfileExportKeepsDirectXFoundAndImportGivesANewNumberedProfile()
         {
             MainForm form = Start();
             OpenNewProfile(form, "Export");
@@ -231,6 +231,9 @@ namespace NorveBex.Tests
 
             Answer(() => form.menuProfile.MenuItems[0].PerformClick(), f => Choose(form.SFD_Profile_Export, f, zip));
             using (var z = new ZipFile(zip)) Assert.NotNull(z.GetEntry("UserData.cvo"));
+            // the DirectX check after the export, from the profile folder
+            Assert.Empty(Answer(() => Menu(form, "menuRefreshDevices").PerformClick(), f => DialogResult.OK));
+            Assert.True(NorveBex.Capture.DirectXCapture.GetInstance.DXReady);
 
             Answer(() =>
             {

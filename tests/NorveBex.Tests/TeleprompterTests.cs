@@ -89,6 +89,25 @@ namespace NorveBex.Tests
             Assert.Equal(TeleprompterMode.EyeToEye, profile.Info.TeleprompterSettings.Mode);
         }
 
+        // Leaving the Video tab closes the teleprompter (CloseDirectX); selecting it again opens a new
+        // one, whose mode from the profile refreshes the font size before the page has one.
+        [Fact]
+        public void OpensAgainWhenTheVideoTabIsSelectedAgain()
+        {
+            UserProfile profile = LayoutTests.NewProfile();
+            TeleprompterForm form = OpenFromVideoTab(profile);
+            byte size = form.FontSize;
+            VideoControl video = LayoutTests.Field<VideoControl>(MainForm.GetInstance, "videoControl");
+            video.CloseDirectX(true);
+
+            video.PrepareToRecord();
+            form = video.TeleprompterForm;
+            Assert.True(form.Visible);
+            Assert.Equal("Hallo, ich bin Anna.", form.ContentText);
+            Assert.Equal(size, form.FontSize);
+            form.Close();
+        }
+
         // The recording runs the teleprompter when it starts (VideoControl.Record) and stops it with
         // the stop button (btnStop_Click).
         [Fact]

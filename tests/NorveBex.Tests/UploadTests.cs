@@ -194,6 +194,35 @@ namespace NorveBex.Tests
         }
 
         [Fact]
+        public void AfterTheUploadPreviewAndEmailGiveTheResumesAddress()
+        {
+            ProgramHost.Install();
+            string browser = ((string)Microsoft.Win32.Registry.ClassesRoot.OpenSubKey(@"htmlfile\shell\open\command").GetValue(null)).Split('"')[1];
+            string log = Path.Combine(Path.GetDirectoryName(browser), "browser.log");
+            File.Delete(log);
+            profile.Info.FTPData.SecureAccess = true;
+            profile.Info.FTPData.SecureAccessPassword = "Sommer26";
+            Generate(true);
+            Upload();
+
+            string address = "http://127.0.0.1" + remote + "/";
+            Assert.Equal(address, profile.Info.FTPData.PreviewUrl);
+            Assert.Equal(address, upload.Controls.Find("loginTextBox", true)[0].Text);
+            foreach (string button in new[] { "previewButton", "emailButton" })
+            {
+                var b = (solmerel.NET.Components.ImageButton.ButtonBase)upload.Controls.Find(button, true)[0];
+                Assert.True(b.Enabled);
+                b.PerformClick();
+            }
+            for (int i = 0; i < 100 && !(File.Exists(log) && File.ReadAllLines(log).Length == 2); i++) Thread.Sleep(100);
+            string[] pages = File.ReadAllLines(log);
+            Assert.Contains(address, pages);
+            string mail = Uri.UnescapeDataString(Assert.Single(pages, page => page.StartsWith("mailto:")));
+            Assert.Contains(address, mail);
+            Assert.Contains("Sommer26", mail);
+        }
+
+        [Fact]
         public void WrongPasswordShowsTheFtpErrorAndUnlocksTheTab()
         {
             Generate();

@@ -265,17 +265,21 @@ namespace NorveBex.Tests
             UserProfile profile = Profile("Vorstellung");
             try
             {
-                // a machine without camera: the video menu offers "(None)" only; the teleprompter is switched off
+                // the devices as the start finds them on a machine without camera (the capture stand-in's setting):
+                // the video menu offers "(None)" only; the teleprompter is switched off
+                Environment.SetEnvironmentVariable("NORVEBEX_NO_CAMERA", "1");
                 main.BeginInvoke((Action)(() =>
                 {
                     Video.teleprompterButton.State = solmerel.NET.Common.Components.RunStopButtonStates.Stop;
-                    DirectXCapture.GetInstance.DXfilters.VideoInputDevices.Clear();
+                    DirectXCapture.GetInstance.Dispose();
+                    main.InitDX();
                     Video.UpdateMenu();
-                    Video.GetNewVideoDevice(null);
-                    Video.GetNewAudioDevice(null);
+                    main.SetVideoAndAudio();
                 }));
-                Answer(box => box.Close());     // the note that there is no camera
+                Answer(box => box.Close());     // the note, once the window is laid out, that the microphone has no camera beside it
+                Assert.Equal(1, Ui(() => window.MenuVideoQuelle.MenuItems.Count));
                 Tab(3);
+                Assert.True(Ui(() => Video.cmdBildLaden.Visible));
                 ClickAndOpen(Video.cmdBildLaden, Video.OpenFielBildLaden, photo);
                 Assert.True(Until(() => File.Exists(profile.ProfilePath + "/resume/Vorstellung.jpg"), 5000));
                 Record(4);
@@ -286,6 +290,7 @@ namespace NorveBex.Tests
             finally
             {
                 // the camera plugged in again; picture mode, once entered, lasts until the program restarts
+                Environment.SetEnvironmentVariable("NORVEBEX_NO_CAMERA", null);
                 Ui(() => window.MenuRefreshDevices.PerformClick());
                 Ui(() => window.MenuVideoQuelle.Enabled = window.MenuVideoCodec.Enabled = true);
                 Ui(() => window.MenuVideoQuelle.MenuItems[1].PerformClick());

@@ -33,6 +33,7 @@ namespace NorveBex.Controls.TabUserControls {
 			uploadRunStopButton.OnRun += new RunStopButton.RunHandler(uploadRunStopButton_OnRun);
 			uploadRunStopButton.OnStop += new RunStopButton.StopHandler(uploadRunStopButton_OnStop);
 			previewButton.Click += new EventHandler(previewButton_Click);
+			emailButton.Click += new EventHandler(emailButton_Click);
 		}
 		public Forms.IMainForm SetMainForm {
 			set { this.IMainForm = value; }
@@ -60,7 +61,7 @@ namespace NorveBex.Controls.TabUserControls {
 			directoryTextBox.Text = ftp.Directory;
 			loginTextBox.Text = ftp.PreviewUrl;
 			passwordTextBox.Text = ftp.SecureAccess ? ftp.SecureAccessPassword : string.Empty;
-			previewButton.Enabled = ftp.PreviewUrl != null && ftp.PreviewUrl != string.Empty;
+			previewButton.Enabled = emailButton.Enabled = ftp.PreviewUrl != null && ftp.PreviewUrl != string.Empty;
 			// "activated|demo version"
 			activatedLabel.Text = LanguageResources.GetString("Upload.08").Split('|')[ProgramActivator.IsActivated ? 0 : 1];
 		}
@@ -173,11 +174,15 @@ namespace NorveBex.Controls.TabUserControls {
 					if (args.ExitCode == StatusTickArgs.NormalExit) {
 						currentStateProgressBar.Value = completeStateProgressBar.Value = 100;
 						stateRichTextBox.AppendText(Environment.NewLine + LanguageResources.GetString("Upload.13") + Environment.NewLine);
+						// the résumé's web address, made from the FTP access: http://<host>/<directory>/
+						FTPData ftp = UserProfileColl.Current.Info.FTPData;
+						ftp.PreviewUrl = "http://" + (ftp.Host + "/" + ftp.Directory.Trim('/')).TrimEnd('/') + "/";
 					}
 					m_uploadThreadController = null;
 					m_uploadThread = null;
 					uploadRunStopButton.State = RunStopButtonStates.Run;
 					UserProfileColl.Current.Save();
+					DisplayPersonalData();
 					IMainForm.DeOrActivateTabPages(true, this.Parent);
 					IMainForm.RefreshDebugWindow();
 				}
@@ -189,6 +194,17 @@ namespace NorveBex.Controls.TabUserControls {
 
 		private void previewButton_Click(object sender, EventArgs e) {
 			OnlineServiceProvider.CallLink(UserProfileColl.Current.Info.FTPData.PreviewUrl);
+		}
+
+		/// <summary>
+		/// A new message in the user's mail program with the résumé's address and, when it is protected, its password.
+		/// </summary>
+		private void emailButton_Click(object sender, EventArgs e) {
+			FTPData ftp = UserProfileColl.Current.Info.FTPData;
+			// "subject|address text|password text"
+			string[] mail = LanguageResources.GetString("Upload.23").Split('|');
+			string body = string.Format(mail[1], ftp.PreviewUrl) + (ftp.SecureAccess ? Environment.NewLine + string.Format(mail[2], ftp.SecureAccessPassword) : string.Empty);
+			OnlineServiceProvider.CallLink("mailto:?subject=" + Uri.EscapeDataString(mail[0]) + "&body=" + Uri.EscapeDataString(body));
 		}
 	}
 }

@@ -167,9 +167,16 @@ namespace mshtml
 			innerText = text;
 		}
 
+		/// <summary>
+		/// The text's font; none at font-size 0, which the browser draws as nothing of no height.
+		/// </summary>
 		internal Font Font
 		{
-			get { return new Font(owner.View.Font.FontFamily, style.Pixels("font-size", 16), GraphicsUnit.Pixel); }
+			get
+			{
+				int size = style.Pixels("font-size", 16);
+				return size > 0 ? new Font(owner.View.Font.FontFamily, size, GraphicsUnit.Pixel) : null;
+			}
 		}
 
 		/// <summary>
@@ -181,7 +188,7 @@ namespace mshtml
 			{
 				using (Graphics g = owner.View.CreateGraphics())
 				using (Font font = Font)
-					return (int)Math.Ceiling(g.MeasureString(innerText, font, Math.Max(1, owner.View.ClientSize.Width)).Height);
+					return font == null ? 0 : (int)Math.Ceiling(g.MeasureString(innerText, font, Math.Max(1, owner.View.ClientSize.Width)).Height);
 			}
 		}
 
@@ -264,7 +271,8 @@ namespace mshtml
 			int top = documentElement.style.Pixels("margin-top", 0) - ScrollTop;
 			using (Font font = Content.Font)
 			using (Brush brush = new SolidBrush(fore != null ? ColorTranslator.FromHtml(fore) : Color.Black))
-				g.DrawString(Content.innerText, font, brush, new RectangleF(0, top, bounds.Width, Math.Max(bounds.Height, Content.scrollHeight)));
+				if (font != null)
+					g.DrawString(Content.innerText, font, brush, new RectangleF(0, top, bounds.Width, Math.Max(bounds.Height, Content.scrollHeight)));
 		}
 	}
 }

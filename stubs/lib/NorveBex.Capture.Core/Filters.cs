@@ -43,8 +43,10 @@ namespace NorveBex.Capture.Core
 
     public class Filters
     {
-        public FilterCollection VideoInputDevices = new FilterCollection(
-            new Filter("Test Picture Camera (ffmpeg)", @"@device:pnp:\\?\lavfi#testsrc", "testsrc=size={0}x{1}:rate={2}"));
+        // NORVEBEX_NO_CAMERA set (to anything): a machine without a camera; the microphone stays.
+        public FilterCollection VideoInputDevices = System.Environment.GetEnvironmentVariable("NORVEBEX_NO_CAMERA") != null
+            ? new FilterCollection()
+            : new FilterCollection(new Filter("Test Picture Camera (ffmpeg)", @"@device:pnp:\\?\lavfi#testsrc", "testsrc=size={0}x{1}:rate={2}"));
 
         public FilterCollection AudioInputDevices = new FilterCollection(
             new Filter("Test Tone Microphone (ffmpeg)", @"@device:cm:{33D9A762-90C8-11D0-BD43-00A0C911CE86}\lavfi sine", "sine=frequency=440:sample_rate={0}"));
