@@ -35,6 +35,15 @@ namespace NorveBex.Tests
             Process.Start(new ProcessStartInfo("mono", "\"" + Path.Combine(rw, "host", "host.exe") + "\" --register") { UseShellExecute = false }).WaitForExit();
             installed = true;
         }
+
+        // Where the browser stand-in records the pages: beside the browser that Mono's machine-wide registry
+        // names, the one registered when this run first read it.
+        internal static string BrowserLog()
+        {
+            Install();
+            string browser = ((string)Microsoft.Win32.Registry.ClassesRoot.OpenSubKey(@"htmlfile\shell\open\command").GetValue(null)).Split('"')[1];
+            return Path.Combine(Path.GetDirectoryName(browser), "browser.log");
+        }
     }
 
     // The main window's jobs as the start (NorveBex.Run) joins them, driven through its menu items.
@@ -185,9 +194,7 @@ namespace NorveBex.Tests
         public void OnlinePagesOpenInTheBrowser()
         {
             MainForm form = Start();
-            // Mono's registry is machine-wide: the browser is the one registered when this run first read it
-            string browser = ((string)Microsoft.Win32.Registry.ClassesRoot.OpenSubKey(@"htmlfile\shell\open\command").GetValue(null)).Split('"')[1];
-            string log = Path.Combine(Path.GetDirectoryName(browser), "browser.log");
+            string log = ProgramHost.BrowserLog();
             File.Delete(log);
             string[] items = { "menuOnlineGuide", "menuOnlineHelp", "productActivationMenuItem", "menuBuyCam", "redeemVoucherMenuItem", "menuReportError", "menuFeedBack" };
 

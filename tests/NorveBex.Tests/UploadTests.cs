@@ -196,9 +196,7 @@ namespace NorveBex.Tests
         [Fact]
         public void AfterTheUploadPreviewAndEmailGiveTheResumesAddress()
         {
-            ProgramHost.Install();
-            string browser = ((string)Microsoft.Win32.Registry.ClassesRoot.OpenSubKey(@"htmlfile\shell\open\command").GetValue(null)).Split('"')[1];
-            string log = Path.Combine(Path.GetDirectoryName(browser), "browser.log");
+            string log = ProgramHost.BrowserLog();
             File.Delete(log);
             profile.Info.FTPData.SecureAccess = true;
             profile.Info.FTPData.SecureAccessPassword = "Sommer26";
