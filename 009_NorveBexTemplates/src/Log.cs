@@ -91,7 +91,8 @@ namespace NorveBex.Templates {
 		/// <summary>
 		/// Entfernt alle Einträge, deren Datei fehlt oder geändert wurde.
 		/// </summary>
-		/// <returns>Die Anzahl der entfernten Einträge.</returns>
+		/// <returns>Die Anzahl der entfernten Einträge und der Dateien des Lebenslaufordners
+		/// (außer log.xml), die das Protokoll nicht aktuell enthält (neu oder geändert).</returns>
 		public int Clean() {
 			int removed = 0;
 			foreach (LogItem item in items.ToArray())
@@ -101,6 +102,10 @@ namespace NorveBex.Templates {
 				}
 			if (removed > 0)
 				save();
+			FileInfo log = new FileInfo(logPath);
+			foreach (FileInfo file in log.Directory.GetFiles("*", SearchOption.AllDirectories))
+				if (file.FullName != log.FullName && GetLogItem(file) == null)
+					removed++;
 			return removed;
 		}
 

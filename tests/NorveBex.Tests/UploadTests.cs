@@ -20,7 +20,8 @@ using Xunit;
 
 namespace NorveBex.Tests
 {
-    // The user's own FTP host: Debian's pyftpdlib on 127.0.0.1 at a free port, one account, serving a fresh folder.
+    // The user's own FTP host: Debian's pyftpdlib on 127.0.0.1 at a free port, one account, serving a fresh folder;
+    // it takes in at most 4 MB a second, so a big file is still going up when a test stops the upload.
     public sealed class FtpServerFixture : IDisposable
     {
         public readonly string Root = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "ftp-" + Guid.NewGuid().ToString("N"))).FullName;
@@ -33,8 +34,10 @@ namespace NorveBex.Tests
             free.Start();
             Port = ((IPEndPoint)free.LocalEndpoint).Port;
             free.Stop();
-            process = Process.Start(new ProcessStartInfo("/usr/bin/python3",
-                $"-m pyftpdlib -i 127.0.0.1 -p {Port} -w -d \"{Root}\" -u anna -P geheim") { UseShellExecute = false, RedirectStandardError = true });
+            process = Process.Start(new ProcessStartInfo("/usr/bin/python3", "-c \"from pyftpdlib import authorizers, handlers, servers; "
+                + "h = handlers.FTPHandler; h.dtp_handler = handlers.ThrottledDTPHandler; h.dtp_handler.read_limit = 4000000; "
+                + $"h.authorizer = authorizers.DummyAuthorizer(); h.authorizer.add_user('anna', 'geheim', '{Root}', perm='elradfmwMT'); "
+                + $"servers.FTPServer(('127.0.0.1', {Port}), h).serve_forever()\"") { UseShellExecute = false, RedirectStandardError = true });
             process.ErrorDataReceived += (s, e) => { };
             process.BeginErrorReadLine();
             for (int i = 0; i < 50; i++)
@@ -52,7 +55,7 @@ namespace NorveBex.Tests
         }
     }
 
-    // "Upload my résumé" through the upload tab as the main window joins it, on a profile whose résumé the layout tab generated.
+    // "Upload my résumé" through the upload tab as the main window joins it, on a profile whose résumé was never generated.
     [Collection("OnlineService")]
     public class UploadTests : IClassFixture<FtpServerFixture>, IDisposable
     {
@@ -114,8 +117,6 @@ namespace NorveBex.Tests
 
         public void Dispose() => closer.Dispose();
 
-        void Generate(bool secure = false) => Assert.True(((IMainForm)form).TemplateControl.GenerateResume(true, secure));
-
         void Tab(int index)
         {
             ((TabControl)form.Controls.Find("mainTabControl", true)[0]).SelectedIndex = index;
@@ -150,13 +151,13 @@ namespace NorveBex.Tests
         [Fact]
         public void UploadSendsTheResumeFolderLogsItAndReportsIt()
         {
-            Generate();
             Upload();
 
             Assert.Empty(shown);
             Assert.Equal(Online(), Remote());
             Assert.Equal(new[] { "enclosures/" + Key("enclosures/Zeugnis.pdf"), "flv/" + Key("flv/Begruessung.flv"), "flv/" + Key("flv/Werdegang.flv"), "index.html" }.OrderBy(f => f),
                 Remote().Where(f => f.Contains("/") || f == "index.html"));
+            Assert.Contains("Werdegang", File.ReadAllText(ftp.Root + remote + "/index.html"));
             Assert.All(profile.AppCollection.Files.Values.Cast<ApplicationPart>(), p => Assert.True(p.Uploaded && p.Online));
             Assert.Equal(new[] { "00" }, SOAPProvider.GetInstance.BufferArray);
         }
@@ -164,13 +165,16 @@ namespace NorveBex.Tests
         [Fact]
         public void SecondUploadSendsOnlyWhatChanged()
         {
-            Generate();
             Upload();
             string kept = ftp.Root + remote + "/flv/" + Key("flv/Werdegang.flv");
+            Func<string[]> times = () => Remote().Select(f => f + File.GetLastWriteTimeUtc(ftp.Root + remote + "/" + f).Ticks).ToArray();
+            string[] before = times();
             DateTime keptTime = File.GetLastWriteTimeUtc(kept);
-            File.AppendAllText(profile.WorkingDir.OutputDirectory + "Begruessung.flv", "neu");
             Thread.Sleep(1100);
 
+            Upload();
+            Assert.Equal(before, times());
+            File.AppendAllText(profile.WorkingDir.OutputDirectory + "Begruessung.flv", "neu");
             Upload();
             Assert.Empty(shown);
             Assert.Subset(new HashSet<string>(Remote()), new HashSet<string>(Online()));
@@ -183,10 +187,11 @@ namespace NorveBex.Tests
         {
             profile.Info.FTPData.SecureAccess = true;
             profile.Info.FTPData.SecureAccessPassword = "Sommer26";
-            Generate(true);
             Upload();
 
             Assert.Empty(shown);
+            Assert.Contains("type=\"password\"", File.ReadAllText(ftp.Root + remote + "/index.html"));
+            Assert.Contains("Werdegang", File.ReadAllText(ftp.Root + remote + "/Sommer26.html"));
             Assert.Equal(Online(), Remote());
             Assert.Contains("Sommer26.html", Remote());
             Assert.All(profile.Info.FTPData.KeyList.Values.Cast<string>(), key => Assert.Contains(Remote(), f => Path.GetFileName(f) == key));
@@ -200,7 +205,6 @@ namespace NorveBex.Tests
             File.Delete(log);
             profile.Info.FTPData.SecureAccess = true;
             profile.Info.FTPData.SecureAccessPassword = "Sommer26";
-            Generate(true);
             Upload();
 
             string address = "http://127.0.0.1" + remote + "/";
@@ -223,7 +227,6 @@ namespace NorveBex.Tests
         [Fact]
         public void WrongPasswordShowsTheFtpErrorAndUnlocksTheTab()
         {
-            Generate();
             profile.Info.FTPData.Password = "falsch";
             Upload();
 
@@ -237,20 +240,35 @@ namespace NorveBex.Tests
         [Fact]
         public void StopAbortsARunningUpload()
         {
-            Generate();
             foreach (string name in new[] { "Begruessung", "Werdegang" })
                 using (var big = File.OpenWrite(profile.WorkingDir.OutputDirectory + name + ".flv")) big.SetLength(400000000);
             Upload(() =>
             {
-                // while the first part goes up
+                // while a part goes up
                 string flv = ftp.Root + remote + "/flv";
-                for (int i = 0; i < 5000 && !(Directory.Exists(flv) && Directory.GetFiles(flv).Any(f => new FileInfo(f).Length > 0)); i++) Thread.Sleep(1);
+                for (var wait = Stopwatch.StartNew(); wait.Elapsed.TotalSeconds < 60 && !(Directory.Exists(flv) && Directory.GetFiles(flv).Any(f => new FileInfo(f).Length > 0));) Thread.Sleep(10);
                 run.PerformClick();
             });
 
             Assert.StartsWith(LanguageResources.GetString("Upload.20").Split('|')[2], Assert.Single(shown));
             Assert.Contains(LanguageResources.GetString("Upload.07"), State);
             Assert.DoesNotContain(Remote(), f => new FileInfo(ftp.Root + remote + "/" + f).Length == 400000000);
+        }
+
+        // Stop just after the last block of a file went out: the session's thread, waiting for the server's answer,
+        // ends in the abort that the upload reports as such, named by the file.
+        [Fact]
+        public void StopAtTheEndOfAFileEndsInTheUsersAbort()
+        {
+            var session = new solmerel.NET.Web.FTP.Session { Server = "127.0.0.1", Port = ftp.Port };
+            session.Connect("anna", "geheim");
+            string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+            File.WriteAllBytes(file, new byte[20000]);
+            // as UploadThread_FTP.Abort, on Stop
+            session.FileTransferProgress += (s, e) => { if (e.TotalBytesTransfered == e.TotalBytes) { session.AbortTransfer(); session.Close(); } };
+
+            var abort = Assert.Throws<solmerel.NET.Web.FTP.FtpUserAbortException>(() => session.RootDirectory.PutFile(file, "Zeugnis.pdf"));
+            Assert.Equal("/Zeugnis.pdf", abort.Message);
         }
     }
 }

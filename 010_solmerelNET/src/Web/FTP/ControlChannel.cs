@@ -16,6 +16,7 @@ namespace solmerel.NET.Web.FTP
 	{
 		internal ControlChannel(Session h)
 		{
+			m_host = h;
 		}
 
 		public string Server
@@ -47,9 +48,13 @@ namespace solmerel.NET.Web.FTP
 		/// </summary>
 		public void FtpCommand(string command)
 		{
-			byte[] line = Encoding.Default.GetBytes(command + "\r\n");
-			m_client.GetStream().Write(line, 0, line.Length);
-			readResponse();
+			step(delegate
+			{
+				m_command = command;
+				byte[] line = Encoding.Default.GetBytes(command + "\r\n");
+				m_client.GetStream().Write(line, 0, line.Length);
+				readResponse();
+			});
 		}
 
 		/// <summary>
@@ -57,7 +62,27 @@ namespace solmerel.NET.Web.FTP
 		/// </summary>
 		internal void ReadResponse()
 		{
-			readResponse();
+			step(readResponse);
+		}
+
+		/// <summary>
+		/// After Session.AbortTransfer, a step that has not begun, or that fails because the session
+		/// was closed meanwhile, ends in FtpUserAbortException, named by the path of the last command.
+		/// </summary>
+		private void step(Action action)
+		{
+			try
+			{
+				if(!m_host.Aborted)
+				{
+					action();
+					return;
+				}
+			}
+			catch(Exception) when (m_host.Aborted)
+			{
+			}
+			throw new FtpUserAbortException(m_command.Substring(m_command.IndexOf(' ') + 1));
 		}
 
 		/// <summary>
@@ -110,6 +135,8 @@ namespace solmerel.NET.Web.FTP
 			}
 		}
 
+		private Session m_host;
+		private string m_command = string.Empty;
 		private string m_server;
 		private int m_port;
 		private TcpClient m_client;
