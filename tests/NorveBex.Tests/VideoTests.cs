@@ -286,6 +286,9 @@ namespace NorveBex.Tests
 
                 Assert.True(new FileInfo(profile.ProfilePath + "/tmp/Vorstellung.wav").Length > 44);
                 Assert.True(Until(() => File.Exists(profile.ProfilePath + "/tmp/Vorstellung.wmv"), 20000));
+                // the voice capture's notification thread, waiting on after the stop, holds no quit of the program
+                Thread notify = Get<Thread>(Video, "NotifyThread");
+                Assert.True(!notify.IsAlive || notify.IsBackground);
             }
             finally
             {

@@ -2776,6 +2776,7 @@ namespace NorveBex.Controls.TabUserControls
       {
         NotificationEvent = new System.Threading.AutoResetEvent(false);
         NotifyThread = new System.Threading.Thread(new System.Threading.ThreadStart(WaitThread));
+        NotifyThread.IsBackground = true;
         Capturing = true;
         NotifyThread.Start();
       }
