@@ -54,7 +54,8 @@ namespace NorveBex.Tests
             lock (sync)
                 if (--users == 0 && process != null && !process.HasExited)
                 {
-                    process.Kill();
+                    // one that found the port taken may end between the check and the kill
+                    try { process.Kill(); } catch (System.ComponentModel.Win32Exception) { }
                     process.WaitForExit();
                 }
         }

@@ -25,7 +25,9 @@ namespace NorveBex.Tests
             string home = Path.Combine(Path.GetTempPath(), "norvebex-tests-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(home);
             Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", home);
-            // a Windows host has a desktop, where the program's file dialogs start
+            // a Windows host has a desktop, where the program's file dialogs start: the run's own, so that no picture
+            // the user keeps on the desktop has Mono's file dialog make thumbnails (whose thread deadlocks with Open)
+            Environment.SetEnvironmentVariable("XDG_DESKTOP_DIR", Path.Combine(home, "Desktop"));
             Directory.CreateDirectory(Environment.GetFolderPath(Environment.SpecialFolder.Desktop));
             mono_runtime_set_main_args(1, new[] { Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "NorveBex.exe") });
         }
