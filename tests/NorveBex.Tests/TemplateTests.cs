@@ -81,11 +81,11 @@ namespace NorveBex.Tests
             Assert.Same(item, log.GetLogItem("/cv/index.html"));
             Assert.Null(log.GetLogItem(other));
             Assert.True(log.IsUpToDate(item));
-            Assert.Equal(0, log.Clean());
+            Assert.Equal(1, log.Clean());   // cv.pdf: in the folder, not in the log; log.xml aside
 
             File.AppendAllText(page.FullName, "changed");
             Assert.False(log.IsUpToDate(item, new FileInfo(page.FullName)));
-            Assert.Equal(1, log.Clean());
+            Assert.Equal(3, log.Clean());   // index.html's entry removed, and index.html and cv.pdf not held
             Assert.Null(new Log(dir).GetLogItem(page));
             Directory.Delete(dir, true);
         }
