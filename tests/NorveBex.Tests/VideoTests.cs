@@ -146,6 +146,8 @@ namespace NorveBex.Tests
         {
             return Ui(() =>
             {
+                // on the login tab, as the user, so that the video tab left behind lets go of the last test's part
+                window.MainTabControl.SelectedIndex = 0;
                 UserProfile profile = new UserProfile(new ProfileInfo("Anna", "Bewerbung", String.Empty, UserProfileColl.GetInstance.CreateProfileID()));
                 UserProfileColl.GetInstance.Add(profile);
                 for (int i = 0; i < parts.Length; i++)
