@@ -102,11 +102,12 @@ namespace NorveBex.Templates {
 				}
 			if (removed > 0)
 				save();
+			int notHeld = 0;
 			FileInfo log = new FileInfo(logPath);
 			foreach (FileInfo file in log.Directory.GetFiles("*", SearchOption.AllDirectories))
 				if (file.FullName != log.FullName && GetLogItem(file) == null)
-					removed++;
-			return removed;
+					notHeld++;
+			return removed + notHeld;
 		}
 
 		/// <summary>
