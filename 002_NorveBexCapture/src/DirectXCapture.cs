@@ -872,8 +872,8 @@ namespace NorveBex.Capture
                 int hr = -1;
 
                 // The graph is only rebuilt when FileName differs from CurrentFileName or ForceCue
-                // is set. Cue also sets CurrentFileName, and ClosePlayback clears it to null.
-                if (this.CurrentFileName != this.FileName || ForceCue)
+                // is set, or when no graph is built. Cue also sets CurrentFileName, and ClosePlayback clears it to null.
+                if (this.CurrentFileName != this.FileName || ForceCue || m_objMediaControl == null)
                     this.PrepareToPlayback(out hr, videoWindowHandle, videoWindowRectangle, notifyWindowHandle);
                 else//if we are already have this file in the graph we dont need the preparetoplayback so we can use the old hr of the first time.
                     hr = DsHlp.S_OK;////0 is success. 
@@ -906,8 +906,8 @@ namespace NorveBex.Capture
             {
                 int hr;
 
-                // This is the same reuse rule as FilePreview, but without a force flag.
-                if (this.CurrentFileName != this.FileName)
+                // This is the same reuse rule as FilePreview, without a force flag, but a missing graph is always built.
+                if (this.CurrentFileName != this.FileName || m_objMediaControl == null)
                     this.PrepareToPlayback(out hr, videoWindowHandle, videoWindowRectangle, notifyWindowHandle);
                 else//if we are already have this file in the graph we dont need the preparetoplayback so we can use the old hr of the first time.
                     hr = DsHlp.S_OK;////0 is success. 
