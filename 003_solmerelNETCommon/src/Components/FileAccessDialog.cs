@@ -192,6 +192,13 @@ namespace solmerel.NET.Common.Components
 					if (overwriteDestFile == false)
 						throw new System.IO.IOException("Die Zieldatei existiert bereits!");
 
+					// Source and destination naming the same file cannot be copied or moved onto
+					// itself, and deleting the destination would remove the source. A move that
+					// only changes the case of the name renames the file without that delete.
+					bool sameFile = String.Equals(System.IO.Path.GetFullPath(sourcePath), System.IO.Path.GetFullPath(destPath), StringComparison.OrdinalIgnoreCase);
+					if (sameFile && (fileAction == FileAction.Copy || System.IO.Path.GetFullPath(sourcePath) == System.IO.Path.GetFullPath(destPath)))
+						throw new System.IO.IOException("Quell- und Zieldatei sind identisch!");
+
 					// With ForceOverwrite set, the question is skipped and an existing destination
 					// is deleted without asking. The default answer is No, so pressing Enter keeps
 					// the file.
@@ -202,6 +209,7 @@ namespace solmerel.NET.Common.Components
 					// The destination is removed through a nested dialog so that a locked or
 					// read-only target gets the same attribute reset and retry prompt as a direct
 					// delete; if that delete fails or is cancelled, nothing is copied or moved.
+					if (!sameFile)
 					using (FileAccessDialog fad = new FileAccessDialog())
 					{
 						fad.SourcePath = destPath;
