@@ -840,7 +840,7 @@ namespace solmerel.NET.Common.Controls.Teleprompter
 			string sSubKeyName	= "Wow6432Node";
 			RegistryKey  subKey	= Registry.LocalMachine.OpenSubKey(sKeyName).OpenSubKey(sSubKeyName);
 			
-			Size currentSize	= Size.Empty;
+			Size currentSize	= this.s_defaultSize;
 			Point currentLocation = Point.Empty;
 
 			TeleprompterMode oldMode	= this.m_Mode;
@@ -861,7 +861,13 @@ namespace solmerel.NET.Common.Controls.Teleprompter
 
                             // A cancelled change leaves the mode unchanged and raises no
                             // TeleprompterModeChanged.
-                            if (e.Cancel) return;
+                            if (e.Cancel)
+                            {
+                                this.ResumeLayout();
+                                this.m_highlighterForm?.ResumeLayout();
+                                this.m_modeChanging = false;
+                                return;
+                            }
                             else
                             {
                                 // The location is computed only when a TeleprompterModeChanging
@@ -914,7 +920,13 @@ namespace solmerel.NET.Common.Controls.Teleprompter
                             TeleprompterModeChangingEventArgs e = new TeleprompterModeChangingEventArgs(this.m_Mode, mode);
                             this.TeleprompterModeChanging(this, e);
 
-                            if (e.Cancel) return;
+                            if (e.Cancel)
+                            {
+                                this.ResumeLayout();
+                                this.m_highlighterForm?.ResumeLayout();
+                                this.m_modeChanging = false;
+                                return;
+                            }
                         }
 
                         // The docked skin is applied only when the Wow6432Node key is absent.
@@ -924,6 +936,7 @@ namespace solmerel.NET.Common.Controls.Teleprompter
                         // Docked mode drops the border and spans the full width of the primary
                         // working area at its top-left corner, 254 px high.
                         this.FormBorderStyle = FormBorderStyle.None;
+                        this.MaximumSize = Size.Empty;
                         Rectangle workingArea = System.Windows.Forms.Screen.PrimaryScreen.WorkingArea;
                         Point l = this.Location;
                         l.X = workingArea.X;
@@ -945,7 +958,13 @@ namespace solmerel.NET.Common.Controls.Teleprompter
                             TeleprompterModeChangingEventArgs e = new TeleprompterModeChangingEventArgs(this.m_Mode, mode);
                             this.TeleprompterModeChanging(this, e);
 
-                            if (e.Cancel) return;
+                            if (e.Cancel)
+                            {
+                                this.ResumeLayout();
+                                this.m_highlighterForm?.ResumeLayout();
+                                this.m_modeChanging = false;
+                                return;
+                            }
                             else
                             {
                                 // A Size.Empty request means the 680 x 254 default is used.
