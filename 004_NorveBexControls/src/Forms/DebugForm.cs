@@ -68,8 +68,16 @@ namespace NorveBex.Controls.Forms
         public void RefreshTreeView()
         {
             FillRootNode();
-            if (this.tnUserData != null)
+            try
+            {
                 this.Invoke(new dEndUpdateTreeView(AddNodeCollection));
+            }
+            catch (ObjectDisposedException)
+            {
+            }
+            catch (InvalidOperationException)
+            {
+            }
         }
 
         private delegate void dEndUpdateTreeView();
@@ -81,7 +89,8 @@ namespace NorveBex.Controls.Forms
             tvwDebugWindow.BeginUpdate();
 
             tvwDebugWindow.Nodes.Clear();
-            tvwDebugWindow.Nodes.AddRange(tnUserData);
+            if (tnUserData != null)
+                tvwDebugWindow.Nodes.AddRange(tnUserData);
 
             tvwDebugWindow.EndUpdate();
             tvwDebugWindow.ExpandAll();
@@ -193,8 +202,7 @@ namespace NorveBex.Controls.Forms
             }
             else
             {
-                tvwDebugWindow.Nodes.Clear();
-                // Null tells RefreshTreeView to skip attaching nodes.
+                // Null tells AddNodeCollection to only clear the tree and skip attaching nodes.
                 tnUserData = null;
             }
         }
