@@ -689,6 +689,7 @@ namespace NorveBex.Controls.Forms
 						process.StartInfo.Arguments = @" -o -q """ + inputFile + @""" -d """ + destPath + @"""";
 						process.StartInfo.CreateNoWindow = true;
 						process.EnableRaisingEvents = true;
+						process.SynchronizingObject = this;
 						process.Exited += new System.EventHandler( unzipFile_Exited );
 						process.Start();
 					}
@@ -703,6 +704,11 @@ namespace NorveBex.Controls.Forms
 		}
 		private void unzipFile_Exited( object sender, System.EventArgs e )
 		{
+			if ( ( (System.Diagnostics.Process)sender ).ExitCode != 0 )
+			{
+				MessageBox.Show( LanguageResources.GetString( "profile_import_failure" ), "NorveBex", MessageBoxButtons.OK, MessageBoxIcon.Error );
+				return;
+			}
 			MessageBox.Show( LanguageResources.GetString( "profile_import_succeeded" ), "NorveBex", MessageBoxButtons.OK, MessageBoxIcon.Information );
 
 			changeUserdataCVO();
