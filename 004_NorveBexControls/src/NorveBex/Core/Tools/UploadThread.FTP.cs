@@ -298,6 +298,7 @@ namespace NorveBex.Core.Tools
 								if(reader.Name == "path")
 								{
 									newestpath=reader.Value;
+									filesize[counter]=File.Exists(newestpath) ? new FileInfo(newestpath).Length.ToString() : null;
 									newpathden[counter]=newestpath.Remove(0, offset);
 									tmpindex=counter;
 									String[] realpath;
@@ -353,7 +354,9 @@ namespace NorveBex.Core.Tools
 
 			if (Directory.Exists(resumestringpath))
 			{
-				foreach (string files in Directory.GetFiles(resumestringpath))
+				string[] flvfiles = Directory.GetFiles(resumestringpath);
+				newerpathden = new string[flvfiles.Length];
+				foreach (string files in flvfiles)
 				{
 
 					FileInfo infop = new FileInfo(files);
