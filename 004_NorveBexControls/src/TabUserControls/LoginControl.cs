@@ -635,11 +635,13 @@ namespace NorveBex.Controls.TabUserControls
 					catch (ProfilesMaximumException ex)
 					{
 						ErrorMessages.Show_MsgBoxStopHint(ex.Message, ex.MessageCaption);
+						return;
 					}
 					catch (Exception ex)
 					{
 						ErrorMessages.Show_UnusualException(ex);
 						XMLExecuter.WriteErrorLog(NorveBex.Core.ErrorMessages.GetExType(ex.ToString()), ex.Message, ex.ToString());
+						return;
 					}
 
 					cmdLoeschen.Enabled = true;
