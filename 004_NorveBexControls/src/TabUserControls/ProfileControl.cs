@@ -313,6 +313,7 @@ namespace NorveBex.Controls.TabUserControls
 						fileInfo = new System.IO.FileInfo( enclosureFileName );
 						if( enclosureRegex.Match( fileInfo.Name ).Success )
 						{
+                            ResumePathPDF = string.Empty;
                             try
                             {
                                 Convert2PDF(enclosureFileName, fileInfo.Extension.Length);
@@ -429,7 +430,15 @@ namespace NorveBex.Controls.TabUserControls
 			// The PostScript and PDF files share the base name in the per-profile tmp folder. Two
 			// sources with the same base name but different extensions map to the same PDF path.
 			tmpPSFile = System.Environment.GetFolderPath(System.Environment.SpecialFolder.ApplicationData) + Path.DirectorySeparatorChar + "NorveBex" + Path.DirectorySeparatorChar + UserProfileColl.Current.Info.ID.ToString() + Path.DirectorySeparatorChar + "tmp" + Path.DirectorySeparatorChar + fileName + ".ps";
-			ResumePathPDF = System.Environment.GetFolderPath(System.Environment.SpecialFolder.ApplicationData) + Path.DirectorySeparatorChar + "NorveBex" + Path.DirectorySeparatorChar + UserProfileColl.Current.Info.ID.ToString() + Path.DirectorySeparatorChar + "tmp" + Path.DirectorySeparatorChar + fileName + ".pdf";
+			string pdfPath = System.Environment.GetFolderPath(System.Environment.SpecialFolder.ApplicationData) + Path.DirectorySeparatorChar + "NorveBex" + Path.DirectorySeparatorChar + UserProfileColl.Current.Info.ID.ToString() + Path.DirectorySeparatorChar + "tmp" + Path.DirectorySeparatorChar + fileName + ".pdf";
+			// Leftovers of an earlier document with this base name are no result of this one.
+			if (System.IO.File.Exists(tmpPSFile))
+				System.IO.File.Delete(tmpPSFile);
+			if (System.IO.File.Exists(pdfPath) && !String.Equals(Path.GetFullPath(filePath), Path.GetFullPath(pdfPath), StringComparison.OrdinalIgnoreCase))
+			{
+				System.IO.File.Delete(pdfPath);
+			}
+			ResumePathPDF = pdfPath;
 			ConvertFile(filePath);
 		}
 
