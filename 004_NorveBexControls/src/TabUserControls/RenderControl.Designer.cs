@@ -467,7 +467,8 @@ namespace NorveBex.Controls.TabUserControls {
 					renderButton.Enabled = false;
 					IMainForm.DeOrActivateTabPages(true, this.Parent);
 
-					System.Windows.Forms.MessageBox.Show(LanguageResources.GetString("successfully_compressed"), "", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+					if (args.ExitCode == solmerel.NET.Threading.StatusTickArgs.NormalExit)
+						System.Windows.Forms.MessageBox.Show(LanguageResources.GetString("successfully_compressed"), "", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
 				}
 			} catch (Exception ex) {
 				ErrorMessages.Show_UnusualException(ex);
