@@ -1215,8 +1215,8 @@ namespace NorveBex.Controls.TabUserControls
                 // um während dem Import keine Einträge abändern zukönnen
                 this.txtAbschnitt.Enabled = false;
                 // Every button that changes sections is disabled and the other tabs are locked
-                // until the import ends. The re-enabling happens in bild_of_video_Exited or in
-                // ds_Completed on failure.
+                // until the import ends. The re-enabling happens in bild_of_video_Exited, or in
+                // ds_Completed or ReleaseImportLock on failure.
                 this.btnNeu.Enabled = false;
                 this.btnLöschen.Enabled = false;
                 this.btnUp.Enabled = false;
@@ -1283,6 +1283,7 @@ namespace NorveBex.Controls.TabUserControls
                         ffmpeg.StartInfo.FileName = ffmpegExe;
                         ffmpeg.StartInfo.Arguments = ffmpegInputFileParameter;
                         ffmpeg.EnableRaisingEvents = true;
+                        ffmpeg.SynchronizingObject = this;
                         // The shared Process is reused for every import, so the handler is removed
                         // before it is added to keep exactly one subscription.
                         ffmpeg.Exited -= new EventHandler(ffmpeg_Exited);
@@ -1294,10 +1295,30 @@ namespace NorveBex.Controls.TabUserControls
                         else
                         {
                             MessageBox.Show("Video import failed. Please install NorveBex a second time.", "FFMPEG", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                            this.ReleaseImportLock();
                         }
                     }
                 }
+                else
+                {
+                    this.ReleaseImportLock();
+                }
             }
+        }
+
+        private void ReleaseImportLock()
+        {
+            this.btnNeu.Enabled = true;
+            this.btnLöschen.Enabled = true;
+            this.btnUp.Enabled = true;
+            this.btnDown.Enabled = true;
+            this.btnSpeichern.Enabled = true;
+            this.cmdVideoImportieren.Enabled = true;
+            this.txtAbschnitt.Enabled = true;
+            this.rBCVOneNormal.Enabled = true;
+            this.rBexternVideoImport.Enabled = true;
+            this.insertAppExamplesButton.Enabled = true;
+            MainForm.DeOrActivateTabPages(true, this.Parent);
         }
 
         #endregion
@@ -1366,6 +1387,10 @@ namespace NorveBex.Controls.TabUserControls
 					}
 				}
             }
+            else if (FailedCounter == 0)
+            {
+                this.convertToWMV_DSL(this.VideoImportFile);
+            }
         }
 
         /// <summary>
@@ -1394,6 +1419,7 @@ namespace NorveBex.Controls.TabUserControls
                     ffmpegFLV.StartInfo.FileName = ffmpegExe;
  					ffmpegFLV.StartInfo.Arguments = ffmpegFLVParameter;
                     ffmpegFLV.EnableRaisingEvents = true;
+                    ffmpegFLV.SynchronizingObject = this;
                     // A new Process is created for every FLV run, so one handler is added per run.
                     ffmpegFLV.Exited += new EventHandler(FLV_Exited);
                     if (File.Exists(ffmpegExe))
@@ -1457,6 +1483,7 @@ namespace NorveBex.Controls.TabUserControls
                 ffmpegBild.StartInfo.FileName = bild_video_exec;
                 ffmpegBild.StartInfo.Arguments = commandBild;
                 ffmpegBild.EnableRaisingEvents = true;
+                ffmpegBild.SynchronizingObject = this;
                 ffmpegBild.Exited += new EventHandler(bild_of_video_Exited);
 				if (File.Exists(bild_video_exec))
 				{
@@ -1583,6 +1610,11 @@ namespace NorveBex.Controls.TabUserControls
         
         public void ds_Completed( object sender, EventArgs e)
         {
+            if (this.InvokeRequired)
+            {
+                this.BeginInvoke(new EventHandler(ds_Completed), sender, e);
+                return;
+            }
             // The render counts as successful when the target file exists. The FLV step then
             // follows, as after a good ffmpeg run.
             if (filePath != string.Empty && File.Exists(filePath))
