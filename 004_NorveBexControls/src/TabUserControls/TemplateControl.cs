@@ -521,13 +521,14 @@ namespace NorveBex.Controls.TabUserControls
       //------------------------------------------------------------------------
       Picture pic = (Picture)((MenuItem) sender).GetContextMenu().SourceControl;
       TemplateDataColl templateDataColl = UserProfileColl.Current.Info.ResumeData.TemplateDataColl; 
-      // The old settings are removed first, so adding the defaults for the same number does not
-      // meet an existing entry.
-      templateDataColl.Remove((int)pic.Tag);
       try
       {
+        HTMLGenerator resetGenerator = HTMLGenerator.GetInstance((byte)(int)pic.Tag);
+        // The old settings are removed first, so adding the defaults for the same number does not
+        // meet an existing entry.
+        templateDataColl.Remove((int)pic.Tag);
         // Add Template settings with default values     
-        templateDataColl.Add((int)pic.Tag, Template.GetDefaultTemplateSettings(m_htmlGenerator.Template, (int)pic.Tag));
+        templateDataColl.Add((int)pic.Tag, Template.GetDefaultTemplateSettings(resetGenerator.Template, (int)pic.Tag));
         // Re-selecting applies the new defaults to the controls and saves.
         setSelectedTemplate(pic, (int)pic.Tag);
       }
