@@ -79,10 +79,9 @@ namespace NorveBex.Controls.UserControls
                     performSelection = true;
                     foreach (Control control in this.Parent.Controls)
                     {
-                        // Siblings are told apart by Caption, so this box and any sibling with the
-                        // same caption are left as they are.
+                        // Siblings are told apart by reference, so only this box is left as it is.
                         if (control is SelectorBoxControl &&
-                            !Caption.Equals(((SelectorBoxControl) control).Caption))
+                            control != this)
                         {
                             ((SelectorBoxControl) control).IsSelected = false;
                         }
