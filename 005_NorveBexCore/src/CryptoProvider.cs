@@ -314,12 +314,13 @@ namespace NorveBex.Core
 							{
 								for (uint j=0; j<bytesRead; j++)
 									File.Value[retVal+j]=InBuffer[j];
-								retVal+=File.Value.Length-retVal;
+								retVal+=bytesRead;
 								break;
 							}
 							retVal+=bytesRead;
 						}
-						encStream.FlushFinalBlock();
+						if(!encStream.HasFlushedFinalBlock)
+							encStream.FlushFinalBlock();
 					}
 				}
 			}
@@ -349,12 +350,12 @@ namespace NorveBex.Core
 			try
 			{
 				//Entschlüsselt einen Datenblock 
-				cbDecrypted = this.trans.TransformBlock(TargetBlock, 0, InputCount, TargetBlock, 0);
+				cbDecrypted = this.trans.TransformBlock(TargetBlock, Offset, InputCount, TargetBlock, Offset);
 			}
 			catch(System.ArgumentException ex)
 			{
 				string MessageCore = string.Empty;
-				MessageCore=ex.Message.Substring(0, ex.Message.IndexOf("\r\n"));
+				MessageCore=ex.Message.IndexOf("\r\n") >= 0 ? ex.Message.Substring(0, ex.Message.IndexOf("\r\n")) : ex.Message;
 				if(MessageCore == "Buffergröße")
 				{
 					MessageCore = "Der Parameter \""+ ex.ParamName +"\" hat eine Ausnahme ausgelöst!\n"
