@@ -305,9 +305,8 @@ namespace NorveBex.Data.UserData{
 			try{
 				this.deleteFolder(workingDirs.RecordDirectory + FolderName, DeleteRecursive);
 				this.deleteFolder(workingDirs.OutputDirectory + FolderName, DeleteRecursive);
-				// The whole profile folder is deleted whatever name is passed, not only the named
-				// subfolder.
-				this.deleteFolder(ProfilePath, DeleteRecursive);
+				// The whole profile folder is deleted only when no subfolder name is passed.
+				if(FolderName == string.Empty)this.deleteFolder(ProfilePath, DeleteRecursive);
 				if(FolderName != string.Empty)SetWorkingDirs();
 			}catch(Exception ex){
 				ErrorMessages.Show_UnusualException(ex);
@@ -457,7 +456,7 @@ namespace NorveBex.Data.UserData{
 			if(AppExamples != null && AppExamples.Count > 0){
 				ApplicationPart appPart;
 				foreach(ApplicationExample appExample in AppExamples)
-					if(!UserProfileColl.Current.AppCollection.Files.Contains(appExample.Name)){
+					if(!appCollection.Files.Contains(appExample.Name)){
 						appPart = new ApplicationPart(appExample.Name, appExample.Contend);
 						// New parts go to the end, order equal to the count before adding.
 						appPart.Order = (byte)appCollection.Files.Count;
