@@ -232,7 +232,7 @@ namespace NorveBex.Templates
 				{
 					// The key is the control's Name plus ".Text", so a renamed control needs a
 					// matching resource entry.
-					childControl.Text = resourceManager.GetString(childControl.Name + ".Text", Application.CurrentCulture);
+					childControl.Text = resourceManager.GetString(childControl.Name + ".Text", System.Threading.Thread.CurrentThread.CurrentUICulture);
 				}
 				if(childControl.Controls.Count > 0) 
 				{
