@@ -88,9 +88,9 @@ namespace NorveBex.Templates
                 else
                 {
                     // Adding the current tick count makes the name differ on each run. A file with
-                    // no dot makes LastIndexOf return -1, and Substring then throws.
+                    // no dot uses its whole name.
                     newName = CryptoProvider.CryptUnicode(DateTime.Now.Ticks.ToString() 
-                        + fileInfo.Name.Substring(0, fileInfo.Name.LastIndexOf('.'))) + fileInfo.Extension;
+                        + Path.GetFileNameWithoutExtension(fileInfo.Name)) + fileInfo.Extension;
                 }
                 this.Add(fileInfo.FullName, newName);
             }
