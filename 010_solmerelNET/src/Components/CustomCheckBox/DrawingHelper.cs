@@ -121,7 +121,7 @@ namespace solmerel.NET.Components.CustomCheckBox
 			}
 
 			// Whether a hover bitmap exists decides between the image and the vector frame. The
-			// pressed bitmap is drawn for Pushed.
+			// pressed bitmap, or the hover bitmap when none is set, is drawn for Pushed.
 			switch (state)
 			{				
 				case CheckState.Checked:
@@ -137,7 +137,7 @@ namespace solmerel.NET.Components.CustomCheckBox
 						}
 						else
 						{
-							drawCheckHotImage(rect, graph, apperance.CheckedPressedBitmap);
+							drawCheckHotImage(rect, graph, apperance.CheckedPressedBitmap ?? apperance.CheckedHoverBitmap);
 						}
 					}
 					break;
@@ -157,7 +157,7 @@ namespace solmerel.NET.Components.CustomCheckBox
 						}
 						else
 						{
-							drawCheckHotImage(rect, graph, apperance.IndeterminatePressedBitmap);
+							drawCheckHotImage(rect, graph, apperance.IndeterminatePressedBitmap ?? apperance.IndeterminateHoverBitmap);
 						}
 					}
 					break;
@@ -174,7 +174,7 @@ namespace solmerel.NET.Components.CustomCheckBox
 						}
 						else
 						{
-							drawCheckHotImage(rect, graph, apperance.UncheckedPressedBitmap);
+							drawCheckHotImage(rect, graph, apperance.UncheckedPressedBitmap ?? apperance.UncheckedHoverBitmap);
 						}
 					}
 					break;					
