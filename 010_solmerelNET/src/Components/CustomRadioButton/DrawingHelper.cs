@@ -148,9 +148,9 @@ namespace solmerel.NET.Components.CustomRadioButton
 				}
 				else
 				{
-					// When Pushed, the pressed bitmap is drawn without a null check, so it must be
-					// set whenever the hover bitmap is.
-					if(klickState!= CustomRadioButton.States.Pushed)
+					// When Pushed, the pressed bitmap is drawn, or the hover bitmap if no pressed
+					// bitmap is set.
+					if(klickState!= CustomRadioButton.States.Pushed || apperance.UncheckedPressedBitmap==null)
 					{
 						drawCheckHotImage(rect, graph, apperance.UncheckedHoverBitmap);
 					}
@@ -167,7 +167,7 @@ namespace solmerel.NET.Components.CustomRadioButton
 				}
 				else
 				{
-					if(klickState!= CustomRadioButton.States.Pushed)
+					if(klickState!= CustomRadioButton.States.Pushed || apperance.CheckedPressedBitmap==null)
 					{
 						drawCheckHotImage(rect, graph, apperance.CheckedHoverBitmap);
 					}
