@@ -238,8 +238,8 @@ namespace solmerel.NET.Components.NumberSelector
 			// With both bounds at 0 no buttons are created. The default range 0..0 therefore shows
 			// an empty control.
 			if (rangeStart > 0 || rangeEnd > 0) {
-				for(byte rangeCounter=rangeStart; rangeCounter<=rangeEnd; rangeCounter++) {
-					Number number = new Number(rangeCounter, Font, selectedFont);
+				for(int rangeCounter=rangeStart; rangeCounter<=rangeEnd; rangeCounter++) {
+					Number number = new Number((byte)rangeCounter, Font, selectedFont);
 					number.HighlightForeGroundColor = highlightForeGroundColor;
 					number.HighlightBackGroundColor = highlightBackGroundColor;
 					number.SelectedForeGroundColor = selectedForeGroundColor;
