@@ -166,12 +166,15 @@ namespace solmerel.NET.Components.PictureSelector
 
         public virtual void OnSelectChanged(EventArgs e)
         {
-            // Every control in the parent is cast to Picture, so the parent must hold only Picture
-            // controls.
-            foreach (Picture picture in Parent.Controls)
-                if (picture.Selectable)
-                    if (picture != this)
-                        picture.IsSelected = false;
+            // Only Picture controls in the parent are deselected; other controls are skipped.
+            if (Parent != null)
+                foreach (Control control in Parent.Controls)
+                {
+                    Picture picture = control as Picture;
+                    if (picture != null && picture.Selectable)
+                        if (picture != this)
+                            picture.IsSelected = false;
+                }
                 
             if (Selected != null)
                 Selected(this, EventArgs.Empty);
