@@ -259,6 +259,15 @@ namespace solmerel.NET.Components.PictureSelector
             
             base.ResumeLayout();
         }
+        public void ResumeLayout(bool performLayout)
+        {
+            // The flag must be cleared before alignControls, or it would return early.
+            m_layoutSuspended = false;
+
+            alignControls();
+
+            base.ResumeLayout(performLayout);
+        }
         #endregion
         #region Debug
 
