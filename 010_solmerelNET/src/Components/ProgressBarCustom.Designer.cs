@@ -120,7 +120,7 @@ namespace solmerel.NET.Components
             switch (_ProgressStepping)
             {
                 case ProgressSteppingType.Percent:
-                    _Value = (System.Int64)System.Math.Round(((System.Double)_Value / (System.Double)_MaxValue) * 100);
+                    _Value = (System.Int64)System.Math.Round(((System.Double)(_Value - _MinValue) / (System.Double)(_MaxValue - _MinValue)) * 100);
                     _MaxValue = 100;
                     _MinValue = 0;
                     break;
@@ -170,7 +170,7 @@ namespace solmerel.NET.Components
                         {
                             throw new System.ArgumentException("Der Wert muss sich zwischen MinValue oder MaxValue befinden.", "Value");
                         }
-                        _Percentage = (System.SByte)System.Math.Round(((System.Double)(value - _MinValue) / (System.Double)_MaxValue) * 100);
+                        _Percentage = (System.SByte)System.Math.Round(((System.Double)(value - _MinValue) / (System.Double)(_MaxValue - _MinValue)) * 100);
                         break;
                     default:
                         break;
@@ -319,7 +319,7 @@ namespace solmerel.NET.Components
                 /// <para></para>
                 /// <para>Parameter: <c>component</c> - Das hinzuzufügende Component</para>
                 /// </para></remarks>
-                (this.components = container).Add(this);
+                container.Add(this);
 
 
                 InitializeComponent();
@@ -375,9 +375,9 @@ namespace solmerel.NET.Components
                     break;
                 case ProgressSteppingType.Value:
                 default:
-                    if (this._Value - this._MinValue + _Step < this._MaxValue)
+                    if (this._Value + _Step < this._MaxValue)
                     {
-                        this._Percentage = (System.SByte)System.Math.Round(((System.Double)(this._Value - this._MinValue + this._Step) / (System.Double)_MaxValue) * 100);
+                        this._Percentage = (System.SByte)System.Math.Round(((System.Double)(this._Value - this._MinValue + this._Step) / (System.Double)(_MaxValue - _MinValue)) * 100);
                         this._Value += this._Step;
                     }
                     else
