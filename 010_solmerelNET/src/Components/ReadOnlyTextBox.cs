@@ -12,8 +12,8 @@ namespace solmerel.NET.Components
         /// </summary>
         public ReadOnlyTextBox() {
             //setting all invalid properies/styles
-            ReadOnly = true;
-            TabStop = false;
+            base.ReadOnly = true;
+            base.TabStop = false;
             // Clearing Selectable makes CanSelect false, so tab navigation and Select calls pass
             // over this control.
             SetStyle(ControlStyles.Selectable, false);
