@@ -53,6 +53,7 @@ namespace solmerel.NET.Compressing.FFMPEG
 
 		/// <summary>
 		/// Relative to the temp directory, which gives a subfolder "cm\" under Path.GetTempPath().
+		/// Each instance uses its own folder below it.
 		/// </summary>
 		private const string cAppPath = "cm\\";
 		private const string cFFMpegEncoder = "encoder2.bin";
@@ -239,9 +240,9 @@ namespace solmerel.NET.Compressing.FFMPEG
 
 		public EncoderController()
 		{
-			// The bundled tools are unpacked here each time an instance is created. Dispose(true)
-			// deletes this whole folder again.
-			FFMpegEncoderDirectory = Path.GetTempPath() + cAppPath;
+			// The bundled tools are unpacked here, into a folder of this instance, each time an
+			// instance is created. Dispose(true) deletes this whole folder again.
+			FFMpegEncoderDirectory = Path.GetTempPath() + cAppPath + Guid.NewGuid().ToString("N") + "\\";
 			if( !Directory.Exists(FFMpegEncoderDirectory) )
 				Directory.CreateDirectory(FFMpegEncoderDirectory);
 
