@@ -280,7 +280,7 @@ namespace solmerel.NET.Configuration
 
                 // An empty stored value counts as missing and gives DefaultValue back.
                 if (currentAppConfigSection.SectionHandlerType == AppConfigSectionHandlerType.SingleTag)
-                    return (currentConfigElement.Attributes[Key].Value != string.Empty) ? currentConfigElement.Attributes[Key].Value : DefaultValue;
+                    return (currentConfigElement.Attributes[Key] != null && currentConfigElement.Attributes[Key].Value != string.Empty) ? currentConfigElement.Attributes[Key].Value : DefaultValue;
                 else
                 {
                     foreach (XmlElement node in currentConfigElement.SelectNodes(ADD_STRING))
@@ -311,14 +311,28 @@ namespace solmerel.NET.Configuration
                 loadDocument();
 
                 if (currentAppConfigSection.SectionHandlerType == AppConfigSectionHandlerType.SingleTag)
-                    currentConfigElement.Attributes[Key].Value = Value;
+                    currentConfigElement.SetAttribute(Key, Value);
                 else
+                {
+                    nodeExists = false;
                     foreach (XmlElement node in currentConfigElement.SelectNodes(ADD_STRING))
                         if (node.Attributes[KEY_STRING].Value == Key)
                         {
                             node.Attributes[VALUE_STRING].Value = Value;
+                            nodeExists = true;
                             break;
                         }
+
+                    if (!nodeExists)
+                    {
+                        dictionaryElement = appconfigDocument.CreateElement(ADD_STRING);
+                        dictionaryElement.SetAttribute(KEY_STRING, Key);
+                        dictionaryElement.SetAttribute(VALUE_STRING, Value);
+                        dictionaryElement.IsEmpty = true;
+
+                        currentConfigElement.AppendChild(dictionaryElement);
+                    }
+                }
 
                 // Every write saves the whole document to disk.
                 appconfigDocument.Save(appConfigName);
