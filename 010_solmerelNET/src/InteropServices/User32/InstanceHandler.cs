@@ -31,7 +31,7 @@ namespace solmerel.NET.InteropServices.User32 {
 
 			foreach (Process process in processes)
 				if (process.Id != current.Id &&
-				    (!sameLocation | Assembly.GetCallingAssembly().Location.Replace("/", "\\") == process.MainModule.FileName))
+				    (!sameLocation || Assembly.GetCallingAssembly().Location.Replace("/", "\\") == process.MainModule.FileName))
 					return process;
 			return null;
 		}
