@@ -67,6 +67,8 @@ namespace solmerel.NET.Processing
         {
             bool ret = false;
             ReadLock();
+            // Readers may run at once: the dequeue itself is one at a time.
+            lock (dataq)
             if (dataq.Count > 0)
             {
                 ret = true;
