@@ -278,12 +278,16 @@ namespace solmerel.NET.Processing
 		/// </summary>
 		private void DisposeTimer()
 		{
-			if (OutPutTimer.Timer != null)
+			lock (timerLock)
 			{
-				OutPutTimer.Timer.Dispose();
-				OutPutTimer.Timer = null;
+				if (OutPutTimer.Timer != null)
+				{
+					OutPutTimer.Timer.Dispose();
+					OutPutTimer.Timer = null;
+				}
 			}
 		}
+		private readonly object timerLock = new object();
 		#endregion
 	}
 }
