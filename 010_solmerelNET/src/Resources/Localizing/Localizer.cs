@@ -218,6 +218,7 @@ namespace solmerel.NET.Resources.Localizing
 						{
 							foreach(Target target in Config.SepecialTargets)
 							{
+								if(target.Type == childControl.GetType())
 								foreach(PropertyInfo propertyInfo in target.PropertyInfos)
 								{
 									setObjectProperty(ownerControl, childControl, target.Type, propertyInfo);
@@ -353,16 +354,17 @@ namespace solmerel.NET.Resources.Localizing
 		/// <remarks>The culture of the system will be set if the culture of the system can be supported by the application.</remarks>
 		public static void SetLanguage(Languages defaultLanguage)
 		{
-			// The default language is kept only if the thread culture name starts with its
-			// lowercase name, for example "de-AT" with DE. Any other culture falls back to EN.
-			if(System.Threading.Thread.CurrentThread.CurrentCulture.Name.StartsWith(defaultLanguage.ToString().ToLower()))
+			// A language is chosen if the thread culture name starts with its lowercase name,
+			// for example "de-AT" with DE. Any other culture falls back to the default language.
+			foreach(Languages language in Enum.GetValues(typeof(Languages)))
 			{
-				SetCurrentCulture(defaultLanguage);
+				if(System.Threading.Thread.CurrentThread.CurrentCulture.Name.StartsWith(language.ToString().ToLower()))
+				{
+					SetCurrentCulture(language);
+					return;
+				}
 			}
-			else
-			{
-				SetCurrentCulture(Languages.EN);
-			}
+			SetCurrentCulture(defaultLanguage);
 		}
 
 		/// <summary>
