@@ -110,6 +110,10 @@ namespace solmerel.NET.Security
             {
                 //search '@' 
                 pos = FullName.IndexOf('@');
+                if (pos != -1)
+                {
+                    return new CallerName(FullName.Substring(pos+1), FullName.Substring(0, pos));
+                }
             }
 
             if (pos != -1)
