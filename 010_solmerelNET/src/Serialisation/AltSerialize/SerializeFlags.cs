@@ -40,7 +40,7 @@ namespace solmerel.NET.Serialisation.AltSerialize
         /// <summary>
         /// Object cache flag.
         /// </summary>
-        SerialisationObjectChache = 0x05,
+        SerialisationObjectChache = 0x04,
 
         /// <summary>
         /// Specifies that Properties should be serialized in addition to fields
