@@ -48,9 +48,12 @@ namespace solmerel.NET.Threading
 		private bool stopWhenFinished;
 
 		/// <summary> 
-		/// Step subtracted from the remaining time on each calculation
+		/// Remaining time at or below which the countdown stops
 		/// </summary>
 		private TimeSpan oneSecondTimeSpan = new TimeSpan( 10000 * 600 );
+
+		/// <summary> Stores the time of the last calculation, used to count the remaining time down</summary>
+		private DateTime lastCalcDateTime;
 
 		/// <summary> Gets or sets, whether to stop the timer, when the progress has reached the maximum</summary>
 		public bool StopWhenFinished
@@ -176,6 +179,7 @@ namespace solmerel.NET.Threading
 
 						// clear calculation flag
 						this.calcRemainingProgress = false;
+						this.lastCalcDateTime = DateTime.Now;
 					}
 					else
 					{
@@ -183,11 +187,14 @@ namespace solmerel.NET.Threading
 						// so its ticks read directly as a span.
 						this.remainingTimeSpan = new TimeSpan(this.remainingDateTime.Ticks);
 						
-						// Between progress updates the estimate counts down by oneSecondTimeSpan
-						// on each call, and stops once no more than that step is left, so it never
-						// goes below zero.
-						if (this.remainingTimeSpan.Ticks  > this.oneSecondTimeSpan.Ticks )
-							this.remainingDateTime = this.remainingDateTime.Subtract(this.oneSecondTimeSpan);
+						// Between progress updates the estimate counts down by the time passed
+						// since the last call, and stops once no more than oneSecondTimeSpan or
+						// that time is left, so it never goes below zero.
+						DateTime now = DateTime.Now;
+						TimeSpan step = now.Subtract(this.lastCalcDateTime);
+						this.lastCalcDateTime = now;
+						if (this.remainingTimeSpan.Ticks  > this.oneSecondTimeSpan.Ticks && this.remainingTimeSpan.Ticks > step.Ticks)
+							this.remainingDateTime = this.remainingDateTime.Subtract(step);
 					}
 					// Exactly 100 is reached only by clamping or by a value equal to the maximum.
 					if ((this.stopWhenFinished) && this.progressDouble == 100)
