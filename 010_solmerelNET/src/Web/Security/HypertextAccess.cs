@@ -187,14 +187,27 @@ namespace solmerel.NET.Web.Security
                             throw new ArgumentException("Password");
                         }
 
-                        // The file holds exactly one "user:hash" line with no trailing newline,
-                        // replacing any earlier users.
-                        createFile(path, HT_PASSWORD_FILE_NAME, m_user + ':' + UnixCrypt.Crypt(m_password));
+                        // The file holds exactly one "user:hash" line ("user:realm:hash" for Digest)
+                        // with no trailing newline, replacing any earlier users.
+                        if (m_authType == AuthTypeEnum.Digest)
+                            createFile(path, HT_PASSWORD_FILE_NAME, m_user + ':' + m_authName + ':' + digestHash(m_user, m_authName, m_password));
+                        else
+                            createFile(path, HT_PASSWORD_FILE_NAME, m_user + ':' + UnixCrypt.Crypt(m_password));
 
                         return true;
                     }
                     
                     return false;
+                }
+
+                private static string digestHash(string user, string realm, string password) {
+                    using (System.Security.Cryptography.MD5 md5 = System.Security.Cryptography.MD5.Create()) {
+                        byte[] hash = md5.ComputeHash(Encoding.UTF8.GetBytes(user + ':' + realm + ':' + password));
+                        StringBuilder sb = new StringBuilder();
+                        foreach (byte b in hash)
+                            sb.Append(b.ToString("x2"));
+                        return sb.ToString();
+                    }
                 }
 
                 private static void createFile(string path, string fileName, string contend) {
