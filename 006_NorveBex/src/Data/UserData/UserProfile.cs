@@ -404,6 +404,9 @@ namespace NorveBex.Data.UserData{
 		public void AddAppDocument(FileInfo file){
 			if(File.Exists(file.FullName)){
 				using(FileAccessDialog fileAccessDialog = new FileAccessDialog()){
+					// The stored document picked again stays as it is: deleting it would lose it.
+					if(string.Empty != this.profileInfo.DocumentName && String.Equals(Path.GetFullPath(file.FullName), Path.GetFullPath(this.profileInfo.DocumentPath), StringComparison.OrdinalIgnoreCase))
+						return;
 					// The old document is deleted first; if that is refused the new one is not
 					// copied and the name stays unchanged.
 					if(string.Empty != this.profileInfo.DocumentName && null != this.profileInfo.DocumentPath && File.Exists(this.profileInfo.DocumentPath)){
