@@ -166,11 +166,11 @@ namespace solmerel.NET.Components.NumberSelector
 
         public virtual void OnSelectChanged(EventArgs e)
         {
-            // Parent must be non-null, and a sibling that is not a Number makes the cast throw
-            // InvalidCastException.
+            // Only the Number siblings are deselected; a Number without a parent has none.
+            if (this.Parent != null)
             foreach (Control control in this.Parent.Controls)
             {
-                if (control != this)
+                if (control != this && control is Number)
                 {
                     Number num = (Number)control;
                     num.IsSelected = false;
