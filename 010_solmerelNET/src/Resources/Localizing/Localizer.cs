@@ -92,7 +92,7 @@ namespace solmerel.NET.Resources.Localizing
 				dictionary.Keys.CopyTo(keys, 0);
 				foreach(Control ownerControl in keys)
 				{
-					toolTip.SetToolTip(ownerControl, m_resourceManager.GetString(ownerControl.Name + ".ToolTip", Application.CurrentCulture));
+					toolTip.SetToolTip(ownerControl, m_resourceManager.GetString(ownerControl.Name + ".ToolTip", Thread.CurrentThread.CurrentUICulture));
 				}
 			}
                         
@@ -231,7 +231,7 @@ namespace solmerel.NET.Resources.Localizing
 							// empty Text are skipped, so they need no resource entry.
 							if(childControl.Text != string.Empty)
 							{
-								childControl.Text = m_resourceManager.GetString(childControl.Name + CONTROL_TEXT_PROPERTY_NAME, Application.CurrentCulture);
+								childControl.Text = m_resourceManager.GetString(childControl.Name + CONTROL_TEXT_PROPERTY_NAME, Thread.CurrentThread.CurrentUICulture);
 							}
 						}
 
@@ -287,7 +287,7 @@ namespace solmerel.NET.Resources.Localizing
 						}
 
 						string propertyValue = m_resourceManager.GetString(
-							objectName + "." + propertyInfo.Name, Application.CurrentCulture);
+							objectName + "." + propertyInfo.Name, Thread.CurrentThread.CurrentUICulture);
 						if(propertyValue == null)
 						{
 							// Unlike plain control text, a missing string here is an error.
