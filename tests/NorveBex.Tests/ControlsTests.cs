@@ -75,6 +75,10 @@ namespace NorveBex.Tests
                 Assert.Throws<IOException>(() => fad.Perform(FileAccessDialog.FileAction.Rename, null));
                 fad.OverwriteDestFile = fad.ForceOverwrite = true;
                 Assert.True(fad.Perform(FileAccessDialog.FileAction.Rename, null));
+
+                // a copy onto itself is refused and the file kept, not deleted as the old destination
+                fad.SourcePath = b;
+                Assert.Empty(MainWindowTests.Answer(() => Assert.Throws<IOException>(() => fad.Perform(FileAccessDialog.FileAction.Copy, null)), f => DialogResult.Cancel));
             }
             Assert.False(File.Exists(a));
             Assert.Equal("new", File.ReadAllText(b));

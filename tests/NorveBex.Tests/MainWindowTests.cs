@@ -225,6 +225,8 @@ namespace NorveBex.Tests
             TreeView tree = F<TreeView>(form.DebugForm, "tvwDebugWindow");
             WaitFor(() => tree.Nodes.Count > 0);
             form.DebugForm.Close();
+            // a refresh that ends after the window closed lets it go, as its worker thread has no one to tell
+            form.DebugForm.RefreshTreeView();
         }
 
         [Fact]
@@ -250,6 +252,18 @@ namespace NorveBex.Tests
             Environment.CurrentDirectory = cwd;
             byte newId = UserProfileColl.Current.Info.ID;
             Assert.True(File.Exists(Path.Combine(UserProfileColl.ProfilesPath, newId.ToString(), "UserData.cvo")));
+
+            // a file that does not unzip is reported as failed, and no profile comes of it
+            string bad = Path.ChangeExtension(zip, ".bad.zip"), said = null;
+            File.WriteAllText(bad, "kein Zip");
+            F<Form>(form.OFD_Profile_Import, "form").DialogResult = DialogResult.None; // Mono's dialog keeps its last answer
+            Answer(() =>
+            {
+                form.menuProfile.MenuItems[1].PerformClick();
+                WaitFor(() => said != null);
+            }, f => { if (f.Text == "NorveBex") said = F<string>(f, "msgbox_text"); return Choose(form.OFD_Profile_Import, f, bad); });
+            Assert.Equal(LanguageResources.GetString("profile_import_failure"), said);
+            Assert.Equal(newId, UserProfileColl.Current.Info.ID);
         }
 
         [Fact]

@@ -176,13 +176,20 @@ namespace NorveBex.Tests
             Call(login, "cmdLoginNeu_Click", null, EventArgs.Empty);
             Assert.Null(UserProfileColl.Current);
 
+            // with every profile number taken, the login ends in the message and opens no profile
             login.txtUserPassword.Text = "Sommer2026";
+            var taken = Enumerable.Range(0, 255).Select(i => UserProfileColl.ProfilesPath + i).Where(d => !Directory.Exists(d)).ToList();
+            taken.ForEach(d => Directory.CreateDirectory(d));
+            try { Call(login, "cmdLoginNeu_Click", null, EventArgs.Empty); }
+            finally { taken.ForEach(d => Directory.Delete(d)); }
+            Assert.Null(UserProfileColl.Current);
+
             Call(login, "cmdLoginNeu_Click", null, EventArgs.Empty);
             Assert.Equal("anna.muster@example.com", UserProfileColl.Current.Info.eMailadd);
             Assert.Equal("Sommer2026", UserProfileColl.Current.Info.ProfileName);
 
             Call(login, "linkPW_LinkClicked", null, null);
-            Assert.Equal(new[] { LanguageResources.GetString("PW_passt_nicht_zur_email"),
+            Assert.Equal(new[] { LanguageResources.GetString("PW_passt_nicht_zur_email"), new ProfilesMaximumException().Message,
                 LanguageResources.GetString("Passwort_versendet") + "Anna.Muster@example.com" }, shown);
         }
 
@@ -233,6 +240,11 @@ namespace NorveBex.Tests
             var text = Process.Start(new ProcessStartInfo("gs", "-q -sDEVICE=txtwrite -o - \"" + UserProfileColl.Current.Info.DocumentPath.Replace('\\', '/') + "\"")
                 { UseShellExecute = false, RedirectStandardOutput = true }).StandardOutput.ReadToEnd();
             Assert.Contains("hiermit bewerbe ich mich.", text);
+
+            // a PDF of that name picked later is stored itself, not the PDF printed from the text before
+            Pick(dialog, Temp("Anschreiben.pdf", "%PDF-1.4\n%neu\n%%EOF\n"));
+            Click(profile, "selectResumeButton");
+            Assert.Contains("%neu", File.ReadAllText(UserProfileColl.Current.Info.DocumentPath));
         }
 
         [Fact]

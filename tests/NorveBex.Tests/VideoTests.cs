@@ -257,6 +257,18 @@ namespace NorveBex.Tests
             Assert.True(File.Exists(profile.ProfilePath + "/resume/flv/" + part.Name + ".flv"));
             Assert.True(part.Compressed);
             File.Delete(clip);
+
+            // a file that no codec reads ends, after the second way, in the import's message, and the tab is free again
+            string junk = Path.ChangeExtension(clip, ".kaputt.avi");
+            File.WriteAllText(junk, "kein Video");
+            Click(script, "btnNeu");
+            Ui(() => script.rBexternVideoImport.Checked = true);
+            ClickAndOpen(script.cmdVideoImportieren, script.OFDVideoImport, junk);
+            Form box = null;
+            Assert.True(Until(() => (box = OpenDialog()) != null && box.Text == "Error", 30000));
+            Ui(() => box.Close());
+            Assert.True(Until(() => script.cmdVideoImportieren.Enabled, 10000));
+            File.Delete(junk);
         }
 
         [Fact]
