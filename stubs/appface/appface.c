@@ -1,6 +1,6 @@
 /*
  * Stand-in for appface.dll, the native AppFace skin engine called by
- * 008_NorveBexControlsFormsStyle/src/AppFaceNET.cs. It skins nothing: every entry
+ * NorveBex/Controls/Forms/Style/AppFaceNET.cs. It skins nothing: every entry
  * point reports success (1), so the program runs with the plain look of its controls.
  * Built by NorveBex.csproj with gcc into libappface.so beside NorveBex.exe.
  */

@@ -51,7 +51,7 @@ namespace NorveBex.Tests
 			Regex call = new Regex("LanguageResources\\s*\\.\\s*GetString(?:Array)?\\s*\\(\\s*\"([^\"]+)\"\\s*\\)");
 			Regex numbered = new Regex("\"([A-Z][A-Za-z]*\\.\\d\\d)\"");
 			HashSet<string> keys = new HashSet<string>();
-			foreach (string file in Directory.GetDirectories(root, "0*_*").SelectMany(d => Directory.GetFiles(d, "*.cs", SearchOption.AllDirectories)))
+			foreach (string file in new[] { "NorveBex", "solmerel.NET" }.SelectMany(d => Directory.GetFiles(Path.Combine(root, d), "*.cs", SearchOption.AllDirectories)))
 			{
 				string text = File.ReadAllText(file);
 				foreach (Match m in call.Matches(text).Cast<Match>().Concat(numbered.Matches(text).Cast<Match>()))
