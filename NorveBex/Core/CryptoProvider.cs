@@ -106,7 +106,7 @@ namespace NorveBex.Core
 		/// <include file="../Documentations/Core/NorveBex.Core.c_Common.CryptoProvider.xml" path='docs/member[@name="CryptoProvider.Crypt;string;string"]/*'/>
 		public bool Crypt(bool EnOrDeCrypt, bool DeleteWhenFailed, string TartgetFile, string OutputFile)
 		{
-			bool ezCrypted = false;
+			bool cryptFailed = false;
 
 			try
 			{
@@ -139,7 +139,7 @@ namespace NorveBex.Core
 			{
 				MessageBox.Show("Die Benuterdaten sind beschädigt und können nicht mehr verwendet werden!\n",
 					"Benutzerdaten beschädigt!",MessageBoxButtons.OK,MessageBoxIcon.Error);
-				ezCrypted = true;
+				cryptFailed = true;
 			}
 			catch(Exception e)
 			{
@@ -150,7 +150,7 @@ namespace NorveBex.Core
 			{
 				if(DeleteWhenFailed)
 				{
-					if(ezCrypted)
+					if(cryptFailed)
 					{
 						try
 						{
@@ -164,7 +164,7 @@ namespace NorveBex.Core
 			}
 			#endregion
 			//Gibt ein Evenet wenn das Ver/Entschlüssel scheiterte
-			if(!ezCrypted)
+			if(!cryptFailed)
 				return true;
 			else
 			{
@@ -177,7 +177,7 @@ namespace NorveBex.Core
 		/// <include file="../Documentations/Core/NorveBex.Core.c_Common.CryptoProvider.xml" path='docs/member[@name="CryptoProvider.Crypt;string;MemoryStream"]/*'/>
 		public bool Crypt(bool EnOrDeCrypt, bool DeleteWhenFailed, string TartgetFile, MemoryStream memoryStream)
 		{
-			bool ezCrypted = false;
+			bool cryptFailed = false;
 
 			try
 			{
@@ -200,7 +200,7 @@ namespace NorveBex.Core
 			#region - catch/finally - 
 			catch(System.Security.Cryptography.CryptographicException)
 			{
-				ezCrypted = true;
+				cryptFailed = true;
 			}
 
 			catch(Exception e)
@@ -212,7 +212,7 @@ namespace NorveBex.Core
 			{
 				if(DeleteWhenFailed)
 				{
-					if(ezCrypted)
+					if(cryptFailed)
 					{
 						try{ if(File.Exists(TartgetFile)) File.Delete(TartgetFile); }catch{;}
 					}
@@ -221,7 +221,7 @@ namespace NorveBex.Core
 			#endregion
 
 			//Gibt ein Evenet wenn das Ver/Entschlüssel scheiterte
-			if(!ezCrypted)
+			if(!cryptFailed)
 				return true;
 			else
 				return false;
@@ -231,7 +231,7 @@ namespace NorveBex.Core
 		/// <include file="../Documentations/Core/NorveBex.Core.c_Common.CryptoProvider.xml" path='docs/member[@name="CryptoProvider.Crypt;MemoryStream;string"]/*'/>
 		public bool Crypt(bool EnOrDeCrypt, bool DeleteWhenFailed, MemoryStream memoryStream, string OutputFile)
 		{
-			bool ezCrypted = false;
+			bool cryptFailed = false;
 			try
 			{
 				//Prüft ob der Ausgabeordner existiert, wenn nicht wird der selbe erstellt
@@ -254,7 +254,7 @@ namespace NorveBex.Core
 			#region - catch/finally - 
 			catch(System.Security.Cryptography.CryptographicException)
 			{
-				ezCrypted = true;
+				cryptFailed = true;
 			}
 
 			catch(Exception ex)
@@ -265,7 +265,7 @@ namespace NorveBex.Core
 			{
 				if(DeleteWhenFailed)
 				{
-					if(ezCrypted)
+					if(cryptFailed)
 					{
 						try{ if(File.Exists(OutputFile)) File.Delete(OutputFile); }catch{;}
 					}
@@ -274,7 +274,7 @@ namespace NorveBex.Core
 			#endregion
 
 			//Gibt ein Evenet wenn das Ver/Entschlüssel scheiterte
-			if(!ezCrypted)
+			if(!cryptFailed)
 				return true;
 			else
 				return false;

@@ -489,11 +489,11 @@ namespace NorveBex.Controls.Forms
 			//vorbereitet für die Versionumschaltung einer 64-Bit-Maschine
 			string x64key = @"Wow6432Node"; //Wow6432Node
 			Microsoft.Win32.RegistryKey localmachine = Microsoft.Win32.Registry.LocalMachine.OpenSubKey( SubKey ); //if X64 OS, use localmachine.OpenSubKey(x64key);
-			Microsoft.Win32.RegistryKey test = localmachine.OpenSubKey( x64key ); // if x86, this subkey does not exist
+			Microsoft.Win32.RegistryKey wow6432NodeKey = localmachine.OpenSubKey( x64key ); // if x86, this subkey does not exist
 			AppFaceHelper.SkinControls( this );
 
-			OSInfo simpleTest = new OSInfo();
-			if ( simpleTest.IsWin98 || simpleTest.IsWinME )
+			OSInfo osInfo = new OSInfo();
+			if ( osInfo.IsWin98 || osInfo.IsWinME )
 				AppFaceNET.SkinWindowSet( this.Handle, AppFaceNET.SkinType.MainToolBox );
 
 			InstanceHandler.SetForegroundWindow( this.Handle );
@@ -988,7 +988,7 @@ namespace NorveBex.Controls.Forms
 			//vorbereitet für die Versionumschaltung einer 64-Bit-Maschine
 			string x64key = @"Wow6432Node"; //Wow6432Node
 			Microsoft.Win32.RegistryKey localmachine = Microsoft.Win32.Registry.LocalMachine.OpenSubKey( SubKey ); //if X64 OS, use localmachine.OpenSubKey(x64key);
-			Microsoft.Win32.RegistryKey test = localmachine.OpenSubKey( x64key ); // if x86, this subkey does not exist
+			Microsoft.Win32.RegistryKey wow6432NodeKey = localmachine.OpenSubKey( x64key ); // if x86, this subkey does not exist
 
 			if ( this.enableAppFaceMenuItem.Checked )
 			{
@@ -1128,15 +1128,15 @@ namespace NorveBex.Controls.Forms
 			try
 			{
 				string recTime = LanguageResources.GetString( "DriveSpace.01" );
-				string leftDiskSpace = LanguageResources.GetString( "DriveSpace.02" );
+				string usedText = LanguageResources.GetString( "DriveSpace.02" );
 
 				if ( args.State == StatusTickArgs.States.fine )
 				{
 					this.m_driveSpaceData.GetDataChunk( ref this.m_dChunk );
 					recTime = String.Format( recTime, this.m_dChunk.RecordMinutes, FileLengthFormatter.GetFileLengthFormat( this.m_dChunk.RemainingDiskSpace ) );
 					this.sbpRecordMinutes.Text = recTime;
-					string leftSpace = FileLengthFormatter.GetFileLengthFormat( this.m_dChunk.UsedDiskSpace );
-					this.sbpDiskSpaceUsed.Text = leftSpace + " " + leftDiskSpace;
+					string usedSpace = FileLengthFormatter.GetFileLengthFormat( this.m_dChunk.UsedDiskSpace );
+					this.sbpDiskSpaceUsed.Text = usedSpace + " " + usedText;
 					if ( this.videoControl.CurrentMediaStatus == NorveBex.Controls.TabUserControls.VideoControl.MediaStatus.Record && this.m_dChunk.RemainingDiskSpace < 199999999L )
 					{
 						this.videoControl.StopRecording();

@@ -352,24 +352,24 @@ namespace NorveBex.Controls.TabUserControls
 
 					#region kopieren der favicon.ico und robots.txt und Abfrage für robots.txt
 
-					string Pfad1 = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) +
+					string filesPfad = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) +
 						Path.DirectorySeparatorChar + "NorveBex" + Path.DirectorySeparatorChar + "files" + Path.DirectorySeparatorChar;
-					string PfadUeberprueferFav = Pfad1 + "favicon.ico";
-					string PfadUeberprueferRob = Pfad1 + "robots.txt";
+					string PfadUeberprueferFav = filesPfad + "favicon.ico";
+					string PfadUeberprueferRob = filesPfad + "robots.txt";
 
-					string Pfad2 = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) +
+					string resumePfad = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) +
 						Path.DirectorySeparatorChar + "NorveBex" +
 						Path.DirectorySeparatorChar + UserProfileColl.Current.Info.ID.ToString() +
 						Path.DirectorySeparatorChar + "resume" + Path.DirectorySeparatorChar;
 
-					if (File.Exists(PfadUeberprueferFav) == true && Directory.Exists(Pfad2) == true && !File.Exists(Pfad2 + "favicon.ico"))
+					if (File.Exists(PfadUeberprueferFav) == true && Directory.Exists(resumePfad) == true && !File.Exists(resumePfad + "favicon.ico"))
 					{
-						File.Copy(PfadUeberprueferFav, Pfad2 + "favicon.ico");
+						File.Copy(PfadUeberprueferFav, resumePfad + "favicon.ico");
 					}
 
-					if (File.Exists(PfadUeberprueferRob) == true && Directory.Exists(Pfad2) == true && !File.Exists(Pfad2 + "robots.txt"))
+					if (File.Exists(PfadUeberprueferRob) == true && Directory.Exists(resumePfad) == true && !File.Exists(resumePfad + "robots.txt"))
 					{
-						File.Copy(PfadUeberprueferRob, Pfad2 + "robots.txt");
+						File.Copy(PfadUeberprueferRob, resumePfad + "robots.txt");
 					}
 
 					#endregion
@@ -753,24 +753,24 @@ namespace NorveBex.Controls.TabUserControls
 
 			if (NorveBex.Data.UserData.UserProfileColl.Current != null)
 			{
-				string Pfad1 = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) +
+				string filesPfad = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) +
 					Path.DirectorySeparatorChar + "NorveBex" + Path.DirectorySeparatorChar +"files" + Path.DirectorySeparatorChar;
-				string PfadUeberprueferFav = Pfad1 + "favicon.ico";
-				string PfadUeberprueferRob = Pfad1 + "robots.txt";
+				string PfadUeberprueferFav = filesPfad + "favicon.ico";
+				string PfadUeberprueferRob = filesPfad + "robots.txt";
 
-				string Pfad2 = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) +
+				string resumePfad = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) +
 					Path.DirectorySeparatorChar + "NorveBex"+ 
 					Path.DirectorySeparatorChar + NorveBex.Data.UserData.UserProfileColl.Current.Info.ID.ToString()+ 
 					Path.DirectorySeparatorChar + "resume" + Path.DirectorySeparatorChar;
 
-				if(File.Exists(PfadUeberprueferFav) == true && Directory.Exists(Pfad2) == true && !File.Exists(Pfad2 + "favicon.ico"))
+				if(File.Exists(PfadUeberprueferFav) == true && Directory.Exists(resumePfad) == true && !File.Exists(resumePfad + "favicon.ico"))
 				{
-					File.Copy(PfadUeberprueferFav, Pfad2 + "favicon.ico");
+					File.Copy(PfadUeberprueferFav, resumePfad + "favicon.ico");
 				}
 
-				if(File.Exists(PfadUeberprueferRob) == true && Directory.Exists(Pfad2) == true && !File.Exists(Pfad2 + "robots.txt"))
+				if(File.Exists(PfadUeberprueferRob) == true && Directory.Exists(resumePfad) == true && !File.Exists(resumePfad + "robots.txt"))
 				{
-					File.Copy(PfadUeberprueferRob, Pfad2 + "robots.txt");
+					File.Copy(PfadUeberprueferRob, resumePfad + "robots.txt");
 				}
 			}
 

@@ -1248,18 +1248,18 @@ namespace NorveBex.Controls.TabUserControls
                                                         "tmp" + separator;
                 if (Directory.Exists(Verzeichnis))
                 {
-                    int fileName = this.VideoImportFile.Length;
-                    if (fileName != 0)
+                    int importPathLength = this.VideoImportFile.Length;
+                    if (importPathLength != 0)
                     {
                         if (File.Exists(Verzeichnis + this.txtAbschnitt.Text + ".wmv"))
                         {
                             File.Delete(Verzeichnis + this.txtAbschnitt.Text + ".wmv");
                         }
-						FileInfo JJ = new FileInfo(this.VideoImportFile);
+						FileInfo importFile = new FileInfo(this.VideoImportFile);
 						// A WMV file is only copied, without conversion, and goes straight to the
 						// preview picture. The extension check is case-sensitive, so ".WMV" takes
 						// the ffmpeg path.
-						if (JJ.Extension == ".wmv")
+						if (importFile.Extension == ".wmv")
 						{
 							if (File.Exists(this.VideoImportFile))
 							{
@@ -1267,7 +1267,7 @@ namespace NorveBex.Controls.TabUserControls
 								"NorveBex" + Path.DirectorySeparatorChar +
 								UserProfileColl.Current.Info.ID.ToString() + Path.DirectorySeparatorChar +
 								"tmp" + Path.DirectorySeparatorChar;
-								File.Copy(this.VideoImportFile, tmpDir + this.txtAbschnitt.Text + JJ.Extension, true);
+								File.Copy(this.VideoImportFile, tmpDir + this.txtAbschnitt.Text + importFile.Extension, true);
 							}
 							
 							// Video als JPG-Bild in den Resume-Ordner übertragen:
@@ -1525,7 +1525,7 @@ namespace NorveBex.Controls.TabUserControls
             if (File.Exists(replayDatei))
             {
                 Image gif3 = null;
-                DirectXCapture JCC = DirectXCapture.GetInstance;
+                DirectXCapture dxCapture = DirectXCapture.GetInstance;
                 EndGif = GrundPfad + "6.gif";
                 if (File.Exists(EndGif))
                 {
@@ -1642,14 +1642,14 @@ namespace NorveBex.Controls.TabUserControls
                 char separator = System.IO.Path.DirectorySeparatorChar;
                 if (UserProfileColl.Current != null)
                 {
-                    string JJ = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + separator +
+                    string tmpWmvPath = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + separator +
                                     "NorveBex" + separator +
                                     UserProfileColl.Current.Info.ID.ToString() + separator +
                                     "tmp" + separator +
                                     this.txtAbschnitt.Text + ".wmv";
-                    if (File.Exists(JJ))
+                    if (File.Exists(tmpWmvPath))
                     {
-                        File.Delete(JJ);
+                        File.Delete(tmpWmvPath);
                     }
                 }
                 this.btnNeu.Enabled = true;

@@ -679,13 +679,13 @@ namespace NorveBex.Controls.TabUserControls
           x = swidth;
           y = iheight * (swidth / iwidth);
 
-          Bitmap cnFeld = new Bitmap(img, Convert.ToInt32(x), Convert.ToInt32(y));
-          panelVideo.BackgroundImage = cnFeld;
+          Bitmap l_scaledPhoto = new Bitmap(img, Convert.ToInt32(x), Convert.ToInt32(y));
+          panelVideo.BackgroundImage = l_scaledPhoto;
           panelVideo.BackgroundImageLayout = ImageLayout.Center;
-          Bitmap Pnl_feld_1 = new Bitmap(320, 240);
-          panelVideo.DrawToBitmap(Pnl_feld_1, System.Drawing.Rectangle.FromLTRB(0, 0, 320, 240));
-          Pnl_feld_1.Save(l_bildloader + ".jpg", System.Drawing.Imaging.ImageFormat.Jpeg);
-          panelVideo.BackgroundImage = Pnl_feld_1;
+          Bitmap l_panelSnapshot = new Bitmap(320, 240);
+          panelVideo.DrawToBitmap(l_panelSnapshot, System.Drawing.Rectangle.FromLTRB(0, 0, 320, 240));
+          l_panelSnapshot.Save(l_bildloader + ".jpg", System.Drawing.Imaging.ImageFormat.Jpeg);
+          panelVideo.BackgroundImage = l_panelSnapshot;
           panelVideo.BackgroundImageLayout = ImageLayout.Center;
 
           bild_geladen = true;
@@ -697,13 +697,13 @@ namespace NorveBex.Controls.TabUserControls
           x = iwidth * (sheight / iheight);
           y = sheight;
 
-          Bitmap cnFeld = new Bitmap(img, Convert.ToInt32(x), Convert.ToInt32(y));
-          panelVideo.BackgroundImage = cnFeld;
+          Bitmap l_scaledPhoto = new Bitmap(img, Convert.ToInt32(x), Convert.ToInt32(y));
+          panelVideo.BackgroundImage = l_scaledPhoto;
           panelVideo.BackgroundImageLayout = ImageLayout.Center;
-          Bitmap Pnl_feld_1 = new Bitmap(320, 240);
-          panelVideo.DrawToBitmap(Pnl_feld_1, System.Drawing.Rectangle.FromLTRB(0, 0, 320, 240));
-          Pnl_feld_1.Save(l_bildloader + ".jpg", System.Drawing.Imaging.ImageFormat.Jpeg);
-          panelVideo.BackgroundImage = Pnl_feld_1;
+          Bitmap l_panelSnapshot = new Bitmap(320, 240);
+          panelVideo.DrawToBitmap(l_panelSnapshot, System.Drawing.Rectangle.FromLTRB(0, 0, 320, 240));
+          l_panelSnapshot.Save(l_bildloader + ".jpg", System.Drawing.Imaging.ImageFormat.Jpeg);
+          panelVideo.BackgroundImage = l_panelSnapshot;
           panelVideo.BackgroundImageLayout = ImageLayout.Center;
 
           bild_geladen = true;
@@ -715,13 +715,13 @@ namespace NorveBex.Controls.TabUserControls
           x = swidth;
           y = sheight;
 
-          Bitmap cnFeld = new Bitmap(img, Convert.ToInt32(x), Convert.ToInt32(y));
-          panelVideo.BackgroundImage = cnFeld;
+          Bitmap l_scaledPhoto = new Bitmap(img, Convert.ToInt32(x), Convert.ToInt32(y));
+          panelVideo.BackgroundImage = l_scaledPhoto;
           panelVideo.BackgroundImageLayout = ImageLayout.Center;
-          Bitmap Pnl_feld_1 = new Bitmap(320, 240);
-          panelVideo.DrawToBitmap(Pnl_feld_1, System.Drawing.Rectangle.FromLTRB(0, 0, 320, 240));
-          Pnl_feld_1.Save(l_bildloader + ".jpg", System.Drawing.Imaging.ImageFormat.Jpeg);
-          panelVideo.BackgroundImage = Pnl_feld_1;
+          Bitmap l_panelSnapshot = new Bitmap(320, 240);
+          panelVideo.DrawToBitmap(l_panelSnapshot, System.Drawing.Rectangle.FromLTRB(0, 0, 320, 240));
+          l_panelSnapshot.Save(l_bildloader + ".jpg", System.Drawing.Imaging.ImageFormat.Jpeg);
+          panelVideo.BackgroundImage = l_panelSnapshot;
           panelVideo.BackgroundImageLayout = ImageLayout.Center;
 
           bild_geladen = true;
@@ -2325,17 +2325,17 @@ namespace NorveBex.Controls.TabUserControls
             if (m_stopTime != 0)
             {
               double l_fps = 25;
-              string lr = lblTimerState.Text;
-              lr = lr.Replace(':', '.');
-              m_stopTime = Convert.ToDouble(lr);
+              string l_timerText = lblTimerState.Text;
+              l_timerText = l_timerText.Replace(':', '.');
+              m_stopTime = Convert.ToDouble(l_timerText);
               seekTrackBar.Maximum = (int)Math.Round(m_stopTime * l_fps, 0);
             }
             if (m_stopTime == 0)
             {
               double l_fps = 25;
-              string lr = lblTimerState.Text;
-              lr = lr.Replace(':', '.');
-              double l_timerDuration = Convert.ToDouble(lr);
+              string l_timerText = lblTimerState.Text;
+              l_timerText = l_timerText.Replace(':', '.');
+              double l_timerDuration = Convert.ToDouble(l_timerText);
               m_stopTime = l_timerDuration;
 
               seekTrackBar.Maximum = (int)Math.Round(m_stopTime * l_fps, 0);
@@ -2470,7 +2470,7 @@ namespace NorveBex.Controls.TabUserControls
             if (bild_variante == true)
             {
               double l_fps = 25;
-              double stopa = 0;
+              double l_stopPosition = 0;
 
               if (m_stopTime == 0)
               {
@@ -2485,13 +2485,13 @@ namespace NorveBex.Controls.TabUserControls
               }
               else
               {
-                stopa = m_stopTime * 100;
-                if (stopa >= 1000)
-                { stopa = stopa / 100; }
-                seekTrackBar.Maximum = (int)Math.Round(stopa * l_fps, 0);
+                l_stopPosition = m_stopTime * 100;
+                if (l_stopPosition >= 1000)
+                { l_stopPosition = l_stopPosition / 100; }
+                seekTrackBar.Maximum = (int)Math.Round(l_stopPosition * l_fps, 0);
               }
-              if (m_currentPosition > stopa)
-              { m_currentPosition = stopa; }
+              if (m_currentPosition > l_stopPosition)
+              { m_currentPosition = l_stopPosition; }
               seekTrackBar.Value = (int)Math.Round(m_currentPosition * l_fps, 0);
             }
             else
@@ -3026,8 +3026,8 @@ namespace NorveBex.Controls.TabUserControls
     public void Bild_aus_Video()
     {
 
-      string l_ffmpeg_piwij_pfad;
-      l_ffmpeg_piwij_pfad = Environment.GetFolderPath(System.Environment.SpecialFolder.ApplicationData) + Path.DirectorySeparatorChar + "rw" + Path.DirectorySeparatorChar + cFFMpegEncoder;
+      string l_encoderPfad;
+      l_encoderPfad = Environment.GetFolderPath(System.Environment.SpecialFolder.ApplicationData) + Path.DirectorySeparatorChar + "rw" + Path.DirectorySeparatorChar + cFFMpegEncoder;
 
       string l_videopfad;
       l_videopfad = Environment.GetFolderPath(System.Environment.SpecialFolder.ApplicationData) + Path.DirectorySeparatorChar + "NorveBex" + Path.DirectorySeparatorChar + UserProfileColl.Current.Info.ID.ToString() + Path.DirectorySeparatorChar + "tmp" + Path.DirectorySeparatorChar + m_currentApp + ".wmv";
@@ -3042,12 +3042,12 @@ namespace NorveBex.Controls.TabUserControls
       p.StartInfo.UseShellExecute = false;
       p.StartInfo.CreateNoWindow = true;
 
-      p.StartInfo.FileName = l_ffmpeg_piwij_pfad;
+      p.StartInfo.FileName = l_encoderPfad;
       p.StartInfo.Arguments = l_param_ffmpeg;
       p.EnableRaisingEvents = true;
       p.Exited += new EventHandler(bild_from_video_Exited);
 
-      if (System.IO.File.Exists(l_ffmpeg_piwij_pfad)) { p.Start(); }
+      if (System.IO.File.Exists(l_encoderPfad)) { p.Start(); }
     }
     public void bild_from_video_Exited(object sender, EventArgs e)
     {
