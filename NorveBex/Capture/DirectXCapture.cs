@@ -68,7 +68,7 @@ namespace NorveBex.Capture
 
         // user defined message, as in WinError.h, that will be used for Media Event notification 
         // WM_GRAPHNOTIFY - start with WM_APP, which is your additional offset
-        public const int WM_GRAPHNOTIFY = (int)0x8000 + 1; //0x8001
+        public const int WM_GRAPHNOTIFY = WM_APP + 1; //0x8001
 
         private const int WM_APP = 0x8000;
 

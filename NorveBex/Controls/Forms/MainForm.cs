@@ -1137,7 +1137,7 @@ namespace NorveBex.Controls.Forms
 					this.sbpRecordMinutes.Text = recTime;
 					string usedSpace = FileLengthFormatter.GetFileLengthFormat( this.m_dChunk.UsedDiskSpace );
 					this.sbpDiskSpaceUsed.Text = usedSpace + " " + usedText;
-					if ( this.videoControl.CurrentMediaStatus == NorveBex.Controls.TabUserControls.VideoControl.MediaStatus.Record && this.m_dChunk.RemainingDiskSpace < 199999999L )
+					if ( this.videoControl.CurrentMediaStatus == NorveBex.Controls.TabUserControls.VideoControl.MediaStatus.Record && this.m_dChunk.RemainingDiskSpace < Constants.MINIMUM_DISK_SPACE )
 					{
 						this.videoControl.StopRecording();
 						ErrorMessages.Show_LowDiskSpaceError( WorkingDirectories.RootDriveLetter.ToUpper() );

@@ -41,15 +41,15 @@ namespace NorveBex.Controls.Forms
 					Int64 remainingDiskSpace = dfree;
 					// At or below the reserve, the full free space is used unchanged rather than
 					// going negative.
-					if (dfree > 199999999L)
+					if (dfree > Constants.MINIMUM_DISK_SPACE)
 					{
-						remainingDiskSpace = dfree - 199999999L;
+						remainingDiskSpace = dfree - Constants.MINIMUM_DISK_SPACE;
 					}
 					
 					// Roughly 200 MB is held back as reserve, then the rest is divided by about
 					// 100.5 MiB per recording minute. Example: 1,253,210,575 bytes free leaves
 					// 1,053,210,576, about 10 minutes.
-					Data.AddDataChunk(new DriveSpaceData.DataChunk(workingDirectories.UsedDiskSpace, dfree, (int)Math.Round(remainingDiskSpace / 105410457.6)));
+					Data.AddDataChunk(new DriveSpaceData.DataChunk(workingDirectories.UsedDiskSpace, dfree, (int)Math.Round(remainingDiskSpace / Constants.AVI_BYTES_PER_MINUTE)));
 					FireStatusTick(solmerel.NET.Threading.StatusTickArgs.States.Running);
 
 					sleep();

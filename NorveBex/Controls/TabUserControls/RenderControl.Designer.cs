@@ -373,15 +373,15 @@ namespace NorveBex.Controls.TabUserControls {
 				m_ffmpegThread = new FFMPEG_Thread(m_ffmpegThreadData, m_ffmpegTargetFiles, false, verboseCheckBox.Checked);
 				solmerel.NET.Compressing.FFMPEG.EncoderController ec = m_ffmpegThread.Encoder;
 
-				ec.Deinterlace = true;
-				ec.VideoBitRate = 360;
-				ec.VideoScaleBlur = true;
-				ec.VideoSize = "240x180";
-				ec.Offset = 0.1;
+				ec.Deinterlace = Data.Constants.EncoderSettings_Deinterlace;
+				ec.VideoBitRate = Data.Constants.EncoderSettings_VideoBitRate;
+				ec.VideoScaleBlur = Data.Constants.EncoderSettings_VideoScaleBlur;
+				ec.VideoSize = Data.Constants.EncoderSettings_VideoSize;
+				ec.Offset = Data.Constants.EncoderSettings_Offset;
 
-				ec.AudioBitRate = 128;
-				ec.AudioSamplingRate = 22050;
-				ec.AudioChannel = 1;
+				ec.AudioBitRate = Data.Constants.EncoderSettings_AudioBitRate;
+				ec.AudioSamplingRate = Data.Constants.EncoderSettings_AudioSamplingRate;
+				ec.AudioChannel = Data.Constants.EncoderSettings_AudioChannel;
 
 				m_ffmpegThreadController = new solmerel.NET.Threading.ControllerSingleSink(m_ffmpegThread);
 				m_ffmpegThreadController.setListener(this, new solmerel.NET.Threading.StatusTickHandler(this.ffmpegThreadController_StatusTick));

@@ -1845,7 +1845,7 @@ namespace NorveBex.Controls.TabUserControls
         }
       }
       long l_bytesFree = UserProfileColl.Current.WorkingDir.WorkingDriveSpace;
-      if (l_bytesFree < 199999999)
+      if (l_bytesFree < Constants.MINIMUM_DISK_SPACE)
       {
         ErrorMessages.Show_LowDiskSpaceError(WorkingDirectories.RootDriveLetter.ToUpper());
         if (bild_variante)
@@ -2575,7 +2575,7 @@ namespace NorveBex.Controls.TabUserControls
       if (DirectXCapture.InstanceExists)
       {
         DirectXCapture l_dxCapture = DirectXCapture.GetInstance;
-        if (m.Msg == 0x8001)
+        if (m.Msg == DirectXCapture.WM_GRAPHNOTIFY)
         {
           try
           {
