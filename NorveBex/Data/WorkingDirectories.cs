@@ -43,8 +43,7 @@ namespace NorveBex.Data
                 string startUp = System.Windows.Forms.Application.StartupPath;
                 string rt = Directory.GetDirectoryRoot(startUp);
                 // A root of "C:\" gives "c:".
-                string ld = (rt.Length < 2 ? rt : rt.Substring(0, 2)).ToLower();
-                return ld;
+                return (rt.Length < 2 ? rt : rt.Substring(0, 2)).ToLower();
             }
         }
 

@@ -174,7 +174,7 @@ namespace solmerel.NET.Threading
 					{
 						// calculate remaining time from elapsed time
 						this.remainingDateTime = new DateTime().AddSeconds(
-							elapsedTimespan.TotalSeconds/(((double) progressDouble))*100 - elapsedTimespan.TotalSeconds
+							elapsedTimespan.TotalSeconds/progressDouble*100 - elapsedTimespan.TotalSeconds
 							);
 
 						// clear calculation flag

@@ -964,14 +964,14 @@ namespace NorveBex.Controls.TabUserControls
 				{
 					if (vls.Order == controlCounter)
 					{
-						if (((VideoSectionLabel)ArrayControls[controlCounter]).ID != ((VideoSectionLabel)lbl).ID)
+						if (((VideoSectionLabel)ArrayControls[controlCounter]).ID != lbl.ID)
 						{
 							((VideoSectionLabel)ArrayControls[controlCounter]).Selected = false;
 						}
 						else
 						{
 							((VideoSectionLabel)ArrayControls[controlCounter]).Selected = true;
-							clickedLabel = new ClickedApplication(((VideoSectionLabel)lbl).ID, vls.Name);
+							clickedLabel = new ClickedApplication(lbl.ID, vls.Name);
 							// Validation is switched off while the boxes are filled, so loading
 							// another section's text does not raise title errors.
 							txtAbschnitt.CausesValidation = false;
@@ -1002,7 +1002,7 @@ namespace NorveBex.Controls.TabUserControls
 			}
 
 			// The scroll bar follows the selected index, which relies on ID matching the Order.
-			vsbLabelScroll.Value = ((VideoSectionLabel)lbl).ID;
+			vsbLabelScroll.Value = lbl.ID;
 
             this.btnLöschen.Enabled = true;
             this.txtAbschnitt.Enabled = true;

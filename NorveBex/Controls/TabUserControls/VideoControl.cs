@@ -2756,7 +2756,7 @@ namespace NorveBex.Controls.TabUserControls
       CaptureBufferDescription.Format = InputFormat;
 
       //Create the appBuf
-      applicationBuffer = new Microsoft.DirectX.DirectSound.CaptureBuffer(CaptureBufferDescription, (Microsoft.DirectX.DirectSound.Capture)applicationDevice);
+      applicationBuffer = new Microsoft.DirectX.DirectSound.CaptureBuffer(CaptureBufferDescription, applicationDevice);
       
       //We haven't captured anything yet
       NextCaptureOffset = 0;

@@ -210,15 +210,13 @@ namespace solmerel.NET.Serialisation.AltSerialize
         {
             this.Read(this.arrayBuffer, 0, 4);
 
-            int outVal = System.BitConverter.ToInt32(this.arrayBuffer, 0);
-            return outVal;
+            return System.BitConverter.ToInt32(this.arrayBuffer, 0);
         }
 
         public UInt32 ReadUInt32()
         {
             this.Read(this.arrayBuffer, 0, 4);
-            UInt32 outVal = BitConverter.ToUInt32(this.arrayBuffer, 0);
-            return outVal;
+            return BitConverter.ToUInt32(this.arrayBuffer, 0);
         }
 
         public override int ReadByte()
@@ -262,8 +260,7 @@ namespace solmerel.NET.Serialisation.AltSerialize
             }
 
             this.Read(bytes, 0, byteCount);
-            string rslt = Encoding.GetString(bytes, 0, byteCount);
-            return rslt;
+            return Encoding.GetString(bytes, 0, byteCount);
         }
 
         public Int16 ReadInt16()
@@ -271,57 +268,49 @@ namespace solmerel.NET.Serialisation.AltSerialize
             this.Read(this.arrayBuffer, 0, 2);
             // Low byte first, matching Write(short). The cast wraps, so FF FF gives 65535 and then
             // -1.
-            Int16 outVal = (Int16)((arrayBuffer[0] + (arrayBuffer[1] << 8)));
-            return outVal;
+            return (Int16)((arrayBuffer[0] + (arrayBuffer[1] << 8)));
         }
 
         public UInt16 ReadUInt16()
         {
             this.Read(this.arrayBuffer, 0, 2);
-            UInt16 outVal = (UInt16)((arrayBuffer[0] + (arrayBuffer[1] << 8)));
-            return outVal;
+            return (UInt16)((arrayBuffer[0] + (arrayBuffer[1] << 8)));
         }
 
         public Int64 ReadInt64()
         {
             this.Read(this.arrayBuffer, 0, 8);
-            Int64 outVal = BitConverter.ToInt64(this.arrayBuffer, 0);
-            return outVal;
+            return BitConverter.ToInt64(this.arrayBuffer, 0);
         }
 
         public UInt64 ReadUInt64()
         {
             this.Read(this.arrayBuffer, 0, 8);
-            UInt64 outVal = BitConverter.ToUInt64(this.arrayBuffer, 0);
-            return outVal;
+            return BitConverter.ToUInt64(this.arrayBuffer, 0);
         }
 
         public DateTime ReadDateTime()
         {
             long ticks = this.ReadInt64();
-            DateTime outVal = DateTime.FromFileTime(ticks);
-            return outVal;
+            return DateTime.FromFileTime(ticks);
         }
 
         public TimeSpan ReadTimeSpan()
         {
             long ticks = this.ReadInt64();
-            TimeSpan outVal = new TimeSpan(ticks);
-            return outVal;
+            return new TimeSpan(ticks);
         }
 
         public Guid ReadGuid()
         {
             this.Read(this.guidArray, 0, 16);
-            Guid outVal = new Guid(this.guidArray);
-            return outVal;
+            return new Guid(this.guidArray);
         }
 
         public char ReadChar()
         {
             this.Read(this.arrayBuffer, 0, 2);
-            char outVal = BitConverter.ToChar(this.arrayBuffer, 0);
-            return outVal;
+            return BitConverter.ToChar(this.arrayBuffer, 0);
         }
 
         public decimal ReadDecimal()
@@ -332,23 +321,19 @@ namespace solmerel.NET.Serialisation.AltSerialize
             bits[1] = this.ReadInt32();
             bits[2] = this.ReadInt32();
             bits[3] = this.ReadInt32();
-            decimal outVal = new Decimal(bits);
-            return outVal;
+            return new Decimal(bits);
         }
 
         public double ReadDouble()
         {
             this.Read(this.arrayBuffer, 0, 8);
-            double outVal = BitConverter.ToDouble(this.arrayBuffer, 0);
-            return outVal;
+            return BitConverter.ToDouble(this.arrayBuffer, 0);
         }
 
         public float ReadSingle()
         {
             this.Read(this.arrayBuffer, 0, 4);
-            float outVal = BitConverter.ToSingle(this.arrayBuffer, 0);
-
-            return outVal;
+            return BitConverter.ToSingle(this.arrayBuffer, 0);
         }
     }
 }
