@@ -99,7 +99,7 @@ namespace NorveBex.Tests
         }
 
         // These need NorveBex.Core (ErrorMessages, XMLExecuter, LanguageResources, ActivcationType, FileBuffer),
-        // UIDGenerator, MessageBoxEx and TeleprompterMode.Center from other issues.
+        // UIDGenerator, MessageBoxEx and TeleprompterMode.Center.
         [Theory]
         [InlineData(false)]
         [InlineData(true)]
