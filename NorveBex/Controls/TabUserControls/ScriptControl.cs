@@ -1652,18 +1652,7 @@ namespace NorveBex.Controls.TabUserControls
                         File.Delete(tmpWmvPath);
                     }
                 }
-                this.btnNeu.Enabled = true;
-                this.btnLöschen.Enabled = true;
-                this.btnUp.Enabled = true;
-                this.btnDown.Enabled = true;
-                this.btnSpeichern.Enabled = true;
-                this.cmdVideoImportieren.Enabled = true;
-                this.txtAbschnitt.Enabled = true;
-                this.rBCVOneNormal.Enabled = true;
-                this.rBexternVideoImport.Enabled = true;
-                this.insertAppExamplesButton.Enabled = true;
-                
-                MainForm.DeOrActivateTabPages(true, this.Parent);
+                this.ReleaseImportLock();
             }
         }
 
