@@ -195,8 +195,9 @@ namespace solmerel.NET.Common.Components
 					// Source and destination naming the same file cannot be copied or moved onto
 					// itself, and deleting the destination would remove the source. A move that
 					// only changes the case of the name renames the file without that delete.
-					bool sameFile = String.Equals(System.IO.Path.GetFullPath(sourcePath), System.IO.Path.GetFullPath(destPath), StringComparison.OrdinalIgnoreCase);
-					if (sameFile && (fileAction == FileAction.Copy || System.IO.Path.GetFullPath(sourcePath) == System.IO.Path.GetFullPath(destPath)))
+					string fullSourcePath = System.IO.Path.GetFullPath(sourcePath), fullDestPath = System.IO.Path.GetFullPath(destPath);
+					bool sameFile = String.Equals(fullSourcePath, fullDestPath, StringComparison.OrdinalIgnoreCase);
+					if (sameFile && (fileAction == FileAction.Copy || fullSourcePath == fullDestPath))
 						throw new System.IO.IOException("Quell- und Zieldatei sind identisch!");
 
 					// With ForceOverwrite set, the question is skipped and an existing destination
