@@ -1,5 +1,6 @@
 using System.IO;
 using NorveBex.Data;
+using NorveBex.Data.UserData;
 using Xunit;
 
 namespace NorveBex.Tests
@@ -18,6 +19,19 @@ namespace NorveBex.Tests
             Assert.Equal(123, wd.UsedDiskSpace);
             Assert.Equal(123, wd.UsedDiskSpace);
             dir.Delete(true);
+        }
+
+        [Fact]
+        public void ExamplesWithABlankLineStillReplaceThoseOfTheLanguage()
+        {
+            var data = new NesessaryUserData();
+            data.FillAppExamples("de", new[] { "Alt|alt" });
+
+            Assert.True(data.FillAppExamples("de", new[] { "Intro|intro", "" }));
+
+            var examples = (ApplicationExamples)data.AppExamples["de"];
+            Assert.Equal(1, examples.Count);
+            Assert.Equal("intro", examples[0].Contend);
         }
     }
 }

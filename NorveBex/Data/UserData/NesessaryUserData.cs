@@ -91,8 +91,9 @@ namespace NorveBex.Data.UserData
 			
 			foreach(string li in Data)
 			{
-				// Each line must hold "name|filename". A line without '|' makes pairs[1] throw.
+				// Each line must hold "name|filename". A line without '|', such as a blank one, is skipped.
 				string[] pairs = li.Split('|');
+				if(pairs.Length < 2) continue;
 				aex.Add(new ApplicationExample(pairs[0], pairs[1]));
 			}
 			
