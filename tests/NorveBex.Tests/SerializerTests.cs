@@ -28,6 +28,7 @@ namespace NorveBex.Tests
                 { "font", WebFont.Georgia }, { "names", new[] { "a", null, "c" } }, { "list", new ArrayList { 1L, 2.5 } },
                 { "color", Color.FromArgb(10, 20, 30) }, { "size", new Size(3, 4) }, { "point", new Point(-1, 2) },
                 { "byte", (byte)7 }, { "sbyte", (sbyte)-7 }, { "float", 1.5f }, { "style", FontStyle.Italic }, { "none", null },
+                { "unset", default(DateTime) }, { "utc", new DateTime(2026, 12, 17, 9, 30, 0, DateTimeKind.Utc) },
             };
 
             var back = (Hashtable)RoundTrip(table);
@@ -46,6 +47,9 @@ namespace NorveBex.Tests
             Assert.Equal(FontStyle.Italic, (FontStyle)back["style"]);
             Assert.True(back.ContainsKey("none"));
             Assert.Null(back["none"]);
+            Assert.Equal(default(DateTime), (DateTime)back["unset"]);
+            Assert.Equal(DateTimeKind.Utc, ((DateTime)back["utc"]).Kind);
+            Assert.Equal(new DateTime(2026, 12, 17, 9, 30, 0), (DateTime)back["utc"]);
         }
 
         [Fact]

@@ -151,9 +151,9 @@ namespace solmerel.NET.Serialisation.AltSerialize
 
         public void Write(DateTime value)
         {
-            // Stored as a Windows file time (UTC, 100 ns units since 1601). Values before 1601
-            // throw ArgumentOutOfRangeException, and reading back yields local time.
-            long ticks = value.ToFileTime();
+            // Stored as DateTime's binary form (its ticks and kind), so an unset date and the kind
+            // come back as they were.
+            long ticks = value.ToBinary();
             this.Write(ticks);
         }
 
@@ -292,7 +292,7 @@ namespace solmerel.NET.Serialisation.AltSerialize
         public DateTime ReadDateTime()
         {
             long ticks = this.ReadInt64();
-            return DateTime.FromFileTime(ticks);
+            return DateTime.FromBinary(ticks);
         }
 
         public TimeSpan ReadTimeSpan()
