@@ -196,6 +196,12 @@ namespace NorveBex.Tests
             Assert.True(File.Exists(profile.ProfilePath + "/tmp/Vorstellung.wmv"));
             Assert.InRange(part.Length, 3, 6);
             Assert.True(Until(() => File.Exists(profile.ProfilePath + "/resume/Vorstellung.jpg"), 10000));
+
+            // a refresh of the devices keeps the file, in a folder whose name has a dot (Mono's ~/.config, a user "anna.muster")
+            string dotted = profile.ProfilePath + "/anna.muster/Vorstellung";
+            Ui(() => DirectXCapture.GetInstance.FileName = dotted);
+            Ui(() => Video.RefreshDevices());
+            Assert.Equal(dotted + ".wmv", Ui(() => DirectXCapture.GetInstance.FileName));
         }
 
         [Fact]
@@ -300,6 +306,28 @@ namespace NorveBex.Tests
 
                 Assert.True(new FileInfo(profile.ProfilePath + "/tmp/Vorstellung.wav").Length > 44);
                 Assert.True(Until(() => File.Exists(profile.ProfilePath + "/tmp/Vorstellung.wmv"), 20000));
+                // a clip of no known length is as long as the timer shows, minutes and seconds (25 frames a second)
+                Ui(() =>
+                {
+                    DShowNET.IMediaPosition position = DirectXCapture.GetInstance.MediaPosition;
+                    DirectXCapture.GetInstance.MediaPosition = new DShowNET.FilterGraph();
+                    Get<Label>(Video, "lblTimerState").Text = "01:30";
+                    Video.SeekTrackBar_SetValue();
+                    DirectXCapture.GetInstance.MediaPosition = position;
+                });
+                Assert.Equal(90 * 25, Ui(() => Get<TrackBar>(Video, "seekTrackBar").Maximum));
+
+                // the part recorded again: the new voice's header counts its own bytes only
+                ClickAndOpen(Video.cmdBildLaden, Video.OpenFielBildLaden, photo);
+                Control rerecord = Get<Control>(Video, "btnAufnahme");
+                Assert.True(Until(() => rerecord.Enabled, 5000));
+                main.BeginInvoke((Action)(() => rerecord.GetType().GetMethod("PerformClick").Invoke(rerecord, null)));
+                Answer(box => box.DialogResult = DialogResult.Yes);
+                Assert.True(Until(() => Video.CurrentMediaStatus == VideoControl.MediaStatus.Record, 8000));
+                Thread.Sleep(2000);
+                Ui(() => Video.StopRecording());
+                byte[] wav = File.ReadAllBytes(profile.ProfilePath + "/tmp/Vorstellung.wav");
+                Assert.Equal(wav.Length - 44, BitConverter.ToInt32(wav, 40));
                 // the voice capture's notification thread, waiting on after the stop, holds no quit of the program
                 Thread notify = Get<Thread>(Video, "NotifyThread");
                 Assert.True(!notify.IsAlive || notify.IsBackground);

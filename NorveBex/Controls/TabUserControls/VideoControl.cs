@@ -348,7 +348,7 @@ namespace NorveBex.Controls.TabUserControls
 
       if (l_directXCapture.FileName != null && l_directXCapture.FileName != String.Empty)
       {
-        l_fileName = l_directXCapture.FileName.Substring(0, l_directXCapture.FileName.IndexOf('.'));
+        l_fileName = l_directXCapture.FileName.Substring(0, l_directXCapture.FileName.LastIndexOf('.'));
       }
 
       if (l_directXCapture.CurrentStatus == DirectXCapture.MediaStatus.PLAYING ||
@@ -372,7 +372,7 @@ namespace NorveBex.Controls.TabUserControls
       l_directXCapture.Dispose();
       InitDX();
 
-      l_directXCapture.FileName = l_fileName;
+      DirectXCapture.GetInstance.FileName = l_fileName;
 
       return l_directXCapture.DXReady;
     }
@@ -1409,9 +1409,8 @@ namespace NorveBex.Controls.TabUserControls
           double l_fps = 25;  
           if (m_stopTime == 0)
           {
-            string l_label = lblTimerState.Text;
-            l_label = l_label.Replace(':', '.');
-            double l_timerDuration = Convert.ToDouble(l_label);
+            string[] l_label = lblTimerState.Text.Split(':');
+            double l_timerDuration = Convert.ToDouble(l_label[0]) * 60 + Convert.ToDouble(l_label[1]);
             m_PosCalc = new CalcMediaPosition((int)Math.Round(l_timerDuration, 0));
             seekTrackBar.Maximum = (int)Math.Round((m_PosCalc.Minute * 60 + m_PosCalc.Second) * l_fps, 0);
           }
@@ -2642,6 +2641,7 @@ namespace NorveBex.Controls.TabUserControls
     private System.IO.BinaryWriter Writer;
     private int SampleCount;
     private System.IO.FileStream WaveFile;
+    private readonly object m_captureLock = new object(); //The notification thread and the stop take turns with the appBuf, the offsets and the Writer
     public short shBytesPerSample;
     #endregion Variables 
 
@@ -2682,32 +2682,40 @@ namespace NorveBex.Controls.TabUserControls
     
     private void StartOrStopRecord(bool Recording)
     {
-      if(Recording)
+      lock (m_captureLock)
       {
-        //If we are going to record we want to start the appBuf
-        try
+        if(Recording)
         {
-          DeviceAuswahl();
-          applicationDevice = new Microsoft.DirectX.DirectSound.Capture(CaptureDeviceGuid);
-          CreateCaptureBuffer();
+          //If we are going to record we want to start the appBuf
+          try
+          {
+            DeviceAuswahl();
+            applicationDevice = new Microsoft.DirectX.DirectSound.Capture(CaptureDeviceGuid);
+            CreateCaptureBuffer();
+          }
+          catch
+          {
+            // no voice without a capture buffer: the record button's handler reports the failure
+            RecordBool = false;
+            throw;
+          }
         }
-        catch  {}
-      }
-      else
-      {
-        //If we are done recording we want to close the appBuf and record the remaining data into the file
-        applicationBuffer.Stop();
-        RecordCapturedData();
+        else
+        {
+          //If we are done recording we want to close the appBuf and record the remaining data into the file
+          applicationBuffer.Stop();
+          RecordCapturedData();
 
-        Writer.Seek(4, System.IO.SeekOrigin.Begin);
-        Writer.Write(SampleCount + 36);
-        Writer.Seek(40, System.IO.SeekOrigin.Begin);
-        Writer.Write(SampleCount );
-        Writer.Close();
-        WaveFile.Close();
+          Writer.Seek(4, System.IO.SeekOrigin.Begin);
+          Writer.Write(SampleCount + 36);
+          Writer.Seek(40, System.IO.SeekOrigin.Begin);
+          Writer.Write(SampleCount );
+          Writer.Close();
+          WaveFile.Close();
 
-        Writer = null;
-        WaveFile = null;
+          Writer = null;
+          WaveFile = null;
+        }
       }
     }
 
@@ -2760,6 +2768,7 @@ namespace NorveBex.Controls.TabUserControls
       
       //We haven't captured anything yet
       NextCaptureOffset = 0;
+      SampleCount = 0;
 
       InitNotifications();
     }
@@ -2801,7 +2810,10 @@ namespace NorveBex.Controls.TabUserControls
         NotificationEvent.WaitOne(-1, true);
 
         //Record the captured data
-        RecordCapturedData();
+        lock (m_captureLock)
+        {
+          RecordCapturedData();
+        }
       }
     }
 
