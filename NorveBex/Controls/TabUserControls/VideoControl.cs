@@ -374,7 +374,7 @@ namespace NorveBex.Controls.TabUserControls
 
       DirectXCapture.GetInstance.FileName = l_fileName;
 
-      return l_directXCapture.DXReady;
+      return DirectXCapture.GetInstance.DXReady;
     }
 
     /// <summary>   Direct x capture initialized.   </summary>
